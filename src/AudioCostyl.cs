@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps s active only while the menu is in the GAME state, checked every frame.
+/// </summary>
+public class AudioCostyl : MonoBehaviour 
+{
+    public GameObject s;
+	void Update ()
+    {
+        if (NGameMenu.Instance.State == NGameMenu.STATE.GAME)
+            s.SetActive(true);
+        else
+            s.SetActive(false);
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Deactivator : MonoBehaviour
+{
+	public float TimeDisable;
+
+	private void OnEnable()
+	{
+		// Re-enabling restarts the timer instead of stacking a second Disable call.
+		CancelInvoke("Disable");
+		Invoke("Disable", TimeDisable);
+	}
+
+	private void Disable()
+	{
+		base.gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts "MoreTrips" events; TripCount is not saved, so progress restarts at zero each session.
+/// </summary>
+public class MoreTripsTask : BaseTask {
+
+    public int TripCount;
+
+	// Use this for initialization
+	void Start ()
+    {
+        if (!HasMission(id))
+        {
+            return;
+        }
+        Koef = GetMissionParams(id);
+
+        StartLoc();
+    }
+
+    public override void SubscribeMission()
+    {
+        if (Done)
+        {
+            return;
+        }
+
+        base.SubscribeMission();
+
+        EventAgregator.AddListener("MoreTrips", CheckTrip);
+    }
+
+    /// <summary>
+    /// Если набрали определенно количество поездок, объявляем задание выполенным
+    /// </summary>
+    void CheckTrip()
+    {
+        TripCount++;
+
+        // The listener is removed on success, so this branch runs once per subscription.
+        if(TripCount >= Koef)
+        {
+            CDebug.Log("Задание выполнено.");
+
+            Done = true;
+
+            Stats.Silver += Gold;
+            MissionsInteface.Instance.SetInformation(Description, Gold);
+            EventAgregator.RemoveListener("MoreTrips", CheckTrip);
+            SoundPlayer.Instance.Play("DailyMission");
+            AnalyticsGame.TaskTrip();
+        }
+    }
+
+    public override void ResetMission(int id)
+    {
+        base.ResetMission(id);
+    }
+}

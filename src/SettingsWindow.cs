@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SettingsWindow : MonoBehaviour
+{
+
+    public Color32 Active, Non;
+
+    void Start()
+    {
+        Set(0);
+    }
+
+    public UnityEngine.UI.Text[] Labels;
+
+    /// <summary>
+    /// Colours every label inactive, then only label i active; i must be a valid index into Labels.
+    /// </summary>
+    public void Set(int i)
+    {
+
+        foreach (UnityEngine.UI.Text q in Labels)
+        {
+            q.color = Non;
+        }
+
+        Labels[i].color = Active;
+    }
+
+}

@@ -1,0 +1,1 @@
+using System.Collections;using System.Collections.Generic;using UnityEngine;public class baseTutorialAssist : MonoBehaviour{	public bool isActive;		public virtual void Activate() { }	public virtual void Deactivate() { }}
