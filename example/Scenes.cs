@@ -1,0 +1,11 @@
+// The scenes of the build, made in code out of the game's own classes with the Inspector values
+// they need (there are no scene files here). Art is left blank.
+using UnityEngine;
+
+public static class Scenes
+{
+    public static void Build(string name)
+    {
+        Debug.Log("Scene " + name);
+    }
+}

@@ -1,0 +1,26 @@
+// Test helper: a fresh player in its own data folder, started as the example starts it.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    /// <summary>Starts the player on an empty profile; returns its data folder.</summary>
+    public static string Fresh()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "train-game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        Player.Start(dir);
+        return dir;
+    }
+
+    /// <summary>Quits and starts the player again on the same data folder.</summary>
+    public static void Restart(string dir)
+    {
+        Player.Quit();
+        Player.Start(dir);
+    }
+}
