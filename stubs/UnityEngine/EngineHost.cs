@@ -39,6 +39,8 @@ namespace UnityEngine
         public static void SetPlatform(RuntimePlatform platform) => Application.platform = platform;
         public static void SetLanguage(SystemLanguage language) => Application.systemLanguage = language;
         public static void SetReachability(NetworkReachability value) => Application.internetReachability = value;
+        /// <summary>Names a layer as the project settings do (layers 0-5 are Unity's own).</summary>
+        public static void SetLayerName(int layer, string name) => LayerMask.names[layer] = name;
 
         /// <summary>Loads a scene at once, as the player does with the first scene of the build.</summary>
         public static void LoadScene(string name) => SceneManagement.SceneManager.Load(name);
