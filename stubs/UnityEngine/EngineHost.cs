@@ -32,6 +32,7 @@ namespace UnityEngine
             Application.isQuitting = false;
             Application.persistentDataPath = persistentDataPath;
             PlayerPrefs.Unload();
+            StandIns.Reset();
             Logs.Clear();
             QuitRequested = false;
         }
