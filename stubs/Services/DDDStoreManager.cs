@@ -16,7 +16,7 @@ public class DDDItemBase
     public string price = "";
     public bool bought { get; internal set; }
 
-    public DDDItemBase(string id) { this.id = id; }
+    internal DDDItemBase(string id) { this.id = id; }
 }
 
 public class DDDStoreManager : MonoBehaviour
