@@ -6,6 +6,7 @@ public static class Scenes
 {
     public static void Build(string name)
     {
-        Debug.Log("Scene " + name);
+        if (name == "menu") MenuScene.Build();
+        else RideScene.Build(name);
     }
 }

@@ -1,0 +1,19 @@
+// The ride scenes ("game0".."game3", "game"): built in parts, one per group of jobs.
+using UnityEngine;
+
+public static partial class RideScene
+{
+    public static void Build(string name)
+    {
+        Core(name);
+        Cab(name);
+        Views(name);
+    }
+
+    /// <summary>The line, the train and the HUD: spawn, drive, signals, stations, doors, autopilot (R1-R6).</summary>
+    static partial void Core(string name);
+    /// <summary>Cab equipment, crash, end of run, cut-scene, tutorial line (R7-R11).</summary>
+    static partial void Cab(string name);
+    /// <summary>VR views, generated track, achievements, sharing, music (R12-R16).</summary>
+    static partial void Views(string name);
+}

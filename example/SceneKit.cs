@@ -1,0 +1,31 @@
+// Small helpers for building scenes in code: objects, UI objects and components with their values.
+using System;
+using UnityEngine;
+
+public static class SceneKit
+{
+    /// <summary>A new object under the parent (or at the root).</summary>
+    public static GameObject Obj(string name, Transform parent = null, bool active = true)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent, false);
+        if (!active) go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>A new UI object (with a RectTransform) under the parent.</summary>
+    public static GameObject Ui(string name, Transform parent, bool active = true)
+    {
+        var go = Obj(name, parent, active);
+        go.AddComponent<RectTransform>();
+        return go;
+    }
+
+    /// <summary>A new object under the parent holding a component of type T, set up by the action.</summary>
+    public static T Add<T>(string name, Transform parent = null, Action<T> setup = null) where T : Component
+    {
+        var c = Obj(name, parent).AddComponent<T>();
+        setup?.Invoke(c);
+        return c;
+    }
+}
