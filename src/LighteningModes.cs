@@ -1,0 +1,8 @@
+/// <summary>
+/// Lighting settings, stored by name (Stats.GetLightingMode).
+/// </summary>
+public enum LighteningModes
+{
+    Basic,
+    Dynamic
+}
