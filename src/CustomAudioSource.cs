@@ -80,7 +80,7 @@ public class CustomAudioSource : MonoBehaviour
     {
         if (NGameMenu.Instance)
         {
-            if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Game)
+            if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
             {
                 if ((MuteOnPause && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Pause) ||
                     (MuteOnEnd && (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Loss || NGameMenu.Instance.State == NGameMenu.NGameMenuState.Win)))

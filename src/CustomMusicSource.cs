@@ -103,7 +103,7 @@ public class CustomMusicSource : MonoBehaviour {
             CDebug.Log("CMS " + name + ": ResumeEvent");
         if (NGameMenu.Instance != null)
         {
-            if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Main)
+            if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
             {
                 // Refreshed first so the fade-in targets the current setting.
                 s.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;

@@ -78,7 +78,7 @@ public class GetRemove : MonoBehaviour {
         {
             // Outside bonus mode the offer needs the minute, no ad-removal purchase and no blocked
             // window.
-            if (Stats.GetModeGame() != Stats.gameMode.Bonus)
+            if (Stats.GetModeGame() != (int)Stats.gameMode.Bonus)
             {
                 if (MinuteGone() == true && 
                     DDDStoreManager.Instance.nonconsumables[0].bought == false && 

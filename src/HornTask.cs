@@ -59,7 +59,7 @@ public class HornTask : BaseTask {
     {
         base.ResetMission(id);
 
-        // Goes through PlayerPrefs directly rather than PlayerPrefsHelper.
-        PlayerPrefs.DeleteKey("HornsMission");
+        // Clears the saved count so a new mission starts from zero.
+        PlayerPrefsHelper.DeleteKey("HornsMission");
     }
 }

@@ -160,10 +160,10 @@ public class MenuController : MonoBehaviour
 			TrainsUI.SetActive(true);
 			NextButton.SetActive(true);
 
-			// Uses PlayerPrefs directly, while Start reads the same key through PlayerPrefsHelper.
-			if(PlayerPrefs.GetInt("firstLaunch", 0) == 0)
+			// Marks the first launch done under the key Start reads.
+			if(PlayerPrefsHelper.GetInt("firstLaunch", 0) == 0)
 			{
-				PlayerPrefs.SetInt("firstLaunch", 1);
+				PlayerPrefsHelper.SetInt("firstLaunch", 1);
 				PlayerPrefs.Save();
 			}
 		}

@@ -59,6 +59,6 @@ public class MicrophoneTask : BaseTask
         base.ResetMission(id);
 
         // Clears the saved count so a new mission starts from zero.
-        PlayerPrefs.DeleteKey("MicMission");
+        PlayerPrefsHelper.DeleteKey("MicMission");
     }
 }

@@ -74,7 +74,7 @@ public class PassangersTask : BaseTask
     {
         base.ResetMission(id);
 
-        PlayerPrefs.DeleteKey("PassMission");
+        PlayerPrefsHelper.DeleteKey("PassMission");
     }
 
     /// <summary>

@@ -16,15 +16,15 @@ public class PlayerStatsPrefs : MonoBehaviour
 	{
 		if (trips != null)
 		{
-			trips.text = PlayerPrefs.GetInt("trips", 0).ToString();
+			trips.text = PlayerPrefsHelper.GetInt("trips", 0).ToString();
 		}
 		if (passangers != null)
 		{
-			passangers.text = PlayerPrefs.GetInt("passengers", 0).ToString();
+			passangers.text = PlayerPrefsHelper.GetInt("passengers", 0).ToString();
 		}
 		if (fines != null)
 		{
-			fines.text = PlayerPrefs.GetInt("tickets", 0).ToString();
+			fines.text = PlayerPrefsHelper.GetInt("tickets", 0).ToString();
 		}
 	}
 

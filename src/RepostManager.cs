@@ -44,7 +44,7 @@ public class RepostManager : MonoBehaviour {
         {
             item.SetActive(false);
         }
-        Pers_Images[PlayerPrefs.GetInt("persImage", 0)].SetActive(true);
+        Pers_Images[PlayerPrefsHelper.GetInt("persImage", 0)].SetActive(true);
         Invoke("Open", 1);
     }
 

@@ -128,7 +128,7 @@ public class StatisticPlayer : MonoBehaviour
                 // Slots 4 to 9 come from store purchases at index i - 3, so they read
                 // nonconsumables[1] to [6]; when nonconsumables[8] is bought, every one of those
                 // slots counts.
-                if ((PELLATORStoreManager.Instance.inited && PELLATORStoreManager.Instance.nonconsumables[i - 3].bought) || PELLATORStoreManager.Instance.nonconsumables[8].bought)
+                if ((DDDStoreManager.Instance.inited && DDDStoreManager.Instance.nonconsumables[i - 3].bought) || DDDStoreManager.Instance.nonconsumables[8].bought)
                 {
                     num++;
                 }
@@ -185,9 +185,9 @@ public class StatisticPlayer : MonoBehaviour
             {
                 // Unlike UpdateUserInfo, this loop skips the store-bought slots when the store
                 // manager does not exist yet.
-                if (PELLATORStoreManager.Instance)
+                if (DDDStoreManager.Instance)
                 {
-                    if ((PELLATORStoreManager.Instance.inited && PELLATORStoreManager.Instance.nonconsumables[i - 3].bought) || PELLATORStoreManager.Instance.nonconsumables[8].bought)
+                    if ((DDDStoreManager.Instance.inited && DDDStoreManager.Instance.nonconsumables[i - 3].bought) || DDDStoreManager.Instance.nonconsumables[8].bought)
                     {
                         num++;
                     }

@@ -35,7 +35,7 @@ public class VREndWindow : MonoBehaviour {
 		Passangers.text = "" + GameController.Instance.passangersTransfered;
 		UICoinCounter.Instance.QuickRes ();
 		// The stored level is zero-based, so a stored 0 shows as 1.
-		Level.text = "" + (PlayerPrefs.GetInt ("lvlP", 0) + 1);
+		Level.text = "" + (PlayerPrefsHelper.GetInt ("lvlP", 0) + 1);
 		FillProgress.fillAmount = UICoinCounter.Instance.res;
 		// The coin text is filled one second after the rest of the window.
 		Invoke ("GetSilver", 1f);
