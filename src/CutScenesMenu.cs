@@ -7,7 +7,7 @@ public class CutScenesMenu : MonoBehaviour
 {
     public static CutScenesMenu Instance;
 
-    public CutSceneItem[] CutScenes;
+    public CutSceneItem[] CutScenes = new CutSceneItem[0];
 
     void Awake()
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class GirlPlayButtonControl : MonoBehaviour
 {
-    public UITweener[] Tweens;
+    public UITweener[] Tweens = new UITweener[0];
 
     /// <summary>
     /// Plays them again from the beginning.

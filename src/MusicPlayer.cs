@@ -8,7 +8,7 @@ public class MusicPlayer : MonoBehaviour
 {
     public static MusicPlayer Instance;
 
-    public AudioClip[] Tracks;
+    public AudioClip[] Tracks = new AudioClip[0];
     public float Volume = 1f;
     /// <summary>
     /// Tracks wait through the ad plug-in's pause and resume events.

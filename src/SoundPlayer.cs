@@ -9,7 +9,7 @@ public class SoundPlayer : MonoBehaviour
 {
     public static SoundPlayer Instance;
 
-    public AudioClip[] Sounds;
+    public AudioClip[] Sounds = new AudioClip[0];
 
     private Dictionary<string, AudioSource> sources = new Dictionary<string, AudioSource>();
 
