@@ -388,7 +388,7 @@ public class AutopilotV1 : MonoBehaviour
 		// Counts down once per second, only while playing and with the choice window closed, so
 		// pauses do not shorten the dwell.
 		while (timeOnStation > 0f) {
-			if (NGameMenu.Instance.State == GameState.Play && !ChooseWindow.activeSelf) {
+			if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal && !ChooseWindow.activeSelf) {
 				timeOnStation--;
 			}
 			yield return new WaitForSeconds(1f);

@@ -16,7 +16,7 @@ public class BrakeSound : MonoBehaviour
     {
         // Mute is only updated during gameplay. In menus the source keeps whatever state it had
         // last.
-        if (NGameMenu.Instance.State == NGameMenu.EState.Game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
         {
             if (StopSound)
             {

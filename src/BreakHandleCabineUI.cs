@@ -93,7 +93,7 @@ public class BreakHandleCabineUI : baseCabineUI {
     public IEnumerator BreakSountControll() {
         breakSound.Play();
         while (true) {
-            if (NGameMenu.Instance.State == GameState.Game) {
+            if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) {
                 if (!breakSound.enabled) {
                     breakSound.enabled = true;
                     breakSound.Play();

@@ -23,7 +23,7 @@ public class CabineInteractive : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		if(SpeedLeft != null && Voltage != null && NGameMenu.Instance.State == NGameMenu.StateMenu.play){
+		if(SpeedLeft != null && Voltage != null && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal){
 			// Fill is speed over maxSpeed, so a train at half its top speed shows a half-filled
 			// circle.
 			SpeedLeft.fillAmount = Train.player.trainController.speed / Train.player.trainController.maxSpeed;

@@ -18,7 +18,7 @@ public class CabineVoltage : MonoBehaviour {
 	void Start () {}
 
 	void Update(){
-		if (NGameMenu.Instance.State == NGameMenu.StateMenu.play) {
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) {
 			voltageParam = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
 			// LerpUnclamped lets the needle pass EndHandle if speed ever exceeds maxSpeed.
 			float angle = Mathf.LerpUnclamped(this.StartHandle, this.EndHandle, voltageParam);

@@ -9,7 +9,7 @@ public class DontPlayOnPause : MonoBehaviour {
         audioSource = GetComponent<AudioSource>();
     }
     void Update() {
-        if(NGameMenu.Instance.State == GameState.RUNNING) {
+        if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) {
             // Reapplied every frame, so volume setting changes apply during play.
             audioSource.volume = UserSettings.SoundVolume;
             audioSource.enabled = true;

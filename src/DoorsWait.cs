@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Train;
 
 public class DoorsWait : MonoBehaviour
 {
@@ -56,14 +55,14 @@ public class DoorsWait : MonoBehaviour
     void OnCloseDoors()
     {
         // Closing the doors within delay seconds of opening them costs 40 mood, but only while the
-        // mood is Satisfied.
+        // mood gauge is Activated.
         if (Time.timeSinceLevelLoad - timeOpened > delay)
         {
         }
         else
         {
             CDebug.Log("Слишком быстро закрыли двери");
-            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.Mood.Satisfied)
+            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
             {
                 UITickets.Instance.AlarmTicket();
                 MoodManager.Instance.ChangeMood(-40);
@@ -82,11 +81,11 @@ public class DoorsWait : MonoBehaviour
 		
 
 	    // A fine for standing in the tunnel is given at most once per delay seconds.
-	    if (Time.timeSinceLevelLoad > (lastSpeechTime + delay) && Train.Train.player.currentStation == null
-            && Train.Train.player.trainController.speed < 1)
+	    if (Time.timeSinceLevelLoad > (lastSpeechTime + delay) && Train.player.currentStation == null
+            && Train.player.trainController.speed < 1)
         {
             lastSpeechTime = Time.timeSinceLevelLoad;
-            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.Mood.Satisfied)
+            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
             {
 
                 GameController.Instance.tickets++;
@@ -105,7 +104,7 @@ public class DoorsWait : MonoBehaviour
         }
         // A new coroutine starts on every check while the train is stopped in the tunnel, so
         // several can run at once.
-        if (Train.Train.player.currentStation == null && Train.Train.player.trainController.speed < 1) //! достижение
+        if (Train.player.currentStation == null && Train.player.trainController.speed < 1) //! достижение
         {
             StartCoroutine(AchivStopTunnel());
         }
@@ -118,7 +117,7 @@ public class DoorsWait : MonoBehaviour
     IEnumerator AchivStopTunnel()
     {
         float timeToAchiv = 0;
-        while (Train.Train.player.trainController.speed < 1) 
+        while (Train.player.trainController.speed < 1) 
         {
             timeToAchiv += Time.deltaTime;
             if (timeToAchiv >= 10.0f)
@@ -136,9 +135,9 @@ public class DoorsWait : MonoBehaviour
     void StartCheckStation()
     {
         lastCheckTime = Time.timeSinceLevelLoad;
-        // The station idle check is only started while the mood is Satisfied, unlike
+        // The station idle check is only started while the mood gauge is Activated, unlike
         // StartCheckFirst.
-        if (MoodManager.Instance.MoodState == MoodManager.Mood.Satisfied)
+        if (MoodManager.Instance.MoodState == MoodManager.State.Activated)
             InvokeRepeating("CheckStation", 10, 1f);
     }
 
@@ -154,11 +153,11 @@ public class DoorsWait : MonoBehaviour
     /// </summary>
     void CheckStation()
     {
-        if (Time.timeSinceLevelLoad > (lastCheckTime + delayStation) && Train.Train.player.currentStation != null
-            && Train.Train.player.trainController.speed < 1)
+        if (Time.timeSinceLevelLoad > (lastCheckTime + delayStation) && Train.player.currentStation != null
+            && Train.player.trainController.speed < 1)
         {
             lastCheckTime = Time.timeSinceLevelLoad;
-            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.Mood.Satisfied)
+            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
             {
        		
                 MoodManager.Instance.ChangeMood(-10);

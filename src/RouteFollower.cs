@@ -69,7 +69,7 @@ public class RouteFollower : MonoBehaviour
     {
         if (NGameMenu.Instance!=null)
         {
-            if (NGameMenu.Instance.State != NGameMenu.GameState.PLAY)
+            if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
                 return;
 
             if (currentPoint)

@@ -50,7 +50,7 @@ public class SemaphoreController : MonoBehaviour {
 		Interface.SetActive(false);
 	}
     void FixedUpdate() {//Каждый кадр
-        if (NGameMenu.Instance.State == NGameMenu.STATE.GAME) {//---Если игра в процессе---
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) {//---Если игра в процессе---
             // Distance is truncated to whole units, e.g. 29.9 shows as 29 and already counts as
             // under 30.
             curDist = (int)Vector3.Distance(TrainSemaphor.Instance.gameObject.transform.position, curTarget.position);//---Пересчитываем дистанцию до семафора---

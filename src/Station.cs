@@ -299,7 +299,7 @@ public class Station : MonoBehaviour
         // for the player's passenger tally.
         foreach (PassangerController p in passangers)
         {
-            if (p.state == PassangerController.PState.walking)
+            if (p.state == PassangerController.PState.outside)
             {
                 if (calculatePassangersController)
                 {

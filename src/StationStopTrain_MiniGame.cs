@@ -241,7 +241,7 @@ public class StationStopTrain_MiniGame : MonoBehaviour {
 						SoundPlayer.Instance.Play("DailyMission", 0.7f);
 						icnTrain.to = Green;
 						icnTrain.ResetToBeginning();
-						if (MoodManager.Instance != null && MoodManager.Instance.MoodState == TrainByMood.StateMood.Angry)
+						if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
 						{
 							MoodManager.Instance.ChangeMood(30f);
 						}
@@ -258,7 +258,7 @@ public class StationStopTrain_MiniGame : MonoBehaviour {
 						SoundPlayer.Instance.Play("speed_ticket", 0.7f);
 						icnTrain.to = Orange;
 						icnTrain.ResetToBeginning();
-						if (MoodManager.Instance != null && MoodManager.Instance.MoodState == TrainByMood.StateMood.Angry)
+						if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
 						{
 							MoodManager.Instance.ChangeMood(-15f);
 						}
@@ -271,7 +271,7 @@ public class StationStopTrain_MiniGame : MonoBehaviour {
 						SoundPlayer.Instance.Play("ticket_negative", 0.7f);
 						icnTrain.to = Red;
 						icnTrain.ResetToBeginning();
-						if (MoodManager.Instance != null && MoodManager.Instance.MoodState == TrainByMood.StateMood.Angry)
+						if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
 						{
 							MoodManager.Instance.ChangeMood(-30f);
 						}

@@ -45,7 +45,7 @@ public class Timer : MonoBehaviour {
 
     void Tick()
     {
-        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
         {
             text.enabled = true;
             finalSec += Time.unscaledDeltaTime;

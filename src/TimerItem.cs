@@ -13,7 +13,7 @@ public class TimerItem : MonoBehaviour {
 
     void checkTime()
     {
-        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
         {
             // Relies on Timer.Instance being set in Timer.Start.
             text.text = Timer.Instance.ResultTimeGame();

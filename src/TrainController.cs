@@ -145,7 +145,7 @@ public class TrainController : MonoBehaviour
 
     public void FixedUpdate()
     {
-        if (NGameMenu.Instance.State == NGameMenu.EState.Game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
         {
             if (!train.isPlayer)
             {

@@ -95,7 +95,7 @@ public class TrainSpeedControlManager : MonoBehaviour {
                             {
                                 WarningWindow.Instance.SetWarning(0);
                             }
-                            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodState.Good) MoodManager.Instance.ChangeMood(-5);
+                            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated) MoodManager.Instance.ChangeMood(-5);
                         }
 						lastTimeOverSpeeded = Time.timeSinceLevelLoad;
 						currentOverSpeedDelay = overSpeedDelay;
@@ -161,7 +161,7 @@ public class TrainSpeedControlManager : MonoBehaviour {
             {
                 WarningWindow.Instance.SetWarning(1);
             }
-            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodState.Good) MoodManager.Instance.ChangeMood(-20);
+            if (MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated) MoodManager.Instance.ChangeMood(-20);
         }
 	}
 }

@@ -196,9 +196,9 @@ public class TrainUserControls : MonoBehaviour
             AutoInformator.Instance.NextIndex();
         }
 
-        // The mood bonus applies only outside the station-stop minigame and only in the standard
-        // mood.
-        if (!StationStopTrain_MiniGame.Instance.isActiveMiniGame() && MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.TrainMood.Standart)
+        // The mood bonus applies only outside the station-stop minigame and only while the mood
+        // gauge is Activated.
+        if (!StationStopTrain_MiniGame.Instance.isActiveMiniGame() && MoodManager.Instance != null && MoodManager.Instance.MoodState == MoodManager.State.Activated)
         {
             MoodManager.Instance.ChangeMood(30);
         }

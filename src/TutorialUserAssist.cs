@@ -139,7 +139,7 @@ public class TutorialUserAssist : MonoBehaviour
         while(true)
         {
             if(Train.player.trainController.speed > TrainSpeedControlManager.Instance.speedRecomendation
-                && AutopilotV1.Instance.state == AutopilotV1.State.off)
+                && !AutopilotV1.Instance.enable)
             {
                 t++;                
             }

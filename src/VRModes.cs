@@ -39,11 +39,11 @@ public class VRModes : MonoBehaviour {
 		switch (Stats.GetModeGame ()) 
 		{
 		// 0 is VR, 1 is standard, 2 is panorama, and any other value falls back to standard. VR
-		// and panorama skip the cutscene and, except on ER_250, turn on the cab light.
+		// and panorama skip the cutscene and, except on prefab 6, turn on the cab light.
 		case 0:
 			VRBtn ();
 			if(StartCutScene.Instance!=null)StartCutScene.Instance.Cancel();
-			if(TrainSpawnManager.currentPrefab!=(int)TrainSpawnManager.TrainName.ER_250)SwitchCabine.Instance.StartLightCab ();
+			if(TrainSpawnManager.currentPrefab!=6)SwitchCabine.Instance.StartLightCab ();
 			break;
 		case 1:
 			StandartBtn ();
@@ -51,7 +51,7 @@ public class VRModes : MonoBehaviour {
 		case 2:
 			PanoramaBtn ();
 			if(StartCutScene.Instance!=null)StartCutScene.Instance.Cancel();
-			if(TrainSpawnManager.currentPrefab!=(int)TrainSpawnManager.TrainName.ER_250)SwitchCabine.Instance.StartLightCab ();
+			if(TrainSpawnManager.currentPrefab!=6)SwitchCabine.Instance.StartLightCab ();
 			break;
 		default:
 			StandartBtn ();
