@@ -20,7 +20,7 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// Index 0 is the head car, then the cars in order (TrainSpawner fills it).
     /// </summary>
-    public Train[] trains;
+    public Train[] trains = new Train[0];
     /// <summary>
     /// Cars behind the head car; 3 gives the four entries RespawnTrain expects.
     /// </summary>
