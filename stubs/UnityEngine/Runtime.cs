@@ -11,7 +11,9 @@ namespace UnityEngine
     {
         static float scale = 1f;
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; }
+        static float frameDeltaTime;
+        /// <summary>Inside FixedUpdate and the physics step this is the fixed step, as in Unity.</summary>
+        public static float deltaTime { get => inFixedTimeStep ? fixedDeltaTime : frameDeltaTime; internal set => frameDeltaTime = value; }
         public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }

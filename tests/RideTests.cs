@@ -1,0 +1,223 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs R1-R6: a ride on line 1 ("game1"), loaded as the menu loads it; each test quits its player.</summary>
+public class RideTests : IDisposable
+{
+    public void Dispose() => Player.Quit();
+
+    static Train Head => Train.player;
+    static float Z => Head.transform.position.z;
+    static float Speed => Head.trainController.speed;
+    static float Stop(int station) => RideScene.StationZ(station) + 90;
+
+    /// <summary>Starts a fresh player, chooses the train (and sets what an earlier ride left) and loads line 1.</summary>
+    static void Ride(string train, Action earlier = null)
+    {
+        const string line = "game1";
+        Play.Fresh();
+        Stats.SetGameTrain(train);
+        earlier?.Invoke();
+        CustomLevelLoader.LoadLevel(line);
+        Assert.True(EngineHost.RunUntil(() => Head && Head.gameObject.scene.name == line, 5));
+    }
+
+    static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
+
+    static void Levers(float speed, float brake)
+    {
+        var levers = Head.GetComponentInChildren<TwoHandleControlls>();
+        levers.speedSlider.value = speed;
+        levers.breakSlider.value = brake;
+    }
+
+    /// <summary>Drives at about 35 km/h (under the first limit) and brakes to stand with the cab at z.</summary>
+    static void StopAt(float z)
+    {
+        Levers(1, 0);
+        Run(() => Speed > 9.5f);
+        Levers(0.3f, 0);
+        Run(() => Z + 2 * Speed >= z);
+        Levers(0, 1);
+        Run(() => Speed == 0);
+    }
+
+    [Theory]
+    [InlineData("F76", 3)]
+    [InlineData("81-740", 2)]
+    public void TheChosenTrainIsSpawnedWithItsCarsOnTheRoute(string train, int cars)
+    {
+        Ride(train);
+        var trains = GameController.Instance.trains;
+        Assert.Equal(train, Head.NameTrain);
+        Assert.Same(Head, trains[0]);
+        Assert.Equal(cars + 1, trains.Length);
+        Assert.All(trains.Skip(1), (car, i) => Assert.Equal(-20 * (i + 1), car.transform.position.z, 0.01f));
+        Assert.All(trains, t => Assert.Same(RideScene.Line, t.trainController.follower.currentRoute));
+        Assert.Equal(cars + 1, DoorsController.Instance.rightDoors.Count);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void BoundKeysDriveAndBrakeAlongTheRoute()
+    {
+        Ride("81-714.1");
+        EngineHost.KeyDown(KeyCode.A);
+        EngineHost.KeyDown(KeyCode.W);
+        EngineHost.Run(10);
+        Assert.InRange(Speed, 8, 9);
+        Assert.Equal(Mathf.RoundToInt(Speed * 3.6f).ToString(), UISpeedometer.Instance.Speed.text);
+        Assert.True(Z > 40);
+        Assert.Equal(0, Head.transform.position.x, 0.01f);
+        EngineHost.KeyUp(KeyCode.W);
+        EngineHost.KeyDown(KeyCode.S);
+        EngineHost.KeyUp(KeyCode.A);
+        EngineHost.KeyDown(KeyCode.D);
+        Run(() => Speed == 0, 15);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void DamageLowersTheTopSpeedAndTheSpeedometerShowsMph()
+    {
+        Ride("81-714.1", () => { Stats.SetDamageTrain("81-714.1", 20); Stats.SetMetric(false); });
+        Levers(1, 0);
+        EngineHost.Run(20);
+        Assert.Equal(60 / 3.6f, Head.trainController.maxSpeed, 0.01f);
+        Assert.InRange(Speed, 10, 11);
+        Assert.Equal(Mathf.RoundToInt(Speed * 3.6f / 1.65f).ToString(), UISpeedometer.Instance.Speed.text);
+    }
+
+    [Fact]
+    public void TheOneHandleLeverMovesByNotches()
+    {
+        Ride("81-722");
+        EngineHost.Tap(KeyCode.W);
+        EngineHost.Tap(KeyCode.W);
+        EngineHost.Run(10);
+        Assert.Equal(TrainController.StateSpeed.X2, Head.trainController.SpeedState);
+        Assert.InRange(Speed, 8, 9);
+        for (int i = 0; i < 4; i++)
+            EngineHost.Tap(KeyCode.S);
+        EngineHost.Run(0.5f);
+        Assert.Equal(TrainController.StateSpeed.T2, Head.trainController.SpeedState);
+        Run(() => Speed == 0, 15);
+    }
+
+    [Fact]
+    public void OverSpeedingGivesTicketsAndWarningsAndTheLastTicketOpensTheFailWindow()
+    {
+        Ride("81-714.1");
+        Levers(1, 0);
+        Run(() => GameController.Instance.tickets == 1, 30);
+        Assert.True(Speed > 40 / 3.6f);
+        Assert.Equal("1/5", UITickets.Instance.Tickets.text);
+        Assert.Equal(Localizator.GetString("SpeedTick"), WarningWindow.Instance.Descriptions[0].text);
+        Run(() => UICoinCounter.Instance.FailWindow.activeSelf, 20);
+        Assert.Equal(5, FailContainer.Instance.OverSpeed);
+        Assert.Equal("5", FailContainer.Instance.OverSpeedCount.text);
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void OverSpeedingWithRidersAboardLowersTheirMood()
+    {
+        Ride("81-714.1");
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.U);
+        Run(() => GameController.Instance.passangersTransfered > 0);
+        EngineHost.Tap(KeyCode.U);
+        Levers(1, 0);
+        Run(() => GameController.Instance.tickets == 1, 40);
+        EngineHost.Run(1.5f);
+        Assert.Equal(95, MoodManager.Instance.MoodPercent);
+    }
+
+    [Theory]
+    [InlineData(4, 50, 0)]
+    [InlineData(10, 10, 0)]
+    [InlineData(25, 0, 1)]
+    public void AStationStopIsPaidByHowNearTheStopPointTheTrainStands(float shortOfStop, int silver, int tickets)
+    {
+        Ride("81-714.1");
+        int before = Stats.Silver;
+        StopAt(Stop(0) - shortOfStop);
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.O);
+        Assert.True(StationStopTrain_MiniGame.Instance.PopUpStop.activeSelf);
+        Assert.Equal(before + silver, Stats.Silver);
+        Assert.Equal(tickets, GameController.Instance.tickets);
+        Assert.Equal(tickets, FailContainer.Instance.WrongStop);
+    }
+
+    [Fact]
+    public void PassingAStationWithoutStoppingIsFined()
+    {
+        Ride("81-714.1");
+        Levers(1, 0);
+        Run(() => Speed > 9.5f);
+        Levers(0.3f, 0);
+        Run(() => Z > RideScene.StationZ(0) + 110);
+        Assert.Equal(1, FailContainer.Instance.MissStation);
+        Assert.Equal(1, GameController.Instance.tickets);
+        Assert.Equal(Localizator.GetString("StationMiss"), WarningWindow.Instance.Descriptions[0].text);
+    }
+
+    [Fact]
+    public void PassangersBoardThroughTheOpenDoorsAndTheTrainLeavesOnceTheyClose()
+    {
+        Ride("81-714.1");
+        StopAt(Stop(0) - 4);
+        EngineHost.Run(1.5f);
+        RideScene.DoorsOpen.onClick.Invoke();
+        int waiting = RideScene.Stations[0].passangers.Count;
+        Run(() => GameController.Instance.passangersInTrain == waiting, 20);
+        Run(() => CalculatePassFiller.Instance.Filler.fillAmount == 1, 6);
+        Assert.Equal(MoodManager.State.Activated, MoodManager.Instance.MoodState);
+        RideScene.DoorsClose.onClick.Invoke();
+        EngineHost.Run(2);
+        Assert.Equal(waiting, GameController.Instance.passangersTransfered);
+        Assert.Equal(waiting, Head.passangersInTrain.Count + GameController.Instance.trains.Skip(1).Sum(t => t.passangersInTrain.Count));
+        Assert.Empty(RideScene.Stations[0].passangers);
+        Levers(1, 0);
+        Run(() => Z > RideScene.StationZ(0) + 110, 30);
+        Assert.Equal(0, GameController.Instance.tickets);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void DoorsStayShutWhileTheTrainMoves()
+    {
+        Ride("81-714.1");
+        Levers(1, 0);
+        Run(() => Speed > 9.5f);
+        Levers(0.3f, 0);
+        Run(() => UIDoorsButton.enableDoors);
+        EngineHost.Tap(KeyCode.O);
+        EngineHost.Run(3);
+        Assert.False(DoorsController.Instance.isOpenDoors());
+        Assert.False(RideScene.DoorsOpen.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void TheAutopilotStopsInTheZoneLetsPassangersOnAndLeaves()
+    {
+        Ride("81-714.1");
+        int silver = Stats.Silver;
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.U);
+        Run(() => DoorsController.Instance.isOpenDoors());
+        float distance = Stop(0) - Z;
+        Assert.InRange(distance, StationStopTrain_MiniGame.Instance.GreenZone2, StationStopTrain_MiniGame.Instance.GreenZone1);
+        EngineHost.Run(10);
+        Assert.True(DoorsController.Instance.isOpenDoors());
+        Run(() => Speed > 0, 10);
+        Assert.True(GameController.Instance.passangersTransfered > 0);
+        Run(() => Z > RideScene.StationZ(0) + 110, 30);
+        Assert.Equal(0, GameController.Instance.tickets);
+        Assert.Equal(silver, Stats.Silver);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
