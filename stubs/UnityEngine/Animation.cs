@@ -11,6 +11,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public Vector3 deltaPosition => Vector3.zero;
+        public float speed { get; set; } = 1f;
 
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) ? (float)v : 0f;
         public void SetFloat(string name, float value) => parameters[name] = value;

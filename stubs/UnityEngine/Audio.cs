@@ -6,10 +6,25 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length { get; private set; }
+        float[] data = new float[0];
+        public float length => frequency > 0 ? (float)samples / frequency : 0f;
+        public int samples { get; private set; }
+        public int channels { get; private set; } = 1;
+        public int frequency { get; private set; }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-            => new AudioClip { name = name, length = (float)lengthSamples / frequency };
+            => new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };
+
+        /// <summary>Copies the clip's samples from the offset on (a blank clip gives silence).</summary>
+        public bool GetData(float[] buffer, int offsetSamples)
+        {
+            for (int i = 0; i < buffer.Length; i++)
+            {
+                int j = offsetSamples * channels + i;
+                buffer[i] = j < data.Length ? data[j] : 0f;
+            }
+            return true;
+        }
     }
 
     public class AudioSource : Behaviour
