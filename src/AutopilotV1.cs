@@ -157,7 +157,7 @@ public class AutopilotV1 : MonoBehaviour
 	void StartInvokeCostil() {
 		//Обучение
 		if (TutorialController.Instance != null) {
-			PlayerPrefs.SetInt("Autopilot", 0);
+			PlayerPrefsHelper.SetBool("Autopilot", false);
 		} else {
 			// Stored as off only when no key exists yet and the passenger count is zero or below.
 			if (Stats.Passangers <= 0 && !PlayerPrefsHelper.HasKey("Autopilot")) {
@@ -244,7 +244,7 @@ public class AutopilotV1 : MonoBehaviour
 		if (PlayerPrefsHelper.GetBool("Tutorialassist", false)) {
 			EventAgregator.Invoke("Tutorialassist", true);
 		}
-		PlayerPrefs.SetInt("Autopilot", 0);
+		PlayerPrefsHelper.SetBool("Autopilot", false);
 		if (Localizator.defaultLanguage == SystemLanguage.Russian) {
 			autopilotBtn.image.sprite = autopilotDisableRu;
 		} else{
@@ -275,7 +275,7 @@ public class AutopilotV1 : MonoBehaviour
 		}
 		// Restarts the current state's coroutine, since StopAllCoroutines above ended it.
 		state = state;
-		PlayerPrefs.SetInt("Autopilot", 1);
+		PlayerPrefsHelper.SetBool("Autopilot", true);
 		if (Localizator.defaultLanguage == SystemLanguage.Russian) {
 			autopilotBtn.image.sprite = autopilotEnableRu;
 		} else{

@@ -14,9 +14,8 @@ public class RideTests : IDisposable
     static float Stop(int station) => RideScene.StationZ(station) + 90;
 
     /// <summary>Starts a fresh player, chooses the train (and sets what an earlier ride left) and loads line 1.</summary>
-    static void Ride(string train, Action earlier = null)
+    static void Ride(string train, string line = "game1", Action earlier = null)
     {
-        const string line = "game1";
         Play.Fresh();
         Stats.SetGameTrain(train);
         earlier?.Invoke();
@@ -45,11 +44,11 @@ public class RideTests : IDisposable
     }
 
     [Theory]
-    [InlineData("F76", 3)]
-    [InlineData("81-740", 2)]
-    public void TheChosenTrainIsSpawnedWithItsCarsOnTheRoute(string train, int cars)
+    [InlineData("F76", "game3", 3)]
+    [InlineData("81-740", "game", 2)]
+    public void TheChosenTrainIsSpawnedWithItsCarsOnTheRoute(string train, string line, int cars)
     {
-        Ride(train);
+        Ride(train, line);
         var trains = GameController.Instance.trains;
         Assert.Equal(train, Head.NameTrain);
         Assert.Same(Head, trains[0]);
@@ -82,7 +81,7 @@ public class RideTests : IDisposable
     [Fact]
     public void DamageLowersTheTopSpeedAndTheSpeedometerShowsMph()
     {
-        Ride("81-714.1", () => { Stats.SetDamageTrain("81-714.1", 20); Stats.SetMetric(false); });
+        Ride("81-714.1", earlier: () => { Stats.SetDamageTrain("81-714.1", 20); Stats.SetMetric(false); });
         Levers(1, 0);
         EngineHost.Run(20);
         Assert.Equal(60 / 3.6f, Head.trainController.maxSpeed, 0.01f);
@@ -219,5 +218,19 @@ public class RideTests : IDisposable
         Assert.Equal(0, GameController.Instance.tickets);
         Assert.Equal(silver, Stats.Silver);
         Assert.Empty(EngineHost.Exceptions);
+        Assert.DoesNotContain(EngineHost.Logs, l => l.Contains("Error"));
+    }
+
+    [Fact]
+    public void TheAutopilotIsOnAgainInTheNextRide()
+    {
+        Ride("81-714.1");
+        EngineHost.Run(1.5f);
+        var first = AutopilotV1.Instance;
+        first.autopilotBtn.onClick.Invoke();
+        Assert.True(first.enable);
+        CustomLevelLoader.LoadLevel("game1");
+        Run(() => AutopilotV1.Instance != first && Time.timeSinceLevelLoad > 1.5f, 5);
+        Assert.True(AutopilotV1.Instance.enable);
     }
 }
