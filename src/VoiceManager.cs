@@ -13,7 +13,7 @@ public class VoiceManager : MonoBehaviour
 
     public GameObject MicObj;
 
-    AudioSource voice;
+    public AudioSource voice;
 
     bool recording;
     float timeRec;
@@ -50,6 +50,7 @@ public class VoiceManager : MonoBehaviour
 
     void Update()
     {
+        if (recording) timeRec += Time.deltaTime;
     }
 
     public void ClickRecord(){

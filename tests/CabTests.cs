@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs R7-R11: the cab's equipment, the crash, the end of a ride, the opening cut-scene and the tutorial line.</summary>
+public class CabTests : IDisposable
+{
+    public void Dispose() => Player.Quit();
+
+    static Train Head => Train.player;
+    static float Z => Head.transform.position.z;
+    static float Speed => Head.trainController.speed;
+
+    /// <summary>Starts a fresh player, sets what earlier play left, loads the line and waits for the train.</summary>
+    static void Ride(string line = "game1", Action earlier = null)
+    {
+        Play.Fresh();
+        Stats.SetGameTrain("81-714.1");
+        earlier?.Invoke();
+        CustomLevelLoader.LoadLevel(line);
+        Run(() => Head && Head.gameObject.scene.name == line, 5);
+    }
+
+    static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
+
+    static void Levers(float speed, float brake)
+    {
+        var levers = Head.GetComponentInChildren<TwoHandleControlls>();
+        levers.speedSlider.value = speed;
+        levers.breakSlider.value = brake;
+    }
+
+    static void Click(GameObject button) => button.GetComponent<Button>().onClick.Invoke();
+
+    [Fact]
+    public void CabKeysAndButtonsSoundTheHornSwitchTheLightsAnnounceAndChangeCameras()
+    {
+        Ride();
+        RideScene.Skip.onClick.Invoke();
+        var horn = Horn.Instance.hornSource;
+        EngineHost.KeyDown(KeyCode.H);
+        EngineHost.Run(1);
+        Assert.True(horn.isPlaying);
+        Assert.Equal(UserSettings.SoundVolume, horn.volume);
+        EngineHost.KeyUp(KeyCode.H);
+        EngineHost.Run(1.6f);
+        Assert.Equal(0, horn.volume);
+
+        var cab = Head.GetComponentInChildren<CabineInside>();
+        EngineHost.Tap(KeyCode.L);
+        Assert.False(cab.LightIndicator[0].activeSelf);
+        RideScene.LightCabine.onClick.Invoke();
+        Assert.True(cab.LightIndicator[0].activeSelf);
+        EngineHost.Tap(KeyCode.K);
+        Assert.All(cab.HeadLamps, lamp => Assert.True(lamp.activeSelf));
+        RideScene.LightExterior.onClick.Invoke();
+        Assert.All(cab.HeadLamps, lamp => Assert.False(lamp.activeSelf));
+
+        EngineHost.Tap(KeyCode.I);
+        Assert.True(AutoInformator.Instance.source.isPlaying);
+        Assert.Equal("Station 1 BeforeStation", AutoInformator.Instance.source.clip.name);
+
+        var cameras = Head.GetComponent<ChangeCameraManager>().cameraList;
+        EngineHost.Tap(KeyCode.Alpha3);
+        Assert.Equal(new[] { false, false, true, false }, cameras.Select(c => c.activeSelf));
+        RideScene.CameraSwitch.onClick.Invoke();
+        Assert.Equal(new[] { false, true, false, false, false, false, false }, Head.trainUserController.CamObjects.Select(c => c.activeSelf));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheFourCabSwitchesStartTheTrainAndTheCutSceneEnds()
+    {
+        Ride();
+        var engine = Managers<EnableEngine>().item;
+        var panel = RideScene.Informator.transform.parent.gameObject;
+        Assert.False(panel.activeSelf);
+        Assert.True(RideScene.Skip.gameObject.activeSelf);
+        RideScene.Tumblers[0].onClick.Invoke();
+        EngineHost.Run(0.5f);
+        Assert.InRange(engine.pitch, 0.1f, 0.5f);
+        RideScene.Tumblers[1].onClick.Invoke();
+        Assert.True(Head.GetComponentInChildren<CabineInside>().LightIndicator[0].activeSelf);
+        RideScene.Tumblers[2].onClick.Invoke();
+        Assert.False(panel.activeSelf);
+        RideScene.Tumblers[3].onClick.Invoke();
+        Assert.True(panel.activeSelf);
+        Assert.False(RideScene.Skip.gameObject.activeSelf);
+        Assert.True(GameController.Instance.moveTrain && Head.canMove);
+        EngineHost.Run(3);
+        Assert.Equal(1, engine.pitch, 0.01f);
+        Assert.True(StartCutScene.Instance.CamsCut[0].activeSelf);
+        EngineHost.Run(6);
+        Assert.False(StartCutScene.Instance);
+        Levers(1, 0);
+        Run(() => Speed > 1, 10);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void FinishingARideCountsItInTheProfileAndPaysExperienceSilverAndLevelUpGold()
+    {
+        Ride("game", () => { Stats.Exp = 1000; Stats.Level = 4; });
+        RideScene.Skip.onClick.Invoke();
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.U);
+        Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 400);
+        var game = GameController.Instance;
+        int passangers = game.passangersTransfered, tickets = game.tickets, gold = Stats.Gold;
+        Assert.True(passangers > 4);
+        RideScene.Finish.onClick.Invoke();
+        Assert.Equal((1, passangers, tickets), (Stats.Trips, Stats.Passangers, Stats.Tickets));
+        Assert.Equal(1000 + 8 * passangers - 5 * tickets, Stats.Exp);
+        Assert.Equal(5, Stats.Level);
+        Assert.Equal(gold + 10, Stats.Gold);
+        Assert.Equal("10", UICoinCounter.Instance.goldCount.text);
+        Assert.True(UICoinCounter.Instance.ScoresWindow.activeSelf);
+        EngineHost.Run(2);
+        Assert.Equal(Math.Max(0, passangers - 5 * tickets) + 90, Stats.Silver);
+        Click(UICoinCounter.Instance.BtnsWin[0]);
+        Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    static T Managers<T>() where T : Component => RideScene.Managers.GetComponent<T>();
+}
