@@ -163,9 +163,15 @@ public static partial class RideScene
 
     static GameObject Hint(Transform panel, string name) => SceneKit.Ui(name, panel, false);
 
-    /// <summary>The crash at the line's dead end (its debris, smoke and sounds) and the rescue game's countdown.</summary>
+    /// <summary>
+    /// Past the end of the line: the depot, 400 m after the last station, then the dead end with its
+    /// crash (debris, smoke and sounds); and the rescue game's countdown.
+    /// </summary>
     static void Crash()
     {
+        var depot = Line.points.Find(p => p.position.z >= StationZ(Stations.Count - 1) + 400);
+        Put<ItemDepo>(depot.gameObject);
+        Game.depoPoint.Add(depot);
         var site = Add<CrashTrain>("Crash", Line.points[Line.points.Count - 1], c =>
         {
             c.crashSound = Sound(c.gameObject, Clip("Crash", 3));

@@ -124,5 +124,83 @@ public class CabTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    /// <summary>Drives at about 35 km/h past the stations, chooses to go on at the end of the line, then on past the depot.</summary>
+    static CrashTrain DriveOnPastTheEndOfTheLine()
+    {
+        RideScene.Skip.onClick.Invoke();
+        Levers(1, 0);
+        Run(() => Speed > 9.5f);
+        Levers(0.3f, 0);
+        Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300);
+        RideScene.Continue.onClick.Invoke();
+        return UnityEngine.Object.FindObjectOfType<CrashTrain>();
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ACrashAtTheDeadEndStartsTheRescueGameWonOnlyByReachingTheDepotIn180Seconds(bool depot)
+    {
+        Ride("game");
+        var crash = DriveOnPastTheEndOfTheLine();
+        Run(() => crash.crashSound.isPlaying, 150);
+        Assert.True(crash.cloudParticle.activeSelf && !crash.flameParticle.activeSelf);
+        Assert.False(CameraButton.Instance.Button.activeSelf);
+        var countdown = UnityEngine.Object.FindObjectOfType<MiniGameCrashController>().view;
+        EngineHost.Run(3.5f);
+        Assert.True(crash.smallSmokeParticle.activeSelf);
+        Assert.Equal("00:02:57", countdown.GetComponentInChildren<Text>().text);
+        // The depot point raises what the route follower raises on reaching it.
+        if (depot)
+            GameController.Instance.depoPoint[0].GetComponent<ItemDepo>().Activate();
+        Assert.Equal(depot, EngineHost.RunUntil(() => UICoinCounter.Instance.FailWindow.activeSelf, 180) == false);
+        Assert.False(countdown.gameObject.activeSelf);
+        Assert.Equal(!depot, FailContainer.Instance.CrashCause.activeSelf);
+        Steamworks.SteamUserStats.GetAchievement(AchivData.savior.id, out bool saved);
+        Assert.Equal(depot, saved);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ACrashUpsetsAndPanicsTheRidersAboard()
+    {
+        Ride("game");
+        RideScene.Skip.onClick.Invoke();
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.U);
+        Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 400);
+        RideScene.Continue.onClick.Invoke();
+        Run(() => AutopilotV1.Instance.publicState == AutopilotV1.State.onDepoEnter && Speed == 0);
+        EngineHost.Tap(KeyCode.U);
+        Levers(1, 0);
+        Run(() => Speed > 9.5f);
+        Levers(0.3f, 0);
+        Run(() => UnityEngine.Object.FindObjectOfType<CrashTrain>().crashSound.isPlaying);
+        var riders = GameController.Instance.trains.SelectMany(t => t.passangersInTrain).ToList();
+        Assert.NotEmpty(riders);
+        float mood = MoodManager.Instance.MoodPercent;
+        EngineHost.Run(3.5f);
+        Assert.Equal(mood - 20, MoodManager.Instance.MoodPercent, 0.01f);
+        Assert.All(riders, p => Assert.False(p.canSit));
+    }
+
+    [Fact]
+    public void ASlowBumpAtTheDeadEndOnlyScattersDebris()
+    {
+        Ride("game");
+        var crash = DriveOnPastTheEndOfTheLine();
+        var end = RideScene.Line.points[RideScene.Line.points.Count - 1].position.z;
+        Run(() => Z > end - 40);
+        Levers(0, 0.6f);
+        Run(() => Speed < 3);
+        Levers(0, 0);
+        Run(() => crash.crashSound.isPlaying);
+        EngineHost.Run(3.5f);
+        Assert.True(crash.trashParticle.activeSelf);
+        Assert.False(crash.cloudParticle.activeSelf);
+        Assert.False(MiniGameCrashController.isPlaing);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     static T Managers<T>() where T : Component => RideScene.Managers.GetComponent<T>();
 }
