@@ -64,6 +64,9 @@ public static partial class RideScene
         voice.tweenAlpha = new UITweener[] { Tween<TweenAlpha>(recording) };
         voice.tweenAlpha[0].onFinished.Add(new EventDelegate(voice.PopUpEnd));
         Record = HudButton("Record", voice.MicObj.transform, voice.ClickRecord);
+        // Passengers hurry while an announcement plays.
+        Put<ThirdPersonCharacter>(Passanger.gameObject);
+        Put<PassangerPanic>(Passanger.gameObject);
         Put<VoiceRecFile>(ui);
         var playBack = Put<PlayBackVoice>(voice.MicObj, p => p.voice = Sound(p.gameObject, null));
         TestMicrophone = HudButton("Test", voice.MicObj.transform, playBack.Record);
@@ -252,6 +255,7 @@ public static partial class RideScene
         HudButton("Menu", pause.transform, menu.OnMenuButton_Click);
         var end = ui.GetComponent<EndGameNextButton>();
         Put<StateGameMenu>(ui);
+        Put<NGameMenuStateShower>(ui, s => { s.showOnlyOn = NGameMenu.NGameMenuState.Pause; s.objects = pause; s.EndWindow = coins.ScoresWindow; });
         Put<PauseCostyl>(ui, p => p.OtherFinalWindows = new[] { coins.FailWindow, coins.ScoresWindow, coins.ChooseCanvas });
         Window(ui, "Pause", menu.OnPauseButton_Click, () => pause.SetActive(true), end.OnPause);
         Window(ui, "Game", menu.OnPlayBackButton_Click, () => pause.SetActive(false), end.OnResume);

@@ -70,6 +70,35 @@ public class CabTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Theory]
+    [InlineData(1.5f, false)]
+    [InlineData(4, true)]
+    public void AnAnnouncementRecordedAtAStationIsPlayedIfLongerThanTwoSecondsAndHurriesThePassangers(float seconds, bool played)
+    {
+        Ride();
+        RideScene.Skip.onClick.Invoke();
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.U);
+        Run(() => DoorsController.Instance.isOpenDoors());
+        EngineHost.Tap(KeyCode.U);
+        EngineHost.Run(1.1f);
+        RideScene.Record.onClick.Invoke();
+        EngineHost.Run(seconds);
+        RideScene.Record.onClick.Invoke();
+        var voice = VoiceManager.Instance.voice;
+        Assert.Equal(played, voice.isPlaying);
+        EngineHost.Run(0.6f);
+        var walkers = UnityEngine.Object.FindObjectsOfType<PassangerPanic>().Select(p => p.GetComponent<ThirdPersonCharacter>()).ToList();
+        Assert.Equal(played, walkers.Any(w => w.moveSpeedMultiplier > 1.19f));
+        EngineHost.Run(seconds + 1.5f);
+        Assert.False(voice.isPlaying);
+        Assert.All(walkers, w => Assert.Equal(1, w.moveSpeedMultiplier, 0.01f));
+        RideScene.TestMicrophone.onClick.Invoke();
+        EngineHost.Run(5.1f);
+        Assert.Equal(44 + 10 * 10000 * 2, new System.IO.FileInfo(System.IO.Path.Combine(Application.persistentDataPath, "temp.wav")).Length);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact]
     public void TheFourCabSwitchesStartTheTrainAndTheCutSceneEnds()
     {
@@ -199,6 +228,32 @@ public class CabTests : IDisposable
         Assert.True(crash.trashParticle.activeSelf);
         Assert.False(crash.cloudParticle.activeSelf);
         Assert.False(MiniGameCrashController.isPlaing);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void EscapeAndThePauseWindowPauseResumeRestartAndLeaveTheRide()
+    {
+        Ride();
+        RideScene.Skip.onClick.Invoke();
+        var pause = RideScene.Resume.transform.parent.gameObject;
+        var hud = EndGameNextButton.Instance.GameCanvas;
+        EngineHost.Tap(KeyCode.Escape);
+        Assert.Equal((NGameMenu.NGameMenuState.Pause, 0f, true, false), (NGameMenu.Instance.State, Time.timeScale, pause.activeSelf, hud.activeSelf));
+        RideScene.Resume.onClick.Invoke();
+        Assert.Equal((NGameMenu.NGameMenuState.Normal, 1f, false, true), (NGameMenu.Instance.State, Time.timeScale, pause.activeSelf, hud.activeSelf));
+        EngineHost.Tap(KeyCode.Escape);
+        EngineHost.Tap(KeyCode.Escape);
+        Assert.Equal((NGameMenu.NGameMenuState.Normal, 1f, false), (NGameMenu.Instance.State, Time.timeScale, pause.activeSelf));
+        EngineHost.Tap(KeyCode.Escape);
+        var game = GameController.Instance;
+        Click(pause.transform.Find("Restart").gameObject);
+        Run(() => GameController.Instance != game && Head && Head.gameObject.scene.name == "game1", 5);
+        Assert.Equal(1, Time.timeScale);
+        EngineHost.Tap(KeyCode.Escape);
+        Click(RideScene.Resume.transform.parent.Find("Menu").gameObject);
+        Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        Assert.Equal(1, Time.timeScale);
         Assert.Empty(EngineHost.Exceptions);
     }
 
