@@ -112,8 +112,9 @@ public class ColorChangerController : MonoBehaviour
 	private void SetTrain(object obj)
 	{
 	
-		// The event payload must be a TrainSO; any other type makes the cast throw.
-		TrainSO trainRef = (TrainSO)obj;
+		// The older train list (TrainModelSpawner, ShopSubway) sends its model object: only a TrainSO is read.
+		TrainSO trainRef = obj as TrainSO;
+		if (trainRef == null) return;
 		TrainColor train = trainRef.trainModelPrefab.GetComponent<TrainColor>();
         if (train != null)
         {

@@ -41,13 +41,12 @@ public class TrainChangeMenuView : MonoBehaviour
     public UnityAction onPreviosTrainClick;
 
     /// <summary>
-    /// The listeners are added once in Awake, so the actions must already be assigned when this
-    /// component wakes.
+    /// The listeners are added once in Awake and call the actions the manager sets in its Start.
     /// </summary>
     void Awake()
     {
-        selectButton.onClick.AddListener(onSelectButtonClick);
-        buySilverButton.onClick.AddListener(onBuySilverButtonClick);
+        selectButton.onClick.AddListener(() => onSelectButtonClick());
+        buySilverButton.onClick.AddListener(() => onBuySilverButtonClick());
     }
 
     /// <summary>
