@@ -32,6 +32,7 @@ public static partial class MenuScene
         // The store window: gold packs, no-ads, the all-trains pack, restore.
         var store = Ui("ShopWindow", Canvas, false).transform;
         shop.ShopWindow = store.gameObject;
+        shop.ShopBtn = Btn("ShopButton", Canvas, shop.OpenShop).gameObject;
         for (int i = 1; i <= 3; i++)
         {
             int pack = i;

@@ -15,11 +15,17 @@ public class ShopTests : IDisposable
     {
         Assert.Empty(EngineHost.Exceptions);
         Player.Quit();
+        EngineHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
     }
 
     void Restart() { Play.Restart(dir); EngineHost.Run(1f); }
     static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
-    static void Click(GameObject button) { button.GetComponent<Button>().onClick.Invoke(); EngineHost.Frame(); }
+    static void Click(GameObject button)
+    {
+        Assert.True(button.activeInHierarchy, button.name + " is hidden");
+        button.GetComponent<Button>().onClick.Invoke();
+        EngineHost.Frame();
+    }
     static void Click(Component parent, string button) => Click(parent.transform.Find(button).gameObject);
     static TrainsManagerInterface Window => TrainsManagerInterface.Instance;
     static TrainChangeMenuView View => Find<TrainChangeMenuView>();
@@ -111,5 +117,69 @@ public class ShopTests : IDisposable
         Assert.Equal(locked, View.lockedButton.gameObject.activeSelf);
         EngineHost.Tap(KeyCode.Return);
         Assert.Equal(!locked, Stats.IsTrainBuyed("81-740"));
+    }
+
+    [Theory]
+    [InlineData("ShopWindow/Pack1/Buy", "pack1")]
+    [InlineData("ShopWindow/Pack3/Buy", "pack3")]
+    [InlineData("ShopWindow/NoAds/Buy", "noads")]
+    [InlineData("RemoveAds/Remove", "noads")]
+    [InlineData("ShopWindow/AllTrainsPack/Buy", "AllTrainsPack")]
+    [InlineData("TrainWindow/InAppBuy", "train1")]
+    public void M4_StorePurchaseFailsUnpaidAndGrantsNothing(string button, string item)
+    {
+        Stats.Gold = 7;
+        ShowListTrain("R-68");
+        Click(MenuScene.Canvas, "ShopButton");
+        EngineHost.Frame();
+        Click(MenuScene.Canvas, button);
+        EngineHost.Run(1f);
+        Assert.Contains($"DDDStoreManager: purchase of {item} failed (no payment)", EngineHost.Logs);
+        Assert.Contains("Analytics: FailInAppBuy", EngineHost.Logs);
+        Assert.False(DDDStoreManager.Instance.FindItemByID(item).bought);
+        Assert.Equal(7, Stats.Gold);
+        Assert.False(Window.NextButton.activeSelf);
+    }
+
+    [Fact]
+    public void M4_RestoreRestoresNothing()
+    {
+        Click(MenuScene.Canvas, "ShopButton");
+        Click(MenuScene.Canvas, "ShopWindow/Restore");
+        Assert.Contains("DDDStoreManager: nothing to restore", EngineHost.Logs);
+        Assert.DoesNotContain(DDDStoreManager.Instance.nonconsumables, i => i.bought);
+    }
+
+    [Theory]
+    [InlineData("noads", true, false, false)]
+    [InlineData("AllTrainsPack", false, true, true)]
+    [InlineData("train1", false, false, true)]
+    public void M4_ItemBoughtIsShownOwned(string item, bool noAds, bool allTrains, bool train)
+    {
+        DDDStoreManager.Instance.MarkBought(item);
+        Click(MenuScene.Canvas, "ShopButton");
+        ShowListTrain("R-68");
+        EngineHost.Run(5f);
+        Assert.Equal(noAds, Find<ItemShop>().Buyed[0].activeSelf);
+        Assert.Equal(noAds, !Find<HPRemove>().RemoveBtn.activeSelf);
+        Assert.Equal(noAds, AMEvents.Ad.Banner.IsAdDisabled());
+        Assert.Equal(allTrains, Find<CheckAllPack>().Buyed[0].activeSelf);
+        Assert.Equal(train, Find<TrainInAppLocker>().Access.activeSelf);
+        Assert.Equal(train, Window.NextButton.activeSelf);
+    }
+
+    [Fact]
+    public void M4_OfflineTheStoreShowsNoInternet()
+    {
+        EngineHost.SetReachability(NetworkReachability.NotReachable);
+        Click(MenuScene.Canvas, "ShopButton");
+        ShowListTrain("R-68");
+        EngineHost.Run(1.5f);
+        Assert.True(MenuScene.Canvas.Find("ShopWindow/Pack1/NoInternet").gameObject.activeSelf);
+        Assert.False(MenuScene.Canvas.Find("ShopWindow/Pack1/Buy").gameObject.activeSelf);
+        Assert.True(Find<HPRemove>().NoInet.activeSelf);
+        Assert.False(Find<HPRemove>().RemoveBtn.activeSelf);
+        Assert.True(Window.InAppLock.activeSelf);
+        Assert.False(Window.InAppBuy.activeSelf);
     }
 }
