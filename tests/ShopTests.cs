@@ -26,6 +26,7 @@ public class ShopTests : IDisposable
         button.GetComponent<Button>().onClick.Invoke();
         EngineHost.Frame();
     }
+    static void Click(GameObject parent, string button) => Click(parent.transform.Find(button).gameObject);
     static void Click(Component parent, string button) => Click(parent.transform.Find(button).gameObject);
     static TrainsManagerInterface Window => TrainsManagerInterface.Instance;
     static TrainChangeMenuView View => Find<TrainChangeMenuView>();
@@ -181,5 +182,54 @@ public class ShopTests : IDisposable
         Assert.False(Find<HPRemove>().RemoveBtn.activeSelf);
         Assert.True(Window.InAppLock.activeSelf);
         Assert.False(Window.InAppBuy.activeSelf);
+    }
+
+    [Fact]
+    public void M5_DamagedTrainIsRepairedFor15Gold()
+    {
+        Stats.Gold = 20;
+        Stats.SetDamageTrain("81-714.1", 50f);
+        ShowListTrain("81-714.1");
+        Click(Window.RepairFull);
+        Assert.True(Window.WindowRepair.activeSelf);
+        Assert.Matches("^00:(20:00|19:5[0-9])$", RepairManager.Instance.textTimer.text);
+        Click(Window.WindowRepair, "Pay");
+        Assert.Equal(5, Stats.Gold);
+        Assert.Equal(0f, Stats.GetDamageTrain("81-714.1"));
+        Assert.False(Stats.RepairProccess("81-714.1"));
+        Assert.False(Window.WindowRepair.activeSelf);
+        Assert.True(Window.NextButton.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(10f, false, false, true)]
+    [InlineData(40f, false, true, false)]
+    [InlineData(0f, true, true, false)]
+    public void M5_DamageDecidesTheRepairShown(float damage, bool damaged, bool full, bool quarter)
+    {
+        Stats.SetDamageTrain("81-714.1", damage);
+        Stats.SetDamaged("81-714.1", damaged);
+        ShowListTrain("81-714.1");
+        Assert.Equal(full, Window.RepairFull.activeSelf);
+        Assert.Equal(quarter, Window.RepairQuarter[0].activeSelf);
+        Assert.False(Window.NextButton.activeSelf);
+    }
+
+    [Fact]
+    public void M5_TooLittleGoldOpensTheShopAndTheTimerRepairsLater()
+    {
+        Stats.Gold = 14;
+        Stats.SetDamageTrain("81-714.1", 50f);
+        ShowListTrain("81-714.1");
+        Click(Window.RepairFull);
+        Click(Window.WindowRepair, "Pay");
+        Assert.True(ShopSubway.Instance.ShopWindow.activeSelf);
+        Assert.Equal((14, 50f), (Stats.Gold, Stats.GetDamageTrain("81-714.1")));
+        // Four years on (past the 20 minutes), the timer is done when the train is next shown.
+        PlayerPrefs.SetInt("yr81-714.1", PlayerPrefs.GetInt("yr81-714.1") - 4);
+        Restart();
+        Assert.Equal(0f, Stats.GetDamageTrain("81-714.1"));
+        Assert.False(Stats.RepairProccess("81-714.1"));
+        Assert.True(Window.NextButton.activeSelf);
     }
 }
