@@ -122,7 +122,7 @@ public class ColorChangerController : MonoBehaviour
 			{
 				view.openColorButton.gameObject.SetActive(true);
 			}
-			else if(Stats.Level > trainRef.levelToOpen-1)
+			else if(Stats.Level >= trainRef.levelToOpen-1)
 			{
 				if (Stats.IsTrainBuyed(trainRef.name))
 				{

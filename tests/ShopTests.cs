@@ -232,4 +232,57 @@ public class ShopTests : IDisposable
         Assert.False(Stats.RepairProccess("81-714.1"));
         Assert.True(Window.NextButton.activeSelf);
     }
+
+    static ColorChangerView Colors => UnityEngine.Object.FindObjectsOfType<ColorChangerView>(true).Single();
+    static Color Slot(int i) => Colors.buttonSlots[i].transform.Find("Color").GetComponent<Image>().color;
+
+    /// <summary>Opens the paint shop, picks the colour for the slot and clicks Save.</summary>
+    static void Paint(int slot, Color color)
+    {
+        var view = Colors;
+        if (!view.gameObject.activeSelf) Click(view.openColorButton.gameObject);
+        Click(view.buttonSlots[slot].gameObject);
+        view.colorPicker.Color = color;
+        Click(view.buttonSave.gameObject);
+    }
+
+    [Fact]
+    public void M6_PaintCosts150SilverIsSavedPerSlotAndShownNextTime()
+    {
+        Stats.Silver = 400;
+        ShowTrain("81-714.1");
+        Paint(0, Color.red);
+        Paint(1, Color.green);
+        Assert.Equal(100, Stats.Silver);
+        Restart();
+        ShowTrain("81-714.1");
+        var model = UnityEngine.Object.FindObjectsOfType<TrainColor>().Single(t => t.trainName == "81-714.1" && t.GetComponent<TrainLocker>() == null);
+        Assert.Equal(1, Stats.GetColorTrain("81-714.1"));
+        Assert.Equal((Color.red, Color.green), (model.savedSlots[0].baseColor, model.savedSlots[1].baseColor));
+        Assert.Equal(Color.green, ColorChangerController.Instance.nowMaterial.baseColor);
+        Assert.Equal((Color.red, Color.green), (Slot(0), Slot(1)));
+    }
+
+    [Fact]
+    public void M6_TooLittleSilverSavesNoPaint()
+    {
+        Stats.Silver = 149;
+        ShowTrain("81-714.1");
+        Paint(0, Color.red);
+        Assert.Equal(149, Stats.Silver);
+        Assert.True(Shaking(ShopSubway.Instance, false));
+        ColorChangerController.Instance.Deactivate();
+        Assert.Equal(Color.white, ColorChangerController.Instance.nowMaterial.baseColor);
+    }
+
+    [Theory]
+    [InlineData("81-717.5", false, false)]
+    [InlineData("81-717.5", true, true)]
+    [InlineData("81-740", true, false)]
+    public void M6_PaintOpensForAnOwnedTrainOfTheLevel(string train, bool bought, bool open)
+    {
+        if (bought) Stats.BuyTrain(train);
+        ShowTrain(train);
+        Assert.Equal(open, Colors.openColorButton.gameObject.activeSelf);
+    }
 }
