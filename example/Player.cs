@@ -1,5 +1,8 @@
 // The host's part of the start, shared with the tests: the scenes of the build and the player's
 // start and quit.
+using System;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 public static class Player
@@ -10,6 +13,7 @@ public static class Player
     public static void Start(string dataFolder)
     {
         EngineHost.Start(dataFolder);
+        ResetGameStatics();
         EngineHost.Scenes.Clear();
         EngineHost.Scenes.AddRange(SceneNames);
         EngineHost.SceneBuilder = Scenes.Build;
@@ -17,4 +21,22 @@ public static class Player
     }
 
     public static void Quit() => EngineHost.Quit();
+
+    /// <summary>A start of the player is a new process: the game's static fields start over, and
+    /// each class's static constructor runs again.</summary>
+    static void ResetGameStatics()
+    {
+        foreach (var type in typeof(Stats).Assembly.GetTypes())
+        {
+            if (type.ContainsGenericParameters) continue;
+            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            if (type.TypeInitializer == null) continue;
+            var rerun = new DynamicMethod("cctor", null, Type.EmptyTypes, type, true);
+            var il = rerun.GetILGenerator();
+            il.Emit(OpCodes.Call, type.TypeInitializer);
+            il.Emit(OpCodes.Ret);
+            rerun.Invoke(null, null);
+        }
+    }
 }

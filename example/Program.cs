@@ -1,12 +1,15 @@
 // The start: plays the Unity player's part. It builds the first scene of the build out of the game's
 // own classes, runs the engine stand-in's frame loop, feeds typed lines to Input and prints what the
 // game logs. Typed lines: a key name (Escape, W, Space, Alpha1...) taps it; "hold W" / "release W";
-// "wait 2.5" runs 2.5 s of game time; "quit" ends. Data folder: --data <dir> (default: a temp folder).
+// "wait 2.5" runs 2.5 s of game time; "click Name" clicks the active object of that name; "quit" ends. Data folder: --data <dir> (default: a temp folder).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -16,7 +19,8 @@ public static class Program
         for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--data") data = args[i + 1];
         EngineHost.Output = (type, text) => Console.WriteLine(type == LogType.Log ? text : $"[{type}] {text}");
         Player.Start(data);
-        Console.WriteLine($"Started; data in {data}. Type a key name, 'hold K', 'release K', 'wait S' or 'quit'.");
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("Scene loaded: " + scene.name);
+        Console.WriteLine($"Started; data in {data}. Type a key name, 'hold K', 'release K', 'wait S', 'click Name' or 'quit'.");
 
         var lines = new BlockingCollection<string>();
         new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
@@ -45,6 +49,7 @@ public static class Program
                 case "wait": EngineHost.Run(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "hold": EngineHost.KeyDown(Input.Parse(parts[1])); EngineHost.Frame(); break;
                 case "release": EngineHost.KeyUp(Input.Parse(parts[1])); EngineHost.Frame(); break;
+                case "click": Click(parts[1]); break;
                 default: EngineHost.Tap(Input.Parse(line)); break;
             }
         }
@@ -53,5 +58,15 @@ public static class Program
             Console.WriteLine("? " + ex.Message);
         }
         return true;
+    }
+
+    /// <summary>The mouse: presses on the active object of that name and clicks its button.</summary>
+    static void Click(string name)
+    {
+        var go = EngineHost.FindAll<GameObject>(false).FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no active object " + name);
+        foreach (var handler in go.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(new PointerEventData(EventSystem.current));
+        try { go.GetComponent<Button>()?.onClick.Invoke(); }
+        catch (Exception ex) { Debug.LogException(ex); }
+        EngineHost.Frame();
     }
 }

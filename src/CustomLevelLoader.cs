@@ -18,11 +18,12 @@ public class CustomLevelLoader : MonoBehaviour
     public AsyncOperation levelAsync;
 
     /// <summary>
-    /// 0 before a load, 0.9 while the loaded scene waits, 1 once it is in.
+    /// 0 before a load, 1 once the loaded scene waits to come in (the operation's own progress
+    /// stops at 0.9 until then).
     /// </summary>
     public static float Progress
     {
-        get { return Instance && Instance.levelAsync != null ? Instance.levelAsync.progress : 0f; }
+        get { return Instance && Instance.levelAsync != null ? Mathf.Clamp01(Instance.levelAsync.progress / 0.9f) : 0f; }
     }
 
     public static void LoadLevel(string name)

@@ -139,6 +139,7 @@ public class ProjectInfo : MonoBehaviour
     }
 
     public static Build BuildSettings;
+    void Awake() { Init(); }
     /// <summary>
     /// Both coroutines run concurrently and either may finish first; they share no data.
     /// </summary>
