@@ -15,7 +15,6 @@ public static partial class MenuScene
     public static MenuController Menu;
     public static FirstLaunchManager FirstLaunch;
     public static StateMenu Windows;
-    public static MapController Map;
     public static MenuScores Scores;
     public static StatisticPlayer Statistic;
     public static TrainsManagerInterface TrainsManager;
@@ -25,8 +24,8 @@ public static partial class MenuScene
     public static GameObject MainWindow, SettingsWindow, KeysWindow, ResolutionWindow;
     /// <summary>The loading screen (LoadProgressBar), shown when a line is chosen.</summary>
     public static GameObject Loading;
-    /// <summary>The train choice and map choice panels of MenuController.</summary>
-    public static GameObject TrainsPanel, MapsPanel, ModeWindow;
+    /// <summary>The train choice panel of MenuController.</summary>
+    public static GameObject TrainsPanel;
     public static Slider SoundSlider, MusicSlider;
     public static Dropdown Resolution;
     /// <summary>The key-binding fields, one per action.</summary>
@@ -60,7 +59,7 @@ public static partial class MenuScene
         front.MainCam = cam;
         front.FrontCam = frontCam;
         front.frontCamPos = new[] { Obj("FrontPos").transform };
-        Obj("CutScenesMenu").AddComponent<CutScenesMenu>();
+        var cutScenes = Obj("CutScenesMenu").AddComponent<CutScenesMenu>();
 
         // The window stack: a window's event shows it; Escape or a back button goes one back.
         MainWindow = Ui("MainMenu", Canvas);
@@ -83,7 +82,7 @@ public static partial class MenuScene
         NMenu.SettingsPanel = SettingsWindow;
 
         // The main screen.
-        var loading = BuildLoading();
+        BuildLoading();
         var girl = Tween<TweenTransform>(Obj("Girl", MainWindow.transform));
         var playBtn = Btn("PlayBtn", MainWindow.transform);
         var settingsBtn = SignalBtn("SettingsBtn", MainWindow.transform, "Settings");
@@ -107,7 +106,7 @@ public static partial class MenuScene
         FirstLaunch.TutorTrain = Obj("TutorTrain", null, false);
         FirstLaunch.GermanTrain = Obj("GermanTrain", null, false);
         FirstLaunch.ChinaTrain = Obj("ChinaTrain", null, false);
-        Btn("TutorialBtn", tutorialCut.transform, () => loading.SetActive(true)).onClick.AddListener(FirstLaunch.LoadTutorial);
+        Btn("TutorialBtn", tutorialCut.transform, () => Loading.SetActive(true)).onClick.AddListener(FirstLaunch.LoadTutorial);
 
         // The train choice, the map choice and the mode window of MenuController.
         var lockWindow = Ui("LockWindow", Canvas, false);
@@ -121,8 +120,8 @@ public static partial class MenuScene
         var nextBtn = Btn("NextBtn", TrainsPanel.transform);
         nextBtn.gameObject.SetActive(false);
         var mapsCanvas = Ui("CanvasSelectMaps", Canvas, false);
-        MapsPanel = Ui("MapsContainer", mapsCanvas.transform, false);
-        ModeWindow = Ui("SelectWindow", Canvas, false);
+        var mapsPanel = Ui("MapsContainer", mapsCanvas.transform, false);
+        var modeWindow = Ui("SelectWindow", Canvas, false);
         var nextBtnMap = Btn("NextBtnMap", mapsCanvas.transform);
         nextBtnMap.gameObject.SetActive(false);
         Scores = BuildScores(mapsCanvas.transform);
@@ -134,7 +133,7 @@ public static partial class MenuScene
         Menu.levelPointFrom = Obj("LevelPointFrom").transform;
         Menu.levelPointTo = Obj("LevelPointTo").transform;
         Menu.posCam = new[] { Obj("CamPos0").transform };
-        Menu.CutSceneScript = CutScenesMenu.Instance;
+        Menu.CutSceneScript = cutScenes;
         Menu.gpB = Obj("GirlPlayButton").AddComponent<GirlPlayButtonControl>();
         Menu.BackTween = Tween<TweenTransform>(Obj("LevelPanel"));
         Menu.Girl = girl;
@@ -148,11 +147,11 @@ public static partial class MenuScene
         Menu.NextButton = nextBtn.gameObject;
         Menu.scoresController = Scores;
         Menu.TrainsUI = trainsUI;
-        Menu.MapsContainer = MapsPanel;
+        Menu.MapsContainer = mapsPanel;
         Menu.NextBtnMap = nextBtnMap.gameObject;
         Menu.BioContainer = Ui("BioContainer", TrainsPanel.transform, false);
         Menu.ColorController = ColorChanger;
-        Menu.SelectWindow = ModeWindow;
+        Menu.SelectWindow = modeWindow;
         Menu.StartBtns = new[] { playBtn.gameObject, settingsBtn.gameObject };
         Menu.LockWindow = lockWindow;
         playBtn.onClick.AddListener(Menu.PlayBtn);
@@ -161,16 +160,16 @@ public static partial class MenuScene
         Btn("PrevMapBtn", mapsCanvas.transform, Menu.PrevMap);
         Btn("NextMapBtn", mapsCanvas.transform, Menu.NextMap);
         Btn("BackBtn", Canvas, Menu.BackBtn);
-        Btn("ModeStandard", ModeWindow.transform, () => loading.SetActive(true)).onClick.AddListener(Menu.SelectMode);
+        Btn("ModeStandard", modeWindow.transform, () => Loading.SetActive(true)).onClick.AddListener(Menu.SelectMode);
         OnEvent("PlayBtn", () => TrainsPanel.SetActive(true));
 
-        Map = BuildMap(MapsPanel.transform);
+        BuildMap(mapsPanel.transform);
         BuildSettings();
         BuildKeys();
     }
 
     /// <summary>The loading screen: hidden until a line is chosen; its bar starts empty.</summary>
-    static GameObject BuildLoading()
+    static void BuildLoading()
     {
         Loading = Ui("Loading", Canvas, false);
         var bar = Loading.AddComponent<LoadProgressBar>();
@@ -183,7 +182,6 @@ public static partial class MenuScene
         bar.startScreen = Ui("StartScreen", Loading.transform);
         bar.TapContinue = Ui("TapContinue", Loading.transform);
         bar.ProgressBar = Ui("ProgressBar", Loading.transform);
-        return Loading;
     }
 
     /// <summary>The score and the map locks (scores 0, 15, 30, 60 open the four lines).</summary>
@@ -237,7 +235,7 @@ public static partial class MenuScene
     }
 
     /// <summary>The route picker: four lines, opened by level, each loading its scene.</summary>
-    static MapController BuildMap(Transform parent)
+    static void BuildMap(Transform parent)
     {
         var m = Ui("MapController", parent).AddComponent<MapController>();
         m.name = Label("MapName", parent);
@@ -258,7 +256,6 @@ public static partial class MenuScene
                 station = stations[i], passangers = passangers[i], needLevel = level[i], sceneName = "game" + i };
             m.selectedBtn[i] = new MapController.MapSelectedBtn { openImg = Img("Open" + i, parent), closedImg = Img("Closed" + i, parent), selectedImg = Img("Selected" + i, parent) };
         }
-        return m;
     }
 
     /// <summary>Sound, music, quality, passengers, speed control and units, lighting, announcer,

@@ -1,7 +1,7 @@
 // The start: plays the Unity player's part. It builds the first scene of the build out of the game's
 // own classes, runs the engine stand-in's frame loop, feeds typed lines to Input and prints what the
 // game logs. Typed lines: a key name (Escape, W, Space, Alpha1...) taps it; "hold W" / "release W";
-// "wait 2.5" runs 2.5 s of game time; "click Name" clicks the active object of that name; "quit" ends. Data folder: --data <dir> (default: a temp folder).
+// "wait 2.5" runs 2.5 s of game time; "click Name" clicks the active object of that name; "show" prints the texts on screen; "quit" ends. Data folder: --data <dir> (default: a temp folder).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -20,7 +20,7 @@ public static class Program
         EngineHost.Output = (type, text) => Console.WriteLine(type == LogType.Log ? text : $"[{type}] {text}");
         Player.Start(data);
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("Scene loaded: " + scene.name);
-        Console.WriteLine($"Started; data in {data}. Type a key name, 'hold K', 'release K', 'wait S', 'click Name' or 'quit'.");
+        Console.WriteLine($"Started; data in {data}. Type a key name, 'hold K', 'release K', 'wait S', 'click Name', 'show' or 'quit'.");
 
         var lines = new BlockingCollection<string>();
         new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
@@ -50,6 +50,7 @@ public static class Program
                 case "hold": EngineHost.KeyDown(Input.Parse(parts[1])); EngineHost.Frame(); break;
                 case "release": EngineHost.KeyUp(Input.Parse(parts[1])); EngineHost.Frame(); break;
                 case "click": Click(parts[1]); break;
+                case "show": foreach (var t in EngineHost.FindAll<Text>(false)) if (t.text != "") Console.WriteLine($"  {t.name}: {t.text}"); break;
                 default: EngineHost.Tap(Input.Parse(line)); break;
             }
         }
