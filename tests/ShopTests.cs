@@ -9,7 +9,7 @@ public class ShopTests : IDisposable
 {
     readonly string dir = Play.Fresh();
 
-    public ShopTests() => EngineHost.Run(1f);
+    public ShopTests() => Restart();
 
     public void Dispose()
     {
@@ -18,19 +18,26 @@ public class ShopTests : IDisposable
         EngineHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
     }
 
-    void Restart() { Play.Restart(dir); EngineHost.Run(1f); }
-    static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
-    static void Click(GameObject button)
+    /// <summary>A later start (no tutorial): Play opens the train choice.</summary>
+    void Restart()
     {
-        Assert.True(button.activeInHierarchy, button.name + " is hidden");
-        button.GetComponent<Button>().onClick.Invoke();
+        Play.Restart(dir);
+        EngineHost.Frame();
+        Click("PlayBtn");
+        EngineHost.Run(3f);
+    }
+
+    /// <summary>Clicks the active button of that name.</summary>
+    static void Click(string name)
+    {
+        EngineHost.FindAll<Button>(false).Single(b => b.name == name).onClick.Invoke();
         EngineHost.Frame();
     }
-    static void Click(GameObject parent, string button) => Click(parent.transform.Find(button).gameObject);
-    static void Click(Component parent, string button) => Click(parent.transform.Find(button).gameObject);
+
+    static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
     static TrainsManagerInterface Window => TrainsManagerInterface.Instance;
     static TrainChangeMenuView View => Find<TrainChangeMenuView>();
-    static bool Shaking(ShopSubway shop, bool gold) => (gold ? shop.GoldUI : shop.SilverUI)[0].GetComponent<UITweener>().enabled;
+    static bool Shaking(bool gold) => (gold ? ShopSubway.Instance.GoldUI : ShopSubway.Instance.SilverUI)[0].GetComponent<UITweener>().enabled;
 
     /// <summary>Steps the train-change menu with the Down key to the named train.</summary>
     static void ShowTrain(string train)
@@ -56,18 +63,19 @@ public class ShopTests : IDisposable
         Assert.True(Stats.IsTrainBuyed("81-717.5"));
         EngineHost.Tap(KeyCode.Return);
         Assert.Equal("81-717.5", Stats.GetGameTrain());
+        Assert.Equal("81-717.5", Window.NameTrain);
     }
 
     [Theory]
-    [InlineData("BuySilver", 100, 60)]
-    [InlineData("BuyGold", 600, 10)]
+    [InlineData("BuyTrainSilver", 100, 60)]
+    [InlineData("BuyTrainGold", 600, 10)]
     public void M3_TrainWindowSellsTheTrainOnShow(string button, int silver, int gold)
     {
         Stats.Silver = 600;
         Stats.Gold = 60;
         ShowListTrain("81-717.5");
-        Click(Window.BuyLevelTrain);
-        Click(Window.SelectTypePaid.transform.Find(button).gameObject);
+        Click("BuyLevelTrain");
+        Click(button);
         Assert.True(Stats.IsTrainBuyed("81-717.5"));
         Assert.Equal((silver, gold), (Stats.Silver, Stats.Gold));
         Assert.True(Window.NextButton.activeSelf);
@@ -75,16 +83,17 @@ public class ShopTests : IDisposable
     }
 
     [Theory]
-    [InlineData(100, 60, false)]
-    [InlineData(100, 10, true)]
-    public void M3_TooLittleMoneyInTheMenuShakesTheCounterAndBuysNothing(int silver, int gold, bool goldShakes)
+    [InlineData(60, true, 10)]
+    [InlineData(49, false, 49)]
+    public void M3_EnterBuysForGoldWhenSilverIsShortAndShakesTheCounterWhenGoldIsToo(int gold, bool bought, int goldAfter)
     {
-        Stats.Silver = silver;
+        Stats.Silver = 499;
         Stats.Gold = gold;
         ShowTrain("81-717.5");
         EngineHost.Tap(KeyCode.Return);
-        Assert.Equal(!goldShakes, Stats.IsTrainBuyed("81-717.5"));
-        Assert.Equal(goldShakes, Shaking(ShopSubway.Instance, true));
+        Assert.Equal(bought, Stats.IsTrainBuyed("81-717.5"));
+        Assert.Equal((499, goldAfter), (Stats.Silver, Stats.Gold));
+        Assert.Equal(!bought, Shaking(true));
     }
 
     [Fact]
@@ -93,10 +102,10 @@ public class ShopTests : IDisposable
         Stats.Silver = 499;
         Stats.Gold = 49;
         ShowListTrain("81-717.5");
-        Click(Window.BuyLevelTrain);
-        Click(Window.SelectTypePaid.transform.Find("BuySilver").gameObject);
+        Click("BuyLevelTrain");
+        Click("BuyTrainSilver");
         Assert.NotEqual(Color.white, ShopSubway.Instance.SilverBtn.color);
-        Click(Window.SelectTypePaid.transform.Find("BuyGold").gameObject);
+        Click("BuyTrainGold");
         Assert.True(ShopSubway.Instance.ShopWindow.activeSelf);
         Assert.False(Stats.IsTrainBuyed("81-717.5"));
         Assert.Equal((499, 49), (Stats.Silver, Stats.Gold));
@@ -121,19 +130,19 @@ public class ShopTests : IDisposable
     }
 
     [Theory]
-    [InlineData("ShopWindow/Pack1/Buy", "pack1")]
-    [InlineData("ShopWindow/Pack3/Buy", "pack3")]
-    [InlineData("ShopWindow/NoAds/Buy", "noads")]
-    [InlineData("RemoveAds/Remove", "noads")]
-    [InlineData("ShopWindow/AllTrainsPack/Buy", "AllTrainsPack")]
-    [InlineData("TrainWindow/InAppBuy", "train1")]
+    [InlineData("BuyPack1", "pack1")]
+    [InlineData("BuyPack3", "pack3")]
+    [InlineData("BuyNoAds", "noads")]
+    [InlineData("RemoveAdsBtn", "noads")]
+    [InlineData("BuyAllTrains", "AllTrainsPack")]
+    [InlineData("InAppBuy", "train1")]
     public void M4_StorePurchaseFailsUnpaidAndGrantsNothing(string button, string item)
     {
         Stats.Gold = 7;
         ShowListTrain("R-68");
-        Click(MenuScene.Canvas, "ShopButton");
+        Click("ShopBtn");
         EngineHost.Frame();
-        Click(MenuScene.Canvas, button);
+        Click(button);
         EngineHost.Run(1f);
         Assert.Contains($"DDDStoreManager: purchase of {item} failed (no payment)", EngineHost.Logs);
         Assert.Contains("Analytics: FailInAppBuy", EngineHost.Logs);
@@ -145,8 +154,8 @@ public class ShopTests : IDisposable
     [Fact]
     public void M4_RestoreRestoresNothing()
     {
-        Click(MenuScene.Canvas, "ShopButton");
-        Click(MenuScene.Canvas, "ShopWindow/Restore");
+        Click("ShopBtn");
+        Click("Restore");
         Assert.Contains("DDDStoreManager: nothing to restore", EngineHost.Logs);
         Assert.DoesNotContain(DDDStoreManager.Instance.nonconsumables, i => i.bought);
     }
@@ -158,7 +167,7 @@ public class ShopTests : IDisposable
     public void M4_ItemBoughtIsShownOwned(string item, bool noAds, bool allTrains, bool train)
     {
         DDDStoreManager.Instance.MarkBought(item);
-        Click(MenuScene.Canvas, "ShopButton");
+        Click("ShopBtn");
         ShowListTrain("R-68");
         EngineHost.Run(5f);
         Assert.Equal(noAds, Find<ItemShop>().Buyed[0].activeSelf);
@@ -173,11 +182,11 @@ public class ShopTests : IDisposable
     public void M4_OfflineTheStoreShowsNoInternet()
     {
         EngineHost.SetReachability(NetworkReachability.NotReachable);
-        Click(MenuScene.Canvas, "ShopButton");
+        Click("ShopBtn");
         ShowListTrain("R-68");
         EngineHost.Run(1.5f);
         Assert.True(MenuScene.Canvas.Find("ShopWindow/Pack1/NoInternet").gameObject.activeSelf);
-        Assert.False(MenuScene.Canvas.Find("ShopWindow/Pack1/Buy").gameObject.activeSelf);
+        Assert.False(MenuScene.Canvas.Find("ShopWindow/Pack1/BuyPack1").gameObject.activeSelf);
         Assert.True(Find<HPRemove>().NoInet.activeSelf);
         Assert.False(Find<HPRemove>().RemoveBtn.activeSelf);
         Assert.True(Window.InAppLock.activeSelf);
@@ -190,10 +199,10 @@ public class ShopTests : IDisposable
         Stats.Gold = 20;
         Stats.SetDamageTrain("81-714.1", 50f);
         ShowListTrain("81-714.1");
-        Click(Window.RepairFull);
+        Click("Repair");
         Assert.True(Window.WindowRepair.activeSelf);
         Assert.Matches("^00:(20:00|19:5[0-9])$", RepairManager.Instance.textTimer.text);
-        Click(Window.WindowRepair, "Pay");
+        Click("PayRepair");
         Assert.Equal(5, Stats.Gold);
         Assert.Equal(0f, Stats.GetDamageTrain("81-714.1"));
         Assert.False(Stats.RepairProccess("81-714.1"));
@@ -221,8 +230,8 @@ public class ShopTests : IDisposable
         Stats.Gold = 14;
         Stats.SetDamageTrain("81-714.1", 50f);
         ShowListTrain("81-714.1");
-        Click(Window.RepairFull);
-        Click(Window.WindowRepair, "Pay");
+        Click("Repair");
+        Click("PayRepair");
         Assert.True(ShopSubway.Instance.ShopWindow.activeSelf);
         Assert.Equal((14, 50f), (Stats.Gold, Stats.GetDamageTrain("81-714.1")));
         // Four years on (past the 20 minutes), the timer is done when the train is next shown.
@@ -240,10 +249,10 @@ public class ShopTests : IDisposable
     static void Paint(int slot, Color color)
     {
         var view = Colors;
-        if (!view.gameObject.activeSelf) Click(view.openColorButton.gameObject);
-        Click(view.buttonSlots[slot].gameObject);
+        if (!view.gameObject.activeSelf) Click("OpenColors");
+        Click("Slot" + slot);
         view.colorPicker.Color = color;
-        Click(view.buttonSave.gameObject);
+        Click("SaveColor");
     }
 
     [Fact]
@@ -256,7 +265,7 @@ public class ShopTests : IDisposable
         Assert.Equal(100, Stats.Silver);
         Restart();
         ShowTrain("81-714.1");
-        var model = UnityEngine.Object.FindObjectsOfType<TrainColor>().Single(t => t.trainName == "81-714.1" && t.GetComponent<TrainLocker>() == null);
+        var model = UnityEngine.Object.FindObjectsOfType<TrainColor>().Single(t => t.trainName == "81-714.1" && t.transform.parent.name == "Models");
         Assert.Equal(1, Stats.GetColorTrain("81-714.1"));
         Assert.Equal((Color.red, Color.green), (model.savedSlots[0].baseColor, model.savedSlots[1].baseColor));
         Assert.Equal(Color.green, ColorChangerController.Instance.nowMaterial.baseColor);
@@ -270,8 +279,9 @@ public class ShopTests : IDisposable
         ShowTrain("81-714.1");
         Paint(0, Color.red);
         Assert.Equal(149, Stats.Silver);
-        Assert.True(Shaking(ShopSubway.Instance, false));
-        ColorChangerController.Instance.Deactivate();
+        Assert.True(Shaking(false));
+        Click("BackBtn");
+        Assert.False(Colors.gameObject.activeSelf);
         Assert.Equal(Color.white, ColorChangerController.Instance.nowMaterial.baseColor);
     }
 
