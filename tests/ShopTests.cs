@@ -53,15 +53,17 @@ public class ShopTests : IDisposable
         EngineHost.Frame();
     }
 
-    [Fact]
-    public void M3_TrainIsBoughtForSilverAndChosenWithTheKeys()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void M3_TrainIsBoughtForSilverAndChosen(bool keys)
     {
         Stats.Silver = 600;
         ShowTrain("81-717.5");
-        EngineHost.Tap(KeyCode.Return);
+        if (keys) EngineHost.Tap(KeyCode.Return); else Click("BuyForSilver");
         Assert.Equal(100, Stats.Silver);
         Assert.True(Stats.IsTrainBuyed("81-717.5"));
-        EngineHost.Tap(KeyCode.Return);
+        if (keys) EngineHost.Tap(KeyCode.Return); else Click("SelectTrain");
         Assert.Equal("81-717.5", Stats.GetGameTrain());
         Assert.Equal("81-717.5", Window.NameTrain);
     }
@@ -80,6 +82,17 @@ public class ShopTests : IDisposable
         Assert.Equal((silver, gold), (Stats.Silver, Stats.Gold));
         Assert.True(Window.NextButton.activeSelf);
         Assert.False(Window.BuyLevelTrain.activeSelf);
+        Assert.False(UnityEngine.Object.FindObjectsOfType<uiTrainInfo>().Single(e => e.NameTrain == "81-717.5").Lock.activeSelf);
+    }
+
+    [Fact]
+    public void M3_TrainBoughtByIndexInAnOlderSaveIsKeptByName()
+    {
+        Stats.BuyTrain(1);
+        Restart();
+        Assert.True(Stats.IsTrainBuyed("81-717.5"));
+        ShowListTrain("81-717.5");
+        Assert.True(Window.NextButton.activeSelf);
     }
 
     [Theory]
