@@ -40,7 +40,7 @@ public static partial class MenuScene
         Obj("EventSystem").AddComponent<EventSystem>();
         Sound = Obj("SoundPlayer").AddComponent<SoundPlayer>();
         Sound.Sounds = new[] { Clip("click"), Clip("cursorSound") };
-        Obj("MusicPlayer").AddComponent<MusicPlayer>().Tracks = new[] { Clip("menu") };
+        Obj("MusicPlayer").AddComponent<MusicPlayer>().Tracks = new[] { Clip("menu", 180) };
         Obj("NYMusic").AddComponent<NYMusic>();
         var skill = Obj("UtilSkill").AddComponent<UtilSkill>();
         skill.Check(); // the level table, as its context menu fills it in the Inspector
@@ -346,7 +346,7 @@ public static partial class MenuScene
     static Text Label(string name, Transform parent) => Ui(name, parent).AddComponent<Text>();
     static Image Img(string name, Transform parent) => Ui(name, parent).AddComponent<Image>();
     static Image[] Imgs(string name, Transform parent) => new[] { Img(name + 0, parent), Img(name + 1, parent), Img(name + 2, parent), Img(name + 3, parent) };
-    static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);
+    static AudioClip Clip(string name, int seconds = 1) => AudioClip.Create(name, 44100 * seconds, 1, 44100, false);
 
     static Button Btn(string name, Transform parent, UnityAction onClick = null)
     {

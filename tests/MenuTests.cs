@@ -167,6 +167,9 @@ public class MenuTests
         MenuScene.SoundSlider.value = 0.7f;
         Click("NextQuality");
         Click("NextQuality");
+        EngineHost.Run(2f);
+        Assert.Equal(0.4f, EngineHost.FindAll<CustomMusicSource>().Single().GetComponent<AudioSource>().volume);
+        Assert.Equal(0.7f, MenuScene.Sound.GetComponent<AudioSource>().volume); // the click
         Assert.Equal(4, QualitySettings.GetQualityLevel());
         Assert.True(GameObject.Find("MainCamera").GetComponent<UnityEngine.PostProcessing.PostProcessingBehaviour>().enabled);
         Click("NextPass");
