@@ -20,6 +20,7 @@ public static class Program
         EngineHost.Output = (type, text) => Console.WriteLine(type == LogType.Log ? text : $"[{type}] {text}");
         Player.Start(data);
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("Scene loaded: " + scene.name);
+        EngineHost.Frame(); // the first frame comes before any input
         Console.WriteLine($"Started; data in {data}. Type a key name, 'hold K', 'release K', 'wait S', 'click Name', 'show' or 'quit'.");
 
         var lines = new BlockingCollection<string>();
