@@ -44,6 +44,8 @@ public static class EventAgregator
             return;
         foreach (Delegate listener in list.ToArray())
         {
+            // A listener of an object destroyed with its scene hears no more.
+            if (listener.Target is UnityEngine.Object owner && owner == null) { list.Remove(listener); continue; }
             EventHandler handler = listener as EventHandler;
             if (handler != null)
                 handler();

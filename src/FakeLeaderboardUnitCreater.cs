@@ -50,9 +50,9 @@ public static class FakeLeaderboardUnitCreater
 		}
 		else
 		{
-			foreach (UserProfile user in users)
+			for (int i = 0; i < users.Count; i++)
 			{
-				UpdateFakeUser(user);
+				users[i] = UpdateFakeUser(users[i]);
 			}
 		}
 		// Sorts descending by level, then gold, then trains. The subtractions stay well inside int
@@ -164,8 +164,7 @@ public static class FakeLeaderboardUnitCreater
 		else
 		{
 			StatisticPlayer.Instance.UpdateUserInfo();
-			// Swaps in the live user object, but the list slot keeps whatever reference it already
-			// holds.
+			// Swaps in the live user object; CreateTop puts it in the list slot.
 			profile = StatisticPlayer.Instance.user;
 		}
 		return profile;

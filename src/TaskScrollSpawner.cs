@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -19,12 +20,23 @@ public class TaskScrollSpawner : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+        // The missions under the spawner that have none yet are given one (its goal) before their
+        // own Start reads it.
+        foreach (var task in GetComponentsInChildren<BaseTask>(true))
+            if (!task.HasMission(task.id)) { task.SetMission(task.id); task.SetMissionParams(); }
     }
 
 	// Use this for initialization
-	void Start ()
+	IEnumerator Start ()
     {
-
+        // Once the missions have read their goals and texts (0.3 s after their Start), each counts
+        // its event from here on and gets a row in the list.
+        yield return new WaitForSeconds(0.5f);
+        foreach (var task in GetComponentsInChildren<BaseTask>(true))
+        {
+            task.SubscribeMission();
+            SpawnItem(task, task.id);
+        }
 	}
 
     //Метод для спавна префаба
