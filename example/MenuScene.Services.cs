@@ -2,10 +2,8 @@
 // rewarded video and its timer, sales, level up (JOBS.md M7-M14). Objects, the Inspector values
 // their classes read and buttons wired as in the scene; art is blank.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class MenuScene
@@ -19,7 +17,7 @@ public static partial class MenuScene
         DailyBonus();
         Rewarded();
         Sales();
-        LevelUp();
+        LevelUp(Canvas);
     }
 
     static T Ui<T>(string name, Transform parent) where T : Component => Ui(name, parent).AddComponent<T>();
@@ -183,9 +181,10 @@ public static partial class MenuScene
 
     /// <summary>
     /// M10: the seven daily missions (under their list spawner), the list window and the "mission
-    /// done" window. A mission's text is its localization key, a format for its goal.
+    /// done" window. A mission's text is its localization key, a format for its goal. A scene
+    /// where the missions' events are raised (a ride) needs them too.
     /// </summary>
-    static void Missions(Transform parent)
+    public static void Missions(Transform parent)
     {
         var row = Ui("TaskItem", null);
         var item = row.AddComponent<itemInterfaceTask>();
@@ -198,13 +197,13 @@ public static partial class MenuScene
         var spawner = Ui<TaskScrollSpawner>("Missions", parent);
         spawner.TaskPrefab = row;
         spawner.Target = Ui("List", window.transform);
-        Task<HornTask>(spawner, 0, "Sound the horn {0} times", 3, 8, 40);
-        Task<MicrophoneTask>(spawner, 1, "Announce {0} stations", 2, 5, 50);
-        Task<MoreTripsTask>(spawner, 2, "Finish {0} trips", 2, 4, 60);
-        Task<NoneTicketsTask>(spawner, 3, "Finish a trip without a fine", 1, 2, 80);
-        Task<PassangersTask>(spawner, 4, "Carry {0} passengers", 20, 50, 60);
-        Task<SelectLineTask>(spawner, 5, "Drive on line {0}", 1, 5, 30);
-        Task<SelectTrainTask>(spawner, 6, "Drive train {0}", 1, 5, 30);
+        Mission<HornTask>(spawner, 0, "Sound the horn {0} times", 3, 8, 40);
+        Mission<MicrophoneTask>(spawner, 1, "Announce {0} stations", 2, 5, 50);
+        Mission<MoreTripsTask>(spawner, 2, "Finish {0} trips", 2, 4, 60);
+        Mission<NoneTicketsTask>(spawner, 3, "Finish a trip without a fine", 1, 2, 80);
+        Mission<PassangersTask>(spawner, 4, "Carry {0} passengers", 20, 50, 60);
+        Mission<SelectLineTask>(spawner, 5, "Drive on line {0}", 1, 5, 30);
+        Mission<SelectTrainTask>(spawner, 6, "Drive train {0}", 1, 5, 30);
         Btn("MissionsButton", parent, () => window.SetActive(true));
         Btn("CloseMissions", window.transform, () => window.SetActive(false));
 
@@ -214,7 +213,7 @@ public static partial class MenuScene
         done.Silver = Label("Silver", done.Window.transform);
     }
 
-    static void Task<T>(TaskScrollSpawner spawner, int id, string text, int from, int to, int silver) where T : BaseTask
+    static void Mission<T>(TaskScrollSpawner spawner, int id, string text, int from, int to, int silver) where T : BaseTask
     {
         var t = Ui<T>(typeof(T).Name, spawner.transform);
         t.id = id;
@@ -291,8 +290,11 @@ public static partial class MenuScene
         Ui("SaleBadge", Canvas).AddComponent<SaleItem>();
     }
 
-    /// <summary>M14: the level-up window that pays each gained level's prizes.</summary>
-    static void LevelUp()
+    /// <summary>
+    /// M14: the level-up window that pays each gained level's prizes when the end of a ride raises
+    /// "LevelUp" (or calls LvlUp).
+    /// </summary>
+    public static void LevelUp(Transform parent)
     {
         var model = ScriptableObject.CreateInstance<LvlUpModel>();
         model.baseGold = Prize<PrizeGold>();
@@ -305,17 +307,17 @@ public static partial class MenuScene
             model.lvlPrizes.Add(prizes);
         }
 
-        var controller = Ui<LvlUpController>("LevelUp", Canvas);
+        var controller = Ui<LvlUpController>("LevelUp", parent);
         controller.model = model;
-        var view = controller.view = Ui<LvlUpView>("LevelUpWindow", Canvas);
+        var view = controller.view = Ui<LvlUpView>("LevelUpWindow", parent);
         view.gameObject.SetActive(false);
         view.tens = Ui<ScrollRect>("Tens", view.transform);
         view.ones = Ui<ScrollRect>("Ones", view.transform);
         view.tensText = Label("TensText", view.transform);
         view.onesText = Label("OnesText", view.transform);
-        view.rotator = Ui<TweenRotation>("Rotator", view.transform);
+        view.rotator = Tween<TweenRotation>(Ui("Rotator", view.transform));
         view.prizeParent = Ui("Prizes", view.transform).transform;
-        view.tweenBackground = view.gameObject.AddComponent<TweenScale>();
+        view.tweenBackground = Tween<TweenScale>(view.gameObject);
         view.exitButton = Ui<Button>("Exit", view.transform);
         view.curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
     }
@@ -324,7 +326,7 @@ public static partial class MenuScene
     {
         var go = Ui(typeof(T).Name, null);
         var prize = go.AddComponent<T>();
-        prize.tweenScale = go.AddComponent<TweenScale>();
+        prize.tweenScale = Tween<TweenScale>(go);
         var text = Label("Count", go.transform);
         if (prize is PrizeGold gold) gold.prizeText = text;
         if (prize is PrizeSilver silver) silver.prizeText = text;
