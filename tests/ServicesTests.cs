@@ -39,7 +39,7 @@ public class ServicesTests
         {
             Stats.Exp = 3200; Stats.Trips = 12; Stats.Passangers = 340; Stats.Tickets = 3; Stats.MainPassMood = 75;
             Stats.Gold = 20; Stats.Silver = 500;
-            UtilSkill.Instance.QuickRes(0);
+            UtilSkill.Instance.QuickRes(0); // the level from experience, as the end of a ride counts it
         });
         Click("ProfileButton");
         EngineHost.Run(2.5f);
