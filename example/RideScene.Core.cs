@@ -17,8 +17,10 @@ public static partial class RideScene
     /// <summary>Where station i's platform starts; its stop point is 90 m further.</summary>
     public static float StationZ(int i) => 300 + 400 * i;
 
-    /// <summary>The HUD (EndGameNextButton.GameCanvas).</summary>
-    public static Transform Canvas;
+    /// <summary>The UI root, and in it the driving HUD (EndGameNextButton.GameCanvas).</summary>
+    public static Transform Canvas, Hud;
+    /// <summary>The cabs of the head cars' prefabs (TrainSpawnManager.mainPrefab), for the cab's equipment.</summary>
+    public static List<Transform> Cabs;
     public static Transform Managers;
     public static GameController Game;
     public static TrainSpawnManager Spawn;
@@ -104,15 +106,16 @@ public static partial class RideScene
 
         var spawner = Add<TrainSpawner>("Spawner", null, s => { s.forward = true; s.firstRoute = Line; s.firstPoint = Line.points[1]; s.triggers = triggers; });
         spawner.spawnPoint = spawner.transform;
-        Passanger = EngineHost.MakePrefab(Put<PassangerController>(SceneKit.Obj("Passanger"), p => p.col = Box(p.transform, new Vector3(0.5f, 1.8f, 0.5f), false)));
-        Passanger.mesh = SceneKit.Obj("Mesh", Passanger.transform);
-        Put<NavMeshAgent>(Passanger.gameObject);
-        Put<Animator>(Passanger.gameObject);
+        var passanger = SceneKit.Obj("Passanger");
+        Put<NavMeshAgent>(passanger);
+        Put<Animator>(passanger);
+        Passanger = EngineHost.MakePrefab(Put<PassangerController>(passanger, p => { p.col = Box(p.transform, new Vector3(0.5f, 1.8f, 0.5f), false); p.mesh = SceneKit.Obj("Mesh", p.transform); }));
         Put<PassangersManager>(managers, p => { p.passangerPrefabs = new[] { Passanger }; p.panikaSound = Put<AudioSource>(managers); });
 
         Canvas = SceneKit.Ui("Canvas", null).transform;
-        Hud(signals);
-        Spawn = Put<TrainSpawnManager>(managers, m => { m.spawner = spawner; m.NumRouteLevel = level; m.mainPrefab = new List<Train>(); m.vagonPrefab = new List<Train>(); });
+        Ui(signals);
+        Cabs = new List<Transform>();
+        Spawn = Put<TrainSpawnManager>(managers, m => { m.spawner = spawner; m.NumRouteLevel = level; });
         for (int i = 0; i < TrainNames.Length; i++)
         {
             Spawn.mainPrefab.Add(Car(TrainNames[i], true, i >= 11));
@@ -124,10 +127,10 @@ public static partial class RideScene
     /// The UI: the driving HUD (EndGameNextButton.GameCanvas: speedometer, tickets, warnings, doors,
     /// mood, signals, levers) and beside it the stop game, the autopilot and the end-of-ride windows.
     /// </summary>
-    static void Hud(List<GameObject> signals)
+    static void Ui(List<GameObject> signals)
     {
         var ui = Canvas.gameObject;
-        var hud = SceneKit.Ui("Game", Canvas).transform;
+        var hud = Hud = SceneKit.Ui("Game", Canvas).transform;
         Put<EndGameNextButton>(ui, e => { e.GameCanvas = hud.gameObject; e.SkipBtn = SceneKit.Ui("Skip", Canvas); });
         Put<VoiceManager>(ui, v => { v.MicObj = SceneKit.Ui("Microphone", Canvas, false); v.mainTween = Tween<TweenAlpha>(v.MicObj); });
         Put<HelpSpeedUI>(hud.gameObject, h => h.Help = SceneKit.Ui("Help", hud));
@@ -287,7 +290,8 @@ public static partial class RideScene
             Put<TrainSemaphor>(car);
             var bar = Put<CalculatePassFiller>(SceneKit.Ui("Boarding", car.transform), f => f.Filler = Picture("Filler", f.transform));
             Put<CalculatePassangersController>(car, c => c.view = Put<CalculatePassangersView>(SceneKit.Ui("View", bar.transform)));
-            Cab(SceneKit.Obj("Cab", car.transform).transform, oneHandle);
+            Cabs.Add(SceneKit.Obj("Cab", car.transform).transform);
+            Cab(Cabs[Cabs.Count - 1], oneHandle);
         }
         return EngineHost.MakePrefab(train);
     }

@@ -165,7 +165,7 @@ public class RideTests : IDisposable
     }
 
     [Fact]
-    public void PassangersBoardThroughTheOpenDoorsAndTheTrainLeavesOnceTheyClose()
+    public void PassangersBoardAndLeaveThroughTheOpenDoors()
     {
         Ride("81-714.1");
         StopAt(Stop(0) - 4);
@@ -177,11 +177,17 @@ public class RideTests : IDisposable
         Assert.Equal(MoodManager.State.Activated, MoodManager.Instance.MoodState);
         RideScene.DoorsClose.onClick.Invoke();
         EngineHost.Run(2);
+        var riders = GameController.Instance.trains.SelectMany(t => t.passangersInTrain).ToList();
+        Assert.Equal(waiting, riders.Count);
         Assert.Equal(waiting, GameController.Instance.passangersTransfered);
-        Assert.Equal(waiting, Head.passangersInTrain.Count + GameController.Instance.trains.Skip(1).Sum(t => t.passangersInTrain.Count));
         Assert.Empty(RideScene.Stations[0].passangers);
-        Levers(1, 0);
-        Run(() => Z > RideScene.StationZ(0) + 110, 30);
+
+        StopAt(Stop(1) - 4);
+        EngineHost.Run(1.5f);
+        RideScene.DoorsOpen.onClick.Invoke();
+        waiting = RideScene.Stations[1].passangers.Count;
+        Run(() => riders.All(p => p.state == PassangerController.PState.goExit) && GameController.Instance.passangersInTrain == waiting, 20);
+        Assert.All(riders, p => Assert.Same(RideScene.Stations[1].transform, p.transform.parent));
         Assert.Equal(0, GameController.Instance.tickets);
         Assert.Empty(EngineHost.Exceptions);
     }
