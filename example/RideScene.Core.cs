@@ -72,7 +72,8 @@ public static partial class RideScene
             station.stopPositionForward = Place(SceneKit.Obj("Stop", station.transform).transform, 0, 90);
             station.stopPositionBackward = Place(SceneKit.Obj("StopBack", station.transform).transform, 0, 10);
             station.passangerSpawnCollder = Box(Place(SceneKit.Obj("Platform", station.transform).transform, 4.5f, 50), new Vector3(3, 2, 96), false);
-            station.exitPoint.Add(Place(SceneKit.Obj("Exit", station.transform).transform, 8, 50));
+            for (int exit = 5; exit < 100; exit += 10)
+                station.exitPoint.Add(Place(SceneKit.Obj("Exit", station.transform).transform, 8, exit));
             station.trainScanCollider = Put<TrainScanCollider>(Box(Place(SceneKit.Obj("Track", station.transform).transform, 0, 50), new Vector3(4, 4, 100), true).gameObject);
             triggers.Add(Trigger("Passangers", z - 150, station, "SpawnPassangers"));
             foreach (bool enter in new[] { true, false })

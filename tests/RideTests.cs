@@ -13,9 +13,12 @@ public class RideTests : IDisposable
     static float Speed => Head.trainController.speed;
     static float Stop(int station) => RideScene.StationZ(station) + 90;
 
-    /// <summary>Starts a fresh player, chooses the train (and sets what an earlier ride left) and loads line 1.</summary>
+    /// <summary>Starts a fresh player, chooses the train (and sets what an earlier ride left) and loads the line.</summary>
     static void Ride(string train, string line = "game1", Action earlier = null)
     {
+        // A player left running by another test still holds the game's event listeners: quit it first.
+        if (EngineHost.FindAll<GameObject>().Any())
+            Player.Quit();
         Play.Fresh();
         Stats.SetGameTrain(train);
         earlier?.Invoke();
@@ -152,12 +155,14 @@ public class RideTests : IDisposable
     }
 
     [Fact]
-    public void PassingAStationWithoutStoppingIsFined()
+    public void OnTheWayThroughAStationTheSlowSignShowsAndNotStoppingIsFined()
     {
         Ride("81-714.1");
         Levers(1, 0);
         Run(() => Speed > 9.5f);
         Levers(0.3f, 0);
+        Run(() => Z > RideScene.StationZ(0) - 50);
+        Assert.True(SignsVizualizer.Instance.slow.activeSelf);
         Run(() => Z > RideScene.StationZ(0) + 110);
         Assert.Equal(1, FailContainer.Instance.MissStation);
         Assert.Equal(1, GameController.Instance.tickets);
@@ -170,9 +175,11 @@ public class RideTests : IDisposable
         Ride("81-714.1");
         StopAt(Stop(0) - 4);
         EngineHost.Run(1.5f);
+        Assert.True(RideScene.DoorsOpen.gameObject.activeInHierarchy);
         RideScene.DoorsOpen.onClick.Invoke();
         int waiting = RideScene.Stations[0].passangers.Count;
         Run(() => GameController.Instance.passangersInTrain == waiting, 20);
+        Assert.True(RideScene.DoorsClose.gameObject.activeInHierarchy);
         Run(() => CalculatePassFiller.Instance.Filler.fillAmount == 1, 6);
         Assert.Equal(MoodManager.State.Activated, MoodManager.Instance.MoodState);
         RideScene.DoorsClose.onClick.Invoke();
