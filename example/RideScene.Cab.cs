@@ -224,30 +224,7 @@ public static partial class RideScene
         Box(endLevel.transform, new Vector3(8, 8, 1), true);
         endLevel.transform.position = new Vector3(0, 0, StationZ(Stations.Count - 1) + 200);
 
-        var model = ScriptableObject.CreateInstance<LvlUpModel>();
-        model.baseGold = Prize<PrizeGold>();
-        model.baseSilver = Prize<PrizeSilver>();
-        for (int level = 0; level < 60; level++)
-        {
-            // Every fifth level pays gold as well as silver.
-            var prizes = new LvlUpModel.LvlPrizes();
-            if (level % 5 == 4) prizes.prizes.Add(new LvlUpModel.LvlPrizes.Prize { prize = model.baseGold, count = 10 });
-            prizes.prizes.Add(new LvlUpModel.LvlPrizes.Prize { prize = model.baseSilver, count = 50 + 10 * level });
-            model.lvlPrizes.Add(prizes);
-        }
-        Put<LvlUpController>(SceneKit.Ui("LevelUp", Canvas), l =>
-        {
-            l.model = model;
-            l.view = Put<LvlUpView>(SceneKit.Ui("LevelUpWindow", l.transform, false), v =>
-            {
-                v.tensText = Label("Tens", v.transform);
-                v.onesText = Label("Ones", v.transform);
-                v.rotator = Tween<TweenRotation>(SceneKit.Ui("Rays", v.transform));
-                v.prizeParent = SceneKit.Ui("Prizes", v.transform).transform;
-                v.tweenBackground = Tween<TweenScale>(v.gameObject);
-                v.exitButton = HudButton("Close", v.transform, () => { });
-            });
-        });
+        MenuScene.LevelUp(Canvas);
 
         var pause = SceneKit.Ui("Pause", Canvas, false);
         Resume = HudButton("Resume", pause.transform, Put<SignalGameMenuWindow>(pause, s => s.escapeSignal = true).ClickSignal);
@@ -268,17 +245,6 @@ public static partial class RideScene
         foreach (var call in calls)
             r.Events.AddListener(call);
     });
-
-    /// <summary>A level-up prize (a prefab the level-up window copies).</summary>
-    static T Prize<T>() where T : basePrize
-    {
-        var prize = Put<T>(SceneKit.Ui(typeof(T).Name, null));
-        prize.tweenScale = Tween<TweenScale>(prize.gameObject);
-        var text = Label("Count", prize.transform);
-        if (prize is PrizeGold gold) gold.prizeText = text;
-        if (prize is PrizeSilver silver) silver.prizeText = text;
-        return EngineHost.MakePrefab(prize);
-    }
 
     /// <summary>The head car's cab switches, lights, headlamps and cameras.</summary>
     static void CabEquipment(Train car)

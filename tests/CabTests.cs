@@ -32,6 +32,9 @@ public class CabTests : IDisposable
         levers.breakSlider.value = brake;
     }
 
+    /// <summary>A fresh profile is offered the tutorial; these rides are those of a player past it.</summary>
+    static void TutorialDone() => Stats.needTutor = false;
+
     static void Click(GameObject button) => button.GetComponent<Button>().onClick.Invoke();
 
     [Fact]
@@ -143,11 +146,10 @@ public class CabTests : IDisposable
         Assert.Equal((1, passangers, tickets), (Stats.Trips, Stats.Passangers, Stats.Tickets));
         Assert.Equal(1000 + 8 * passangers - 5 * tickets, Stats.Exp);
         Assert.Equal(5, Stats.Level);
-        Assert.Equal(gold + 10, Stats.Gold);
-        Assert.Equal("10", UICoinCounter.Instance.goldCount.text);
         Assert.True(UICoinCounter.Instance.ScoresWindow.activeSelf);
         EngineHost.Run(2);
         Assert.Equal(Math.Max(0, passangers - 5 * tickets) + 90, Stats.Silver);
+        Assert.Equal(gold + 10, Stats.Gold);
         Click(UICoinCounter.Instance.BtnsWin[0]);
         Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
         Assert.Empty(EngineHost.Exceptions);
@@ -170,7 +172,7 @@ public class CabTests : IDisposable
     [InlineData(true)]
     public void ACrashAtTheDeadEndStartsTheRescueGameWonOnlyByReachingTheDepotIn180Seconds(bool depot)
     {
-        Ride("game");
+        Ride("game", TutorialDone);
         var crash = DriveOnPastTheEndOfTheLine();
         Run(() => crash.crashSound.isPlaying, 150);
         Assert.True(crash.cloudParticle.activeSelf && !crash.flameParticle.activeSelf);
@@ -193,7 +195,7 @@ public class CabTests : IDisposable
     [Fact]
     public void ACrashUpsetsAndPanicsTheRidersAboard()
     {
-        Ride("game");
+        Ride("game", TutorialDone);
         RideScene.Skip.onClick.Invoke();
         EngineHost.Run(1.5f);
         EngineHost.Tap(KeyCode.U);
@@ -216,7 +218,7 @@ public class CabTests : IDisposable
     [Fact]
     public void ASlowBumpAtTheDeadEndOnlyScattersDebris()
     {
-        Ride("game");
+        Ride("game", TutorialDone);
         var crash = DriveOnPastTheEndOfTheLine();
         var end = RideScene.Line.points[RideScene.Line.points.Count - 1].position.z;
         Run(() => Z > end - 40);

@@ -244,6 +244,8 @@ public class RideTests : IDisposable
         Assert.True(first.enable);
         CustomLevelLoader.LoadLevel("game1");
         Run(() => AutopilotV1.Instance != first && Time.timeSinceLevelLoad > 1.5f, 5);
+        // It waits for the opening cut-scene's end (skipped here).
+        RideScene.Skip.onClick.Invoke();
         Assert.True(AutopilotV1.Instance.enable);
     }
 }
