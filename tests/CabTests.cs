@@ -259,5 +259,128 @@ public class CabTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    static T Step<T>() where T : baseTutorial => TutorialController.Instance.states.OfType<T>().Single();
+
+    /// <summary>A fresh profile's start: the menu offers the tutorial, which loads the tutorial line.</summary>
+    static void StartTheTutorial()
+    {
+        Play.Fresh();
+        foreach (var name in new[] { "PlayBtn", "TutorialBtn" })
+        {
+            EngineHost.FindAll<Button>(false).First(b => b.name == name).onClick.Invoke();
+            EngineHost.Frame();
+        }
+        Run(() => Head && Head.gameObject.scene.name == "game0", 5);
+        EngineHost.Run(1);
+    }
+
+    /// <summary>Does each of the tutorial's steps as it asks, up to the exam at the second station.</summary>
+    static Tutorial10_Examen ToTheExam()
+    {
+        Assert.False(StartCutScene.Instance.gameObject.activeSelf);
+        Click(Step<Tutorial1_Start>().nextButton.gameObject);
+        EngineHost.Run(1);
+        foreach (var tumbler in RideScene.Tumblers)
+            tumbler.onClick.Invoke();
+        Run(() => RideScene.LightCabine.gameObject.activeInHierarchy, 10);
+        RideScene.LightCabine.onClick.Invoke();
+        RideScene.LightExterior.onClick.Invoke();
+        Run(() => RideScene.HornButton.gameObject.activeInHierarchy, 1);
+        RideScene.Informator.onClick.Invoke();
+        RideScene.HornButton.onClick.Invoke();
+        EngineHost.Run(1);
+        Step<Tutorial5_HandleSlider>().slider.value = 0.4f;
+        Levers(0.3f, 0);
+        Run(() => Time.timeScale == 0, 11);
+        EngineHost.Run(1.1f);
+        Click(Step<Tutorial6_RouteLine>().nextButton.gameObject);
+        Run(() => Time.timeScale == 0, 6);
+        for (int i = 0; i < 7; i++)
+            RideScene.CameraSwitch.onClick.Invoke();
+        Run(() => Time.timeScale == 0, 4);
+        Click(Step<Tutorial8_Semaphores>().nextButton.gameObject);
+        // At the first station the autopilot shows the stop, as the hint on the speed lever asks.
+        var station = Step<Tutorial9_Station>();
+        Run(() => station.tutorUI_1.activeSelf);
+        Assert.True(Head.GetComponentInChildren<StopInStationTwoHandleTutorial>().speedTutorialCanvas.activeSelf);
+        Click(station.tutorUI_1);
+        Levers(0, 1);
+        Run(() => station.tutorUI_2.activeSelf, 60);
+        Click(station.tutorUI_2);
+        var exam = Step<Tutorial10_Examen>();
+        Levers(0.3f, 0);
+        Run(() => exam.tutorUI.activeSelf);
+        Click(exam.tutorUI);
+        return exam;
+    }
+
+    /// <summary>Brakes to stand the given distance short of the second station's stop point.</summary>
+    static void StopShort(float metres)
+    {
+        Run(() => Z + 2 * Speed >= RideScene.StationZ(1) + 90 - metres, 60);
+        Levers(0, 1);
+        Run(() => Speed == 0, 30);
+    }
+
+    [Fact]
+    public void TheTutorialAdvancesAsThePlayerDoesEachStepAndEndsBackInTheMenu()
+    {
+        StartTheTutorial();
+        Assert.True(Stats.needTutor);
+        Assert.Equal("81-714.1", Head.NameTrain);
+        var exam = ToTheExam();
+        StopShort(4);
+        Run(() => exam.winUI.activeSelf, 5);
+        Click(exam.winUI);
+        Assert.True(exam.EndGameObject.activeSelf);
+        EngineHost.Run(2);
+        RideScene.DoorsOpen.onClick.Invoke();
+        Assert.False(Stats.needTutor);
+        var end = exam.EndGameObject.GetComponent<TutorialGame>().TutorialContent[0];
+        Assert.True(end.activeSelf);
+        Click(end.transform.Find("Menu").gameObject);
+        Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ABadStopInTheExamBringsTheTrainBackForAnotherTry()
+    {
+        StartTheTutorial();
+        var exam = ToTheExam();
+        StopShort(25);
+        Run(() => exam.looseUI.activeSelf, 5);
+        Assert.False(exam.winUI.activeSelf);
+        EngineHost.Run(1);
+        Assert.Equal(RideScene.StationZ(1) - 150, Z, 0.5f);
+        Click(exam.looseUI);
+        Assert.False(exam.looseUI.activeSelf);
+        Levers(0.3f, 0);
+        Run(() => exam.tutorUI.activeSelf);
+        Click(exam.tutorUI);
+        StopShort(4);
+        Run(() => exam.winUI.activeSelf, 5);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheHintAssistantPointsAtTheLeverToUseWhileTheTrainStands()
+    {
+        StartTheTutorial();
+        var hint = Head.GetComponentInChildren<SpeedTwoHandleTutorial>();
+        Run(() => hint.isActive, 6);
+        Assert.InRange(Time.timeSinceLevelLoad, 4, 5);
+        Assert.True(hint.BreakTutorialCanvas.activeSelf);
+        Assert.Single(hint.breakHudPoint.Cast<Transform>(), t => t.name.StartsWith("HintMarker"));
+        Levers(0, 0);
+        EngineHost.Frame();
+        Assert.Equal((false, true), (hint.BreakTutorialCanvas.activeSelf, hint.SpeedTutorialCanvas.activeSelf));
+        Assert.Single(hint.speedHudPoint.Cast<Transform>(), t => t.name.StartsWith("HintMarker"));
+        Levers(0.5f, 0);
+        EngineHost.Run(0.1f);
+        Assert.False(hint.isActive || hint.SpeedTutorialCanvas.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     static T Managers<T>() where T : Component => RideScene.Managers.GetComponent<T>();
 }
