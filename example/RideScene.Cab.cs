@@ -23,7 +23,7 @@ public static partial class RideScene
     static partial void Cab(string name)
     {
         var ui = Canvas.gameObject;
-        var hud = Canvas.Find("Game");
+        var hud = Hud;
         var managers = Managers.gameObject;
         // The tutorial line always gets the first train.
         if (name == "game0")
@@ -71,8 +71,8 @@ public static partial class RideScene
         var playBack = Put<PlayBackVoice>(voice.MicObj, p => p.voice = Sound(p.gameObject, null));
         TestMicrophone = HudButton("Test", voice.MicObj.transform, playBack.Record);
 
-        foreach (var car in Spawn.mainPrefab)
-            CabEquipment(car);
+        for (int i = 0; i < Cabs.Count; i++)
+            CabEquipment(Spawn.mainPrefab[i], Cabs[i]);
 
         CutScene(hud, lights, right);
         Crash();
@@ -140,7 +140,7 @@ public static partial class RideScene
     /// <summary>The hint assistant on a two-handle cab: a marker shown at the lever or button to use, and each hint's text.</summary>
     static void Assistant(Train car)
     {
-        var cab = car.transform.Find("Cab");
+        var cab = Cabs[0];
         var go = cab.gameObject;
         var levers = cab.GetComponent<TwoHandleControlls>();
         Slider speed = levers.speedSlider, brake = levers.breakSlider;
@@ -247,9 +247,8 @@ public static partial class RideScene
     });
 
     /// <summary>The head car's cab switches, lights, headlamps and cameras.</summary>
-    static void CabEquipment(Train car)
+    static void CabEquipment(Train car, Transform cab)
     {
-        var cab = car.transform.Find("Cab");
         Put<HornCabineButton>(SceneKit.Obj("Horn", cab));
         Put<InsideLightCabineButton>(SceneKit.Obj("CabineLight", cab));
         Put<ExteriorLightCabineButton>(SceneKit.Obj("OutLight", cab));
@@ -258,7 +257,7 @@ public static partial class RideScene
         {
             c.Cabine = new[] { new Material(c.DarkShader = new Shader()) };
             c.HeadLamps = new[] { SceneKit.Obj("HeadLampLeft", car.transform, false), SceneKit.Obj("HeadLampRight", car.transform, false) };
-            c.LightIndicator = new[] { SceneKit.Obj("LightOn", cab), SceneKit.Obj("LightOff", cab, false) };
+            c.LightIndicator = new[] { SceneKit.Obj("LightOn", cab, false), SceneKit.Obj("LightOff", cab) };
             c.HeadLampsIndicator = new[] { SceneKit.Obj("HeadLampsOn", cab), SceneKit.Obj("HeadLampsOff", cab) };
         });
         // Camera 0 is the cab; the cameras keys switch between the first four, the HUD button runs through all seven.
@@ -284,7 +283,7 @@ public static partial class RideScene
             c.shakeCam = Tween<TweenPosition>(c.StartCamera);
         });
         Put<EnableEngine>(Managers.gameObject, e => e.item = Sound(e.gameObject, Clip("Engine", 4)));
-        var tumbler = Put<Tumbler>(SceneKit.Ui("Tumblers", Canvas), t => t.ItemsGamePlay = itemsGamePlay);
+        var tumbler = Put<Tumbler>(SceneKit.Ui("Tumblers", scene.transform), t => t.ItemsGamePlay = itemsGamePlay);
         Tumblers = new Button[4];
         scene.tP = new UITweener[4];
         for (int i = 0; i < 4; i++)

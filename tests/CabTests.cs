@@ -74,6 +74,20 @@ public class CabTests : IDisposable
     }
 
     [Theory]
+    [InlineData("F76", "male", false)]
+    [InlineData("81-714.1", "female", true)]
+    public void TheLightSwitchesAreHiddenOnTrainsWithoutThemAndTheAnnouncerSpeaksInTheChosenVoice(string train, string voice, bool lights)
+    {
+        Ride("game1", () => { Stats.SetGameTrain(train); Stats.SetInformatorVoice(voice); });
+        RideScene.Skip.onClick.Invoke();
+        EngineHost.Run(0.5f);
+        Assert.Equal(lights, RideScene.LightCabine.image.enabled && RideScene.LightExterior.image.enabled);
+        Assert.Equal(lights, Head.GetComponentInChildren<CabineInside>().LightIndicator[0].activeSelf);
+        RideScene.Informator.onClick.Invoke();
+        Assert.Equal("Station 1 BeforeStation" + (voice == "female" ? " (female)" : ""), AutoInformator.Instance.source.clip.name);
+    }
+
+    [Theory]
     [InlineData(1.5f, false)]
     [InlineData(4, true)]
     public void AnAnnouncementRecordedAtAStationIsPlayedIfLongerThanTwoSecondsAndHurriesThePassangers(float seconds, bool played)
@@ -128,6 +142,52 @@ public class CabTests : IDisposable
         Assert.False(StartCutScene.Instance);
         Levers(1, 0);
         Run(() => Speed > 1, 10);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void SkippingTheCutSceneStartsTheTrainAtOnce()
+    {
+        Ride();
+        var cutScene = StartCutScene.Instance;
+        var panel = RideScene.Informator.transform.parent.gameObject;
+        RideScene.Skip.onClick.Invoke();
+        EngineHost.Frame();
+        Assert.False(cutScene);
+        Assert.True(panel.activeSelf);
+        Assert.False(RideScene.Skip.gameObject.activeSelf);
+        Assert.True(Head.GetComponentInChildren<CabineInside>().LightIndicator[0].activeSelf);
+        Assert.InRange(Managers<EnableEngine>().item.pitch, 0, 0.1f);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void DrivingOffCutsTheCutSceneShortWithoutStartingTheTrain()
+    {
+        Ride();
+        var panel = RideScene.Informator.transform.parent.gameObject;
+        Levers(1, 0);
+        Run(() => !StartCutScene.Instance, 10);
+        Assert.True(Speed > 0.1f);
+        Assert.False(panel.activeSelf);
+        Assert.True(RideScene.Skip.gameObject.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ARideWithMoreFinesThanIncomeKeepsExperienceAndSilverFromGoingBelowZero()
+    {
+        Ride("game");
+        RideScene.Skip.onClick.Invoke();
+        Levers(1, 0);
+        Run(() => Speed > 9.5f);
+        Levers(0.3f, 0);
+        Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300);
+        Assert.Equal(2, GameController.Instance.tickets);
+        int silver = Stats.Silver;
+        RideScene.Finish.onClick.Invoke();
+        Assert.Equal((1, 0, 2), (Stats.Trips, Stats.Passangers, Stats.Tickets));
+        Assert.Equal((0, 0, silver), (Stats.Exp, Stats.Level, Stats.Silver));
         Assert.Empty(EngineHost.Exceptions);
     }
 
