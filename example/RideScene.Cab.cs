@@ -25,8 +25,10 @@ public static partial class RideScene
         var ui = Canvas.gameObject;
         var hud = Hud;
         var managers = Managers.gameObject;
-        // The tutorial line always gets the first train.
-        if (name == "game0")
+        // "game0" is the first line, and the tutorial line while the profile still needs the tutorial:
+        // that always gets the first train.
+        bool tutorial = name == "game0" && Stats.needTutor;
+        if (tutorial)
         {
             var spawn = Spawn;
             Spawn = Put<TutorialTrainSpawner>(managers, t => { t.spawner = spawn.spawner; t.mainPrefab = spawn.mainPrefab; t.vagonPrefab = spawn.vagonPrefab; });
@@ -77,7 +79,7 @@ public static partial class RideScene
         CutScene(hud, lights, right);
         Crash();
         EndOfRide(hud);
-        if (name == "game0")
+        if (tutorial)
             Tutorial(hud, lights, right);
     }
 
