@@ -173,8 +173,8 @@ public static partial class RideScene
             w.IcnWarnings = new Sprite[5];
         });
         var doors = Put<UIDoorsButton>(SceneKit.Ui("Doors", hud), d => d.MainContainer = SceneKit.Ui("Buttons", d.transform, false));
-        doors.open = (DoorsOpen = Put<Button>(SceneKit.Ui("Open", doors.MainContainer.transform))).gameObject;
-        doors.close = (DoorsClose = Put<Button>(SceneKit.Ui("Close", doors.MainContainer.transform))).gameObject;
+        doors.open = (DoorsOpen = Put<Button>(SceneKit.Ui("OpenDoors", doors.MainContainer.transform))).gameObject;
+        doors.close = (DoorsClose = Put<Button>(SceneKit.Ui("CloseDoors", doors.MainContainer.transform))).gameObject;
         foreach (var button in new[] { DoorsOpen, DoorsClose })
             button.onClick.AddListener(() => Train.player.trainUserController.SwitchDoors());
         Put<UIPassangersCount>(hud.gameObject, p => p.Passangers = Label("Passangers", hud));
@@ -233,10 +233,10 @@ public static partial class RideScene
             m.EndMiniGameNumber = 1;
         });
         var choose = SceneKit.Ui("Choose", Canvas, false);
-        Put<AutopilotV1>(SceneKit.Ui("Autopilot", Canvas), a =>
+        Put<AutopilotV1>(SceneKit.Ui("AutopilotPanel", Canvas), a =>
         {
             a.ChooseWindow = choose;
-            a.AutoPilotBtn = SceneKit.Ui("Button", a.transform);
+            a.AutoPilotBtn = SceneKit.Ui("Autopilot", a.transform);
             a.autopilotBtn = Put<Button>(a.AutoPilotBtn, b => b.image = Put<Image>(a.AutoPilotBtn));
             a.PilotController = Tween<TweenTransform>(SceneKit.Ui("Pilot", a.transform)).gameObject;
             a.ManualController = Tween<TweenTransform>(SceneKit.Ui("Manual", a.transform)).gameObject;
@@ -314,9 +314,9 @@ public static partial class RideScene
             var brake = Put<BreakHandleCabineUI>(SceneKit.Ui("BrakeLever", cab), h => { h.slider = Put<Slider>(h.gameObject); h.view = SceneKit.Obj("View", h.transform); h.HandleSpeed = h.transform; h.EndHandle = 40; h.InputAxis = Vector3.right; h.breakSound = Put<AudioSource>(h.gameObject); });
             Put<TwoHandleControlls>(cab.gameObject, t => { t.speedSlider = speed.slider; t.breakSlider = brake.slider; });
         }
-        Put<DoorsCabineButton>(SceneKit.Obj("Doors", cab));
-        Put<AutopilotCabineBtn>(SceneKit.Obj("Autopilot", cab));
-        Put<BreakStopCabineButton>(SceneKit.Obj("EmergencyBrake", cab));
+        Put<DoorsCabineButton>(SceneKit.Obj("CabDoors", cab));
+        Put<AutopilotCabineBtn>(SceneKit.Obj("CabAutopilot", cab));
+        Put<BreakStopCabineButton>(SceneKit.Obj("CabEmergencyBrake", cab));
     }
 
     static Doors Door(Transform car, float x)
