@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs R1-R6: a ride on line 1 ("game1"), loaded as the menu loads it; each test quits its player.</summary>
+/// <summary>Jobs R1-R6: a ride (on line 1, "game1", unless named), loaded as the menu loads it; each test quits its player.</summary>
 public class RideTests : IDisposable
 {
     public void Dispose() => Player.Quit();
@@ -228,6 +228,7 @@ public class RideTests : IDisposable
         Run(() => Speed > 0, 10);
         Assert.True(GameController.Instance.passangersTransfered > 0);
         Run(() => Z > RideScene.StationZ(0) + 110, 30);
+        Assert.False(DoorsController.Instance.isOpenDoors());
         Assert.Equal(0, GameController.Instance.tickets);
         Assert.Equal(silver, Stats.Silver);
         Assert.Empty(EngineHost.Exceptions);
