@@ -45,7 +45,8 @@ public static partial class RideScene
         Put<DoorsWait>(managers, d => d.delay = 5);
         Put<NGameMenu>(managers, m => { m.CustomUI = true; m.DebugMode = false; });
         Put<TrainSpeedControlManager>(managers, t => { t.overSpeedFirstTimeDelay = 3; t.overSpeedDelay = 2; });
-        // The cut-scene of another part holds the train (moveTrain false) until its tumblers start it.
+        // With no opening cut-scene here the train may drive at once; the cut-scene's part holds it
+        // (moveTrain false) until its tumblers start it.
         Game = Put<GameController>(managers, g => { g.maxTickets = 5; g.moveTrain = true; });
 
         // Point 0 lies under the spawn point: the follower that reaches it counts a respawn, so the
