@@ -273,9 +273,13 @@ public static partial class RideScene
         EngineHost.MakePrefab(car);
     }
 
-    /// <summary>The opening cut-scene: its cameras, the four cab switches (each turning its own lever) and the skip button.</summary>
+    /// <summary>
+    /// The opening cut-scene: its cameras, the four cab switches (each turning its own lever) and the
+    /// skip button. The train is held until the switches or the skip start it.
+    /// </summary>
     static void CutScene(Transform hud, params GameObject[] itemsGamePlay)
     {
+        Game.moveTrain = false;
         var scene = Add<StartCutScene>("CutScene", null, c =>
         {
             c.StartCamera = SceneKit.Obj("StartCamera", c.transform, false);

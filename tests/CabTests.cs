@@ -131,6 +131,10 @@ public class CabTests : IDisposable
         Assert.True(Head.GetComponentInChildren<CabineInside>().LightIndicator[0].activeSelf);
         RideScene.Tumblers[2].onClick.Invoke();
         Assert.False(panel.activeSelf);
+        Levers(1, 0);
+        EngineHost.Run(1);
+        Assert.Equal(0, Speed);
+        Levers(0, 1);
         RideScene.Tumblers[3].onClick.Invoke();
         Assert.True(panel.activeSelf);
         Assert.False(RideScene.Skip.gameObject.activeSelf);
@@ -162,11 +166,12 @@ public class CabTests : IDisposable
     }
 
     [Fact]
-    public void DrivingOffCutsTheCutSceneShortWithoutStartingTheTrain()
+    public void DrivingOffByNotchesCutsTheCutSceneShortWithoutStartingTheTrain()
     {
-        Ride();
+        Ride("game1", () => { Stats.SetGameTrain("81-722"); Stats.SetTypeSpeed("GradSpeed"); });
         var panel = RideScene.Informator.transform.parent.gameObject;
-        Levers(1, 0);
+        EngineHost.Tap(KeyCode.W);
+        EngineHost.Tap(KeyCode.W);
         Run(() => !StartCutScene.Instance, 10);
         Assert.True(Speed > 0.1f);
         Assert.False(panel.activeSelf);

@@ -24,6 +24,8 @@ public class RideTests : IDisposable
         earlier?.Invoke();
         CustomLevelLoader.LoadLevel(line);
         Assert.True(EngineHost.RunUntil(() => Head && Head.gameObject.scene.name == line, 5));
+        // The opening cut-scene holds the train until it is skipped.
+        RideScene.Skip.onClick.Invoke();
     }
 
     static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
