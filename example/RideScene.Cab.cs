@@ -61,6 +61,7 @@ public static partial class RideScene
 
         var voice = ui.GetComponent<VoiceManager>();
         voice.voice = Sound(ui, null);
+        // The record button answers once its panel is in; a recording can be stopped once its popup is in.
         voice.mainTween.onFinished.Add(new EventDelegate(voice.Reset));
         var recording = SceneKit.Ui("Recording", voice.MicObj.transform);
         voice.tweenAlpha = new UITweener[] { Tween<TweenAlpha>(recording) };
@@ -76,7 +77,7 @@ public static partial class RideScene
         for (int i = 0; i < Cabs.Count; i++)
             CabEquipment(Spawn.mainPrefab[i], Cabs[i]);
 
-        CutScene(hud, lights, right);
+        CutScene(lights, right);
         Crash();
         EndOfRide(hud);
         if (tutorial)
@@ -177,7 +178,7 @@ public static partial class RideScene
         var depot = Line.points.Find(p => p.position.z >= StationZ(Stations.Count - 1) + 400);
         Put<ItemDepo>(depot.gameObject);
         Game.depoPoint.Add(depot);
-        var site = Add<CrashTrain>("Crash", Line.points[Line.points.Count - 1], c =>
+        Add<CrashTrain>("Crash", Line.points[Line.points.Count - 1], c =>
         {
             c.crashSound = Sound(c.gameObject, Clip("Crash", 3));
             c.fireSound = Sound(c.gameObject, Clip("Fire", 5));
@@ -222,9 +223,10 @@ public static partial class RideScene
         HudButton("Restart", coins.FailWindow.transform, menu.OnRestartButton_Click);
         HudButton("Menu", coins.FailWindow.transform, menu.OnMenuButton_Click);
         Put<Timer>(hud.gameObject, t => { t.text = Label("Time", hud); t.TimerWinLoose = Label("Time", scores); });
+        // The line ends at the far end of the last platform.
         var endLevel = Add<EndLevelTrain>("EndLevel");
         Box(endLevel.transform, new Vector3(8, 8, 1), true);
-        endLevel.transform.position = new Vector3(0, 0, StationZ(Stations.Count - 1) + 200);
+        endLevel.transform.position = new Vector3(0, 0, StationZ(Stations.Count - 1) + 100);
 
         MenuScene.LevelUp(Canvas);
 
@@ -277,7 +279,7 @@ public static partial class RideScene
     /// The opening cut-scene: its cameras, the four cab switches (each turning its own lever) and the
     /// skip button. The train is held until the switches or the skip start it.
     /// </summary>
-    static void CutScene(Transform hud, params GameObject[] itemsGamePlay)
+    static void CutScene(params GameObject[] itemsGamePlay)
     {
         Game.moveTrain = false;
         var scene = Add<StartCutScene>("CutScene", null, c =>

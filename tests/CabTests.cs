@@ -188,10 +188,10 @@ public class CabTests : IDisposable
         Run(() => Speed > 9.5f);
         Levers(0.3f, 0);
         Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300);
-        Assert.Equal(2, GameController.Instance.tickets);
+        Assert.Equal(1, GameController.Instance.tickets);
         int silver = Stats.Silver;
         RideScene.Finish.onClick.Invoke();
-        Assert.Equal((1, 0, 2), (Stats.Trips, Stats.Passangers, Stats.Tickets));
+        Assert.Equal((1, 0, 1), (Stats.Trips, Stats.Passangers, Stats.Tickets));
         Assert.Equal((0, 0, silver), (Stats.Exp, Stats.Level, Stats.Silver));
         Assert.Empty(EngineHost.Exceptions);
     }
