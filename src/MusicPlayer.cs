@@ -49,5 +49,6 @@ public class MusicPlayer : MonoBehaviour
         track.AddComponent<AudioSource>();
         current_track = track.AddComponent<CustomMusicSource>();
         current_track.Clip = Tracks[trackIndex];
+        current_track.MaxVolume = UserSettings.MusicVolume * Volume;
     }
 }
