@@ -27,8 +27,8 @@ public static partial class RideScene
     }
 
     /// <summary>
-    /// R12: VRTrainItem shows one camera set by the saved mode (VR: the head with its gaze pointer and
-    /// the gaze buttons, 50 m above the line); the mode buttons switch the set, and in VR both hide the
+    /// R12: VRTrainItem shows one camera set by the saved mode (VR: the head with its gaze pointer, its
+    /// indicators and the gaze buttons, 50 m above the line); the mode buttons switch the set, and in VR both hide the
     /// screen's sound settings. A gaze button acts once looked at for two seconds.
     /// </summary>
     static void CameraSets(Transform views, GameObject settings)
@@ -62,6 +62,16 @@ public static partial class RideScene
         doors.OutTrigger = doors.gameObject;
         doors.VRMain = SceneKit.Ui("Tunnel view", rig);
         doors.VRStation = SceneKit.Ui("Station view", rig, false);
+        Put<VRIndicators>(rig.gameObject, i =>
+        {
+            var main = doors.VRMain.transform;
+            i.CurrentSpeed = Label("VRSpeed", main);
+            i.CurSpeedMark = Label("VRSpeedMark", main);
+            i.LimitSpeed = Label("VRLimit", main);
+            i.LimitSpeedMark = Label("VRLimitMark", main);
+            i.Passangers = Label("VRPassangers", main);
+            i.PassangersOut = Label("VRPassangersOut", doors.VRStation.transform);
+        });
         var cab = SceneKit.Obj("Cab", rig).transform;
         Gaze<VRHorn>("Horn", cab, 0, 3);
         Gaze<VRLight>("Light", cab, 0, -3);
@@ -120,10 +130,12 @@ public static partial class RideScene
             s.soundSlider = Put<Slider>(SceneKit.Ui("Sound", s.transform));
             s.musicSlider = Put<Slider>(SceneKit.Ui("Music", s.transform));
         });
+        var run = new[] { Clip("Run 1", 5), Clip("Run 2", 5), Clip("Run 3", 5), Clip("Run 4", 5) };
+        var knock = new[] { Clip("Knock 1", 5), Clip("Knock 2", 5), Clip("Knock 3", 5), Clip("Knock 4", 5), Clip("Knock 5", 5) };
         foreach (var train in Spawn.mainPrefab)
         {
-            Put<TrainSound>(train.gameObject, t => t.clip = new[] { Clip("Run 1", 5), Clip("Run 2", 5), Clip("Run 3", 5), Clip("Run 4", 5) });
-            Put<KnockTrainSound>(train.gameObject, k => k.clip = new[] { Clip("Knock 1", 5), Clip("Knock 2", 5), Clip("Knock 3", 5), Clip("Knock 4", 5), Clip("Knock 5", 5) });
+            Put<TrainSound>(train.gameObject, t => t.clip = run);
+            Put<KnockTrainSound>(train.gameObject, k => k.clip = knock);
         }
         return settings.gameObject;
     }
