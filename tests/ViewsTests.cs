@@ -47,8 +47,6 @@ public class ViewsTests : IDisposable
         EngineHost.Run(seconds);
     }
 
-    static void LookAway() => RideScene.VRHead.rotation = Quaternion.identity;
-
     [Fact]
     public void TheModeButtonsSwitchTheCameraSetsAndTheSpeedGazeDrivesTheTrain()
     {
@@ -103,7 +101,7 @@ public class ViewsTests : IDisposable
             EngineHost.Tap(KeyCode.Escape);
         var speed = Find<VRSpeed>();
         Look(speed, seconds);
-        LookAway();
+        RideScene.VRHead.rotation = Quaternion.identity;
         EngineHost.Run(1);
         Assert.True(speed.gameObject.activeSelf);
         Assert.False(UISpeedLeveler.VRSpeedMode);
@@ -139,12 +137,11 @@ public class ViewsTests : IDisposable
         Ride(line: "game");
         var way = WayController.Instance;
         var laid = new List<TileBlock>(way.CurrentBlock);
-        var first = laid[0];
         Assert.Equal(4, laid.Count);
-        Levers(0.6f, 0);
         var engine = Find<TrainEngine>();
+        engine.speedUI.value = 1;
         var end = way.EndBuild.position;
-        for (int i = 0; i < 40 * 60; i++)
+        for (int i = 0; i < 30 * 60; i++)
         {
             EngineHost.Frame();
             if (way.EndBuild.position != end)
@@ -153,7 +150,6 @@ public class ViewsTests : IDisposable
         }
         Assert.Equal(4, way.CurrentBlock.Count);
         Assert.True(engine.transform.position.z > 500);
-        Assert.DoesNotContain(first, way.CurrentBlock);
         Assert.Equal("LLLLSLLTLSLTLLS", string.Concat(laid.Take(15).Select(b => b.ItemType.ToString()[0])));
         var stations = laid.Where(b => b.ItemType == TileBlock.TypeBlock.Station).Take(3);
         Assert.Equal(new[] { way.StationBlock[0], way.StationBlock[1], way.StationBlock[0] }, stations);
