@@ -45,7 +45,8 @@ public static partial class RideScene
         Put<DoorsWait>(managers, d => d.delay = 5);
         Put<NGameMenu>(managers, m => { m.CustomUI = true; m.DebugMode = false; });
         Put<TrainSpeedControlManager>(managers, t => { t.overSpeedFirstTimeDelay = 3; t.overSpeedDelay = 2; });
-        // The cut-scene of another part holds the train (moveTrain false) until its tumblers start it.
+        // With no opening cut-scene here the train may drive at once; the cut-scene's part holds it
+        // (moveTrain false) until its tumblers start it.
         Game = Put<GameController>(managers, g => { g.maxTickets = 5; g.moveTrain = true; });
 
         // Point 0 lies under the spawn point: the follower that reaches it counts a respawn, so the
@@ -72,7 +73,8 @@ public static partial class RideScene
             station.stopPositionForward = Place(SceneKit.Obj("Stop", station.transform).transform, 0, 90);
             station.stopPositionBackward = Place(SceneKit.Obj("StopBack", station.transform).transform, 0, 10);
             station.passangerSpawnCollder = Box(Place(SceneKit.Obj("Platform", station.transform).transform, 4.5f, 50), new Vector3(3, 2, 96), false);
-            station.exitPoint.Add(Place(SceneKit.Obj("Exit", station.transform).transform, 8, 50));
+            for (int exit = 5; exit < 100; exit += 10)
+                station.exitPoint.Add(Place(SceneKit.Obj("Exit", station.transform).transform, 8, exit));
             station.trainScanCollider = Put<TrainScanCollider>(Box(Place(SceneKit.Obj("Track", station.transform).transform, 0, 50), new Vector3(4, 4, 100), true).gameObject);
             triggers.Add(Trigger("Passangers", z - 150, station, "SpawnPassangers"));
             foreach (bool enter in new[] { true, false })
@@ -172,8 +174,8 @@ public static partial class RideScene
             w.IcnWarnings = new Sprite[5];
         });
         var doors = Put<UIDoorsButton>(SceneKit.Ui("Doors", hud), d => d.MainContainer = SceneKit.Ui("Buttons", d.transform, false));
-        doors.open = (DoorsOpen = Put<Button>(SceneKit.Ui("Open", doors.MainContainer.transform))).gameObject;
-        doors.close = (DoorsClose = Put<Button>(SceneKit.Ui("Close", doors.MainContainer.transform))).gameObject;
+        doors.open = (DoorsOpen = Put<Button>(SceneKit.Ui("OpenDoors", doors.MainContainer.transform))).gameObject;
+        doors.close = (DoorsClose = Put<Button>(SceneKit.Ui("CloseDoors", doors.MainContainer.transform))).gameObject;
         foreach (var button in new[] { DoorsOpen, DoorsClose })
             button.onClick.AddListener(() => Train.player.trainUserController.SwitchDoors());
         Put<UIPassangersCount>(hud.gameObject, p => p.Passangers = Label("Passangers", hud));
@@ -232,10 +234,10 @@ public static partial class RideScene
             m.EndMiniGameNumber = 1;
         });
         var choose = SceneKit.Ui("Choose", Canvas, false);
-        Put<AutopilotV1>(SceneKit.Ui("Autopilot", Canvas), a =>
+        Put<AutopilotV1>(SceneKit.Ui("AutopilotPanel", Canvas), a =>
         {
             a.ChooseWindow = choose;
-            a.AutoPilotBtn = SceneKit.Ui("Button", a.transform);
+            a.AutoPilotBtn = SceneKit.Ui("Autopilot", a.transform);
             a.autopilotBtn = Put<Button>(a.AutoPilotBtn, b => b.image = Put<Image>(a.AutoPilotBtn));
             a.PilotController = Tween<TweenTransform>(SceneKit.Ui("Pilot", a.transform)).gameObject;
             a.ManualController = Tween<TweenTransform>(SceneKit.Ui("Manual", a.transform)).gameObject;
@@ -313,9 +315,9 @@ public static partial class RideScene
             var brake = Put<BreakHandleCabineUI>(SceneKit.Ui("BrakeLever", cab), h => { h.slider = Put<Slider>(h.gameObject); h.view = SceneKit.Obj("View", h.transform); h.HandleSpeed = h.transform; h.EndHandle = 40; h.InputAxis = Vector3.right; h.breakSound = Put<AudioSource>(h.gameObject); });
             Put<TwoHandleControlls>(cab.gameObject, t => { t.speedSlider = speed.slider; t.breakSlider = brake.slider; });
         }
-        Put<DoorsCabineButton>(SceneKit.Obj("Doors", cab));
-        Put<AutopilotCabineBtn>(SceneKit.Obj("Autopilot", cab));
-        Put<BreakStopCabineButton>(SceneKit.Obj("EmergencyBrake", cab));
+        Put<DoorsCabineButton>(SceneKit.Obj("CabDoors", cab));
+        Put<AutopilotCabineBtn>(SceneKit.Obj("CabAutopilot", cab));
+        Put<BreakStopCabineButton>(SceneKit.Obj("CabEmergencyBrake", cab));
     }
 
     static Doors Door(Transform car, float x)
