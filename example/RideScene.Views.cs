@@ -41,7 +41,7 @@ public static partial class RideScene
         sets.PanoramCam = SceneKit.Obj("Panorama camera", sets.transform, false);
         Put<Camera>(sets.PanoramCam);
 
-        var rig = SceneKit.Obj("VR", sets.transform, false).transform;
+        var rig = SceneKit.Obj("VR set", sets.transform, false).transform;
         rig.position = new Vector3(0, 50, 0);
         VRHead = Put<Camera>(SceneKit.Obj("Head", rig)).transform;
         Put<VRRaycaster>(SceneKit.Ui("Gaze", rig), r =>
@@ -54,9 +54,9 @@ public static partial class RideScene
             r.FillProccess = Picture("Fill", r.transform);
             r.tags = new[] { SceneKit.Ui("Hints", r.transform) };
         });
-        var speed = Gaze<VRSpeed>("Speed", rig, -3, 0);
+        var speed = Gaze<VRSpeed>("Gaze speed", rig, -3, 0);
         speed.tutor = Picture("Tutor", speed.transform);
-        var doors = Gaze<VRDoors>("Doors", rig, 3, 0);
+        var doors = Gaze<VRDoors>("Gaze doors", rig, 3, 0);
         doors.TutorIn = Picture("TutorIn", doors.transform);
         doors.TutorOut = Picture("TutorOut", doors.transform);
         doors.OutTrigger = doors.gameObject;
@@ -72,20 +72,20 @@ public static partial class RideScene
             i.Passangers = Label("VRPassangers", main);
             i.PassangersOut = Label("VRPassangersOut", doors.VRStation.transform);
         });
-        var cab = SceneKit.Obj("Cab", rig).transform;
-        Gaze<VRHorn>("Horn", cab, 0, 3);
-        Gaze<VRLight>("Light", cab, 0, -3);
-        var end = Put<VREndWindow>(SceneKit.Ui("End", rig, false), e =>
+        var cab = SceneKit.Obj("Gaze cab", rig).transform;
+        Gaze<VRHorn>("Gaze horn", cab, 0, 3);
+        Gaze<VRLight>("Gaze light", cab, 0, -3);
+        var end = Put<VREndWindow>(SceneKit.Ui("VR end", rig, false), e =>
         {
-            e.FillProgress = Picture("Progress", e.transform);
-            e.Level = Label("Level", e.transform);
-            e.TimeSession = Label("Time", e.transform);
-            e.Coins = Label("Coins", e.transform);
-            e.Passangers = Label("Passangers", e.transform);
+            e.FillProgress = Picture("VREndProgress", e.transform);
+            e.Level = Label("VREndLevel", e.transform);
+            e.TimeSession = Label("VREndTime", e.transform);
+            e.Coins = Label("VREndCoins", e.transform);
+            e.Passangers = Label("VREndPassangers", e.transform);
         });
         doors.EndWindow = end.gameObject;
-        Gaze<VRResume>("Continue", end.transform, -1.5f, 1.5f);
-        Gaze<VRDepo>("Depot", end.transform, 1.5f, 1.5f);
+        Gaze<VRResume>("Gaze continue", end.transform, -1.5f, 1.5f);
+        Gaze<VRDepo>("Gaze depot", end.transform, 1.5f, 1.5f);
         sets.VRCam = new[] { rig.gameObject, speed.gameObject, doors.gameObject, cab.gameObject };
 
         Put<VREventItem>(views.gameObject, e => { e.TriggerSpeed = speed.gameObject; e.TriggerDoors = doors.gameObject; });
@@ -121,7 +121,7 @@ public static partial class RideScene
     /// </summary>
     static GameObject Sounds(Transform views)
     {
-        Put<MusicPlayer>(SceneKit.Obj("Music", views), m => m.Tracks = new[] { Clip("Ride 1", 60), Clip("Ride 2", 60) });
+        Put<MusicPlayer>(SceneKit.Obj("MusicPlayer", views), m => m.Tracks = new[] { Clip("Ride 1", 60), Clip("Ride 2", 60) });
         var ambience = SceneKit.Obj("Tunnel ambience", views);
         Put<AudioSource>(ambience, s => { s.clip = Clip("Tunnel", 10); s.loop = true; });
         Put<CustomAudioSource>(ambience, a => a.AutoPlay = true);
@@ -154,9 +154,9 @@ public static partial class RideScene
         var track = SceneKit.Obj("Generated track").transform;
         track.position = new Vector3(-100, 0, 0);
         var start = Place(Put<itemWay>(SceneKit.Obj("Start point", track)).transform, 0, 10);
-        var route = Put<RouteController>(SceneKit.Obj("Route", track), r =>
+        var route = Put<RouteController>(SceneKit.Obj("Track route", track), r =>
         {
-            r.target = Place(SceneKit.Obj("Target", track).transform, 0, 8);
+            r.target = Place(SceneKit.Obj("Track target", track).transform, 0, 8);
             r.currentPoint = start;
             r.CurrentPoints.Add(start);
         });

@@ -28,6 +28,8 @@ public class ViewsTests : IDisposable
     {
         CustomLevelLoader.LoadLevel(line);
         Assert.True(EngineHost.RunUntil(() => Head && Head.gameObject.scene.name == line, 5));
+        // The opening cut-scene, where there is one, holds the train until it is skipped.
+        EngineHost.FindAll<UnityEngine.UI.Button>(false).FirstOrDefault(b => b.name == "Skip")?.onClick.Invoke();
         EngineHost.Run(2);
     }
 
