@@ -28,8 +28,8 @@ public static partial class RideScene
 
     /// <summary>
     /// R12: VRTrainItem shows one camera set by the saved mode (VR: the head with its gaze pointer, its
-    /// indicators and the gaze buttons, 50 m above the line); the mode buttons switch the set, and in VR both hide the
-    /// screen's sound settings. A gaze button acts once looked at for two seconds.
+    /// indicators and the gaze buttons, 50 m above the line); the mode buttons switch the set, and in
+    /// VR both hide the screen's sound settings. A gaze button acts once looked at for two seconds.
     /// </summary>
     static void CameraSets(Transform views, GameObject settings)
     {
@@ -89,6 +89,7 @@ public static partial class RideScene
         sets.VRCam = new[] { rig.gameObject, speed.gameObject, doors.gameObject, cab.gameObject };
 
         Put<VREventItem>(views.gameObject, e => { e.TriggerSpeed = speed.gameObject; e.TriggerDoors = doors.gameObject; });
+        // The helper's stop ramp (its U key) reads its start and end points: the first station's.
         Put<VRTrainHelper>(views.gameObject, h => { h.durationLerp = 2; h.StartPoint = Stations[0].transform; h.EndPoint = Stations[0].stopPositionForward; });
         var modes = Put<VRModes>(views.gameObject, m => m.StandartObjects = new[] { settings });
         var panel = SceneKit.Ui("Modes", Canvas).transform;
