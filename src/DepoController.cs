@@ -43,6 +43,8 @@ public class DepoController : MonoBehaviour {
 		SpawnTrain (i);
 		if (Stats.IsTrainAvailable (i)) {
 			TrainSpawnManager.currentPrefab = i;
+			// The ride's TrainSpawnManager picks its prefab by the train's saved name.
+			Stats.SetGameTrain (trainPrefabs [i].NameTrain);
 		}
 	}
 
