@@ -7,7 +7,11 @@ using UnityEngine;
 
 public static class Player
 {
-    public static readonly string[] SceneNames = { "menu", "game0", "game1", "game2", "game3", "game" };
+    /// <summary>The build order: "menu" first (the player starts there; the tutorial's depot button loads
+    /// index 0), then "garage" and "game" (DepoInterface's Back and Play load index - 1 and + 1), the
+    /// older menus (they load "game" by name) and the four lines in map order (NGameMenu's next
+    /// level is index + 1; the last line has none).</summary>
+    public static readonly string[] SceneNames = { "menu", "garage", "game", "mainmenu", "newmainmenu", "game0", "game1", "game2", "game3" };
 
     /// <summary>Starts the player with its data folder and loads the first scene of the build.</summary>
     public static void Start(string dataFolder)

@@ -1,7 +1,7 @@
 // The start: plays the Unity player's part. It builds the first scene of the build out of the game's
 // own classes, runs the engine stand-in's frame loop, feeds typed lines to Input and prints what the
 // game logs. Typed lines: a key name (Escape, W, Space, Alpha1...) taps it; "hold W" / "release W";
-// "wait 2.5" runs 2.5 s of game time; "click Name" clicks the active object of that name; "show" prints the texts on screen; "quit" ends. Data folder: --data <dir> (default: a temp folder).
+// "wait 2.5" runs 2.5 s of game time; "click Name" clicks the active object of that name; "show" prints the texts on screen; "load Name" loads that scene of the build, as a scene opened in the editor (the older menus and the garage, which nothing in the game loads by name); "quit" ends. Data folder: --data <dir> (default: a temp folder).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -51,6 +51,7 @@ public static class Program
                 case "hold": EngineHost.KeyDown(Input.Parse(parts[1])); EngineHost.Frame(); break;
                 case "release": EngineHost.KeyUp(Input.Parse(parts[1])); EngineHost.Frame(); break;
                 case "click": Click(parts[1]); break;
+                case "load": UnityEngine.SceneManagement.SceneManager.LoadScene(parts[1]); EngineHost.Frame(); EngineHost.Frame(); break; // the load, then its first frame
                 case "show": foreach (var t in EngineHost.FindAll<Text>(false)) if (t.text != "") Console.WriteLine($"  {t.name}: {t.text}"); break;
                 default: EngineHost.Tap(Input.Parse(line)); break;
             }

@@ -7,6 +7,7 @@ public static class Scenes
     public static void Build(string name)
     {
         if (name == "menu") MenuScene.Build();
+        else if (name == "garage" || name == "mainmenu" || name == "newmainmenu") GarageScene.Build(name);
         else RideScene.Build(name);
     }
 }
