@@ -29,6 +29,9 @@ public class StartCutScene : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+        // "Off" is looked up by name at runtime, so a rename of that method breaks this call
+        // without any compile error.
+        Invoke("Off", 0.1f);
         Lenses.SetActive(false);
         StartCamera.SetActive(true);
         SoundPlayer.Instance.Play("doorclose");
