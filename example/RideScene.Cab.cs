@@ -229,6 +229,8 @@ public static partial class RideScene
         endLevel.transform.position = new Vector3(0, 0, StationZ(Stations.Count - 1) + 100);
 
         MenuScene.LevelUp(Canvas);
+        // The daily missions count the ride's events (horn, announcements, passengers, trips).
+        MenuScene.Missions(Canvas);
 
         var pause = SceneKit.Ui("Pause", Canvas, false);
         Resume = HudButton("Resume", pause.transform, Put<SignalGameMenuWindow>(pause, s => s.escapeSignal = true).ClickSignal);

@@ -199,7 +199,9 @@ public class ServicesTests
         var rows = Find<Transform>("List").GetComponentsInChildren<itemInterfaceTask>();
         Assert.Equal(7, rows.Length);
         Assert.Equal($"Sound the horn {goal} times", rows[0].Description.text);
-        for (int i = 0; i < goal + 2; i++) EventAgregator.Invoke("Horn");
+        CustomLevelLoader.LoadLevel("game1");
+        Assert.True(EngineHost.RunUntil(() => Horn.Instance, 5f));
+        for (int i = 0; i < goal + 2; i++) { EngineHost.Tap(KeyCode.H); EngineHost.Run(2f); }
         Assert.Equal(40, Stats.Silver);
         Assert.True(MissionsInteface.Instance.Window.activeSelf);
         Assert.Equal("+40", MissionsInteface.Instance.Silver.text);
