@@ -18,6 +18,7 @@ public class CabTests : IDisposable
     {
         Play.Fresh();
         Stats.SetGameTrain("81-714.1");
+        RideTests.MissionsDone();
         earlier?.Invoke();
         CustomLevelLoader.LoadLevel(line);
         Run(() => Head && Head.gameObject.scene.name == line, 5);
@@ -207,14 +208,13 @@ public class CabTests : IDisposable
         var game = GameController.Instance;
         int passangers = game.passangersTransfered, tickets = game.tickets, gold = Stats.Gold;
         Assert.True(passangers > 4);
-        int silver = Stats.Silver + (tickets == 0 ? 80 : 0); // the passengers mission may be paid by now, the no-fine one at the finish
         RideScene.Finish.onClick.Invoke();
         Assert.Equal((1, passangers, tickets), (Stats.Trips, Stats.Passangers, Stats.Tickets));
         Assert.Equal(1000 + 8 * passangers - 5 * tickets, Stats.Exp);
         Assert.Equal(5, Stats.Level);
         Assert.True(UICoinCounter.Instance.ScoresWindow.activeSelf);
         EngineHost.Run(2);
-        Assert.Equal(silver + Math.Max(0, passangers - 5 * tickets) + 90, Stats.Silver);
+        Assert.Equal(Math.Max(0, passangers - 5 * tickets) + 90, Stats.Silver);
         Assert.Equal(gold + 10, Stats.Gold);
         Click(UICoinCounter.Instance.BtnsWin[0]);
         Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);

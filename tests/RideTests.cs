@@ -21,11 +21,18 @@ public class RideTests : IDisposable
             Player.Quit();
         Play.Fresh();
         Stats.SetGameTrain(train);
+        MissionsDone();
         earlier?.Invoke();
         CustomLevelLoader.LoadLevel(line);
         Assert.True(EngineHost.RunUntil(() => Head && Head.gameObject.scene.name == line, 5));
         // The opening cut-scene holds the train until it is skipped.
         RideScene.Skip.onClick.Invoke();
+    }
+
+    /// <summary>Today's daily missions are done, so they pay no silver in these rides.</summary>
+    internal static void MissionsDone()
+    {
+        for (int id = 0; id < 7; id++) PlayerPrefsHelper.SetBool("Mission" + id + "Done", true);
     }
 
     static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
