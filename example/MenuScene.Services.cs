@@ -1,6 +1,6 @@
-// The menu's services: profile and rank, leaderboard, weekly graphs, daily missions, daily bonus,
-// rewarded video and its timer, sales, level up (JOBS.md M7-M14). Objects, the Inspector values
-// their classes read and buttons wired as in the scene; art is blank.
+// The menu's services: profile and rank, leaderboard, weekly graphs and their repost screenshot,
+// daily missions, daily bonus, rewarded video and its timer, sales, level up (JOBS.md M7-M14, R15).
+// Objects, the Inspector values their classes read and buttons wired as in the scene; art is blank.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -142,7 +142,8 @@ public static partial class MenuScene
         var graphs = Ui<GraphsManager>("Graphs", Canvas);
         var window = Ui("StatWindow", graphs.transform, false).transform;
         var repost = Ui<RepostManager>("Repost", Canvas);
-        repost.RepostBtn = Ui("RepostButton", repost.transform, false);
+        repost.RepostBtn = Btn("RepostButton", repost.transform, repost.SetData).gameObject;
+        repost.RepostBtn.SetActive(false);
         var share = window.gameObject.AddComponent<ShareActivator>();
         share.Window = window.gameObject;
         share.MainStat = Ui("MainStat", window, false);
@@ -163,6 +164,19 @@ public static partial class MenuScene
             bar.TicketColor = new Color32(230, 90, 70, 255);
             return bar.gameObject;
         }).ToArray();
+        // The copy of the week that the repost screenshot shows, with the player's rank picture.
+        var layout = Ui("RepostLayout", repost.transform).transform;
+        var days = graphs.Sliders.Select(bar => bar.GetComponent<ItemData>()).ToArray();
+        repost.InputDates = graphs.Dates;
+        repost.RepostDates = Row("RepostDate", layout, 7, Label);
+        repost.InputTrips = days.Select(day => day.SliderData).ToArray();
+        repost.RepostTrips = Row("RepostDay", layout, 7, Ui<Slider>);
+        repost.InputMax = graphs.MaxGraph;
+        repost.RepostMax = Label("RepostMax", layout);
+        repost.InputHandleData = days.Select(day => day.HandleData).ToArray();
+        repost.RepostHandleData = Row("RepostValue", layout, 7, Label);
+        repost.Pers_Images = Row("RepostPers", layout, 4);
+        repost.TotalTrips = Label("TotalTrips", layout);
         var cursor = Ui<CursorAnimate>("Tabs", window);
         cursor.tweenItem = Slide("Cursor", cursor.transform);
         cursor.Mood = Ui("MoodTab", cursor.transform).transform;

@@ -1,7 +1,8 @@
 // The menu scene's shop part (M3-M6): the coin counters and the store window on the main screen;
 // in the train choice (Core's TrainsUI, with its TrainsManagerInterface) the train window's lock, buy
 // and repair states, the train list, the train-change menu, and the paint shop (Core's
-// ColorChanger). The Inspector values are the ones the classes read; art is left blank.
+// ColorChanger) with its screenshot share (R15). The Inspector values are the ones the classes read;
+// art is left blank.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -189,6 +190,11 @@ public static partial class MenuScene
         colors.buttonDisable = Btn("SaveDisabled", c);
         colors.buttonReset = Btn("ResetColor", c);
         colors.lockedColored = Ui("Locked", c);
+        // The share panel: for the screenshot it hides the picker and shows the logo.
+        var share = colors.shareController = Ui<TrainColorShare>("SharePanel", c);
+        Btn("ShareColor", share.transform, share.Share);
+        share.disabledObj.Add(colors.colorPicker.gameObject);
+        share.enabledObj.Add(Ui("ShareLogo", c, false));
         for (int i = 0; i < 4; i++)
         {
             var slot = Btn("Slot" + i, paint);
