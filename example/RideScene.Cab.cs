@@ -199,7 +199,8 @@ public static partial class RideScene
 
     /// <summary>
     /// The end of the line (the continue-or-finish window), the score window with its level-up, the fail
-    /// window's and the pause window's buttons, and the window history that Escape walks back.
+    /// window's and the pause window's buttons, the pause window's money (gold and silver held), and the
+    /// window history that Escape walks back.
     /// </summary>
     static void EndOfRide(Transform hud)
     {
@@ -233,6 +234,7 @@ public static partial class RideScene
         MenuScene.Missions(Canvas);
 
         var pause = SceneKit.Ui("Pause", Canvas, false);
+        Put<MoneyPause>(pause, m => { m.Gold = Label("Gold", pause.transform); m.Silver = Label("Silver", pause.transform); });
         Resume = HudButton("Resume", pause.transform, Put<SignalGameMenuWindow>(pause, s => s.escapeSignal = true).ClickSignal);
         HudButton("Restart", pause.transform, menu.OnRestartButton_Click);
         HudButton("Menu", pause.transform, menu.OnMenuButton_Click);

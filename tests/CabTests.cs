@@ -221,6 +221,50 @@ public class CabTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact]
+    public void WithNoVideoReadyTheEndOfARideHidesTheRewardButtonAndPaysNoDouble()
+    {
+        Ride("game");
+        RideScene.Skip.onClick.Invoke();
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.U);
+        Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 400);
+        var game = GameController.Instance;
+        int earned = game.passangersTransfered - 5 * game.tickets;
+        Assert.True(earned > 0);
+        RideScene.Finish.onClick.Invoke();
+        int silver = Stats.Silver;
+        EngineHost.Run(3);
+        var reward = UICoinCounter.Instance.reward;
+        Assert.Equal((false, false, ""), (reward.gameObject.activeSelf, reward.GetComponent<Button>().enabled, reward.coins.text));
+        Assert.Equal((silver, earned.ToString()), (Stats.Silver, UICoinCounter.Instance.Silver.text));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ThePauseWindowShowsTheMoneyHeldEachTimeItOpens()
+    {
+        Ride("game1", () => { Stats.Gold = 7; Stats.Silver = 120; });
+        RideScene.Skip.onClick.Invoke();
+        var money = RideScene.Resume.transform.parent.GetComponent<MoneyPause>();
+        EngineHost.Tap(KeyCode.Escape);
+        Assert.Equal(("7", "120"), (money.Gold.text, money.Silver.text));
+        RideScene.Resume.onClick.Invoke();
+        // A good stop at the first station pays 50 silver.
+        Levers(1, 0);
+        Run(() => Speed > 9.5f);
+        Levers(0.3f, 0);
+        Run(() => Z + 2 * Speed >= RideScene.StationZ(0) + 86);
+        Levers(0, 1);
+        Run(() => Speed == 0);
+        EngineHost.Run(1.5f);
+        EngineHost.Tap(KeyCode.O);
+        Assert.Equal(170, Stats.Silver);
+        EngineHost.Tap(KeyCode.Escape);
+        Assert.Equal(("7", "170"), (money.Gold.text, money.Silver.text));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     /// <summary>Drives at about 35 km/h past the stations, chooses to go on at the end of the line, then on past the depot.</summary>
     static CrashTrain DriveOnPastTheEndOfTheLine()
     {
