@@ -199,6 +199,7 @@ public class ServicesTests
         var rows = Find<Transform>("List").GetComponentsInChildren<itemInterfaceTask>();
         Assert.Equal(7, rows.Length);
         Assert.Equal($"Sound the horn {goal} times", rows[0].Description.text);
+        for (int id = 1; id < 7; id++) PlayerPrefsHelper.SetBool("Mission" + id + "Done", true); // only the horn mission pays here
         CustomLevelLoader.LoadLevel("game1");
         Assert.True(EngineHost.RunUntil(() => Horn.Instance, 5f));
         for (int i = 0; i < goal + 2; i++) { EngineHost.Tap(KeyCode.H); EngineHost.Run(2f); }
