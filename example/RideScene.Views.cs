@@ -141,9 +141,6 @@ public static partial class RideScene
         return settings.gameObject;
     }
 
-    /// <summary>A blank clip of the given length (100 samples a second).</summary>
-    static AudioClip Clip(string name, int seconds) => AudioClip.Create(name, seconds * 100, 1, 100, false);
-
     /// <summary>
     /// R13: beside the line (x = -100) WayController lays 40 m blocks from its pools (straights, a
     /// turn after every two, a station after four) ahead of a train that TrainEngine steers toward
