@@ -4,14 +4,10 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
-    static void Click(string name)
-    {
-        EngineHost.FindAll<Button>(false).First(b => b.name == name).onClick.Invoke();
-        EngineHost.Frame();
-    }
 
     static string Scene => SceneManager.GetActiveScene().name;
 

@@ -1,7 +1,9 @@
 // Test helper: a fresh player in its own data folder, started as the example starts it.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,4 +25,14 @@ public static class Play
         Player.Quit();
         Player.Start(dir);
     }
+
+    /// <summary>Clicks the one active button of that name, then runs a frame.</summary>
+    public static void Click(string name)
+    {
+        EngineHost.FindAll<Button>(false).Single(b => b.name == name).onClick.Invoke();
+        EngineHost.Frame();
+    }
+
+    /// <summary>The first component of that type on an object of that name, active or not.</summary>
+    public static T Find<T>(string name) where T : Component => EngineHost.FindAll<T>().First(c => c.name == name);
 }

@@ -6,10 +6,10 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ServicesTests
 {
-    static T Find<T>(string name) where T : Component => EngineHost.FindAll<T>().First(c => c.name == name);
     static void Click(string name) => Find<Button>(name).onClick.Invoke();
     static string Text(string parent, string name) => Find<Transform>(parent).GetComponentsInChildren<Text>(true).First(t => t.name == name).text;
 

@@ -6,6 +6,7 @@ using AppAdvisory.SharingSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ShareTests : IDisposable
 {
@@ -18,14 +19,8 @@ public class ShareTests : IDisposable
         Player.Quit();
     }
 
-    static T Find<T>(string name) where T : Component => EngineHost.FindAll<T>().First(c => c.name == name);
     static bool Shown(string name) => Find<Transform>(name).gameObject.activeInHierarchy;
 
-    static void Click(string name)
-    {
-        EngineHost.FindAll<Button>(false).Single(b => b.name == name).onClick.Invoke();
-        EngineHost.Frame();
-    }
 
     /// <summary>A later start: Play opens the train choice, then the paint shop of the train on show.</summary>
     void OpenPaint()

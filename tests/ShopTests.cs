@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>Trains bought and chosen, store purchases, repair and paint in the menu (M3-M6).</summary>
 public class ShopTests : IDisposable
@@ -28,11 +29,6 @@ public class ShopTests : IDisposable
     }
 
     /// <summary>Clicks the active button of that name.</summary>
-    static void Click(string name)
-    {
-        EngineHost.FindAll<Button>(false).Single(b => b.name == name).onClick.Invoke();
-        EngineHost.Frame();
-    }
 
     static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
     static TrainsManagerInterface Window => TrainsManagerInterface.Instance;
