@@ -19,15 +19,15 @@ public static class GarageScene
         if (name == "garage")
         {
             var chooser = depo.gameObject.AddComponent<DepoInterface>();
-            chooser.buyButton = Btn("Buy", canvas, chooser.OnBuyButtonClick).gameObject;
+            chooser.buyButton = SceneKit.Button("Buy", canvas, chooser.OnBuyButtonClick).gameObject;
             SceneKit.Add<LocalizedUILabel>("Price", chooser.buyButton.transform);
-            chooser.playButton = Btn("Play", canvas, chooser.OnPlayButtonClick).gameObject;
+            chooser.playButton = SceneKit.Button("Play", canvas, chooser.OnPlayButtonClick).gameObject;
             chooser.money = SceneKit.Add<UILabel>("Exp", canvas).gameObject;
             chooser.levelChooserWidget = SceneKit.Obj("LevelChooser", canvas, false);
             depo.levelImageHolder = SceneKit.Add<UITexture>("LevelImage", chooser.levelChooserWidget.transform);
-            Btn("Back", canvas, chooser.OnBackButtonClick);
-            Btn("Left", canvas, chooser.OnLeftButtonClick);
-            Btn("Right", canvas, chooser.OnRightButtonClick);
+            SceneKit.Button("Back", canvas, chooser.OnBackButtonClick);
+            SceneKit.Button("Left", canvas, chooser.OnLeftButtonClick);
+            SceneKit.Button("Right", canvas, chooser.OnRightButtonClick);
             return;
         }
         SceneKit.Add<SoundPlayer>("SoundPlayer", null, s => s.Sounds = new[] { AudioClip.Create("click", 4410, 1, 44100, false) });
@@ -36,25 +36,25 @@ public static class GarageScene
             var menu = SceneKit.Add<MainMenu>("MainMenu", canvas);
             var t = menu.transform;
             menu.startScreen = SceneKit.Add<UIWidget>("StartScreen", t);
-            Btn("Start", menu.startScreen.transform, menu.PlayButton);
+            SceneKit.Button("Start", menu.startScreen.transform, menu.PlayButton);
             menu.garage = SceneKit.Add<UIWidget>("Garage", t);
             menu.map = SceneKit.Add<UIWidget>("Map", t);
             depo.levelImageHolder = SceneKit.Add<UITexture>("LevelImage", menu.map.transform);
             menu.loading = SceneKit.Add<UIWidget>("Loading", t);
             menu.playButton = SceneKit.Add<UIWidget>("Play", t);
             menu.playButton.gameObject.AddComponent<PlayButton>();
-            Btn(menu.playButton.gameObject, menu.PlayButton);
+            SceneKit.Button(menu.playButton.gameObject, menu.PlayButton);
             menu.buyButton = SceneKit.Add<UIWidget>("Buy", t);
-            Btn(menu.buyButton.gameObject, menu.BuyButton);
+            SceneKit.Button(menu.buyButton.gameObject, menu.BuyButton);
             menu.buyLabel = SceneKit.Add<UILabel>("Price", menu.buyButton.transform);
-            Btn("Back", t, menu.BackButton);
+            SceneKit.Button("Back", t, menu.BackButton);
             var choose = new UnityAction[] { menu.ChooseTrain0, menu.ChooseTrain1, menu.ChooseTrain2, menu.ChooseLevel0, menu.ChooseLevel1, menu.ChooseLevel2 };
             menu.garageButtons = new UIButton[3];
             menu.mapButtons = new UIButton[3];
             for (int i = 0; i < 3; i++)
             {
-                menu.garageButtons[i] = Btn("Train" + i, menu.garage.transform, choose[i]).gameObject.AddComponent<UIButton>();
-                menu.mapButtons[i] = Btn("Level" + i, menu.map.transform, choose[3 + i]).gameObject.AddComponent<UIButton>();
+                menu.garageButtons[i] = SceneKit.Button("Train" + i, menu.garage.transform, choose[i]).gameObject.AddComponent<UIButton>();
+                menu.mapButtons[i] = SceneKit.Button("Level" + i, menu.map.transform, choose[3 + i]).gameObject.AddComponent<UIButton>();
             }
         }
         else
@@ -62,20 +62,20 @@ public static class GarageScene
             var menu = SceneKit.Add<NewMainMenu>("NewMainMenu", canvas);
             var t = menu.transform;
             menu.startScreen = SceneKit.Ui("StartScreen", t);
-            Btn("Start", menu.startScreen.transform, menu.OnStartGame);
+            SceneKit.Button("Start", menu.startScreen.transform, menu.OnStartGame);
             menu.garageScreen = SceneKit.Ui("Garage", t);
             menu.mapScreen = SceneKit.Ui("Map", t);
             depo.levelImageHolder = SceneKit.Add<UITexture>("LevelImage", menu.mapScreen.transform);
-            menu.play = Btn("Play", t, menu.Play).gameObject;
-            menu.buy = Btn("Buy", t, menu.Buy).gameObject;
+            menu.play = SceneKit.Button("Play", t, menu.Play).gameObject;
+            menu.buy = SceneKit.Button("Buy", t, menu.Buy).gameObject;
             menu.buyText = SceneKit.Add<Text>("Price", menu.buy.transform);
             menu.trains = new GameObject[3];
             menu.maps = new GameObject[3];
             for (int i = 0; i < 3; i++)
             {
                 int n = i;
-                Btn("Train" + i, menu.garageScreen.transform, () => menu.EnableTrain(n));
-                Btn("Level" + i, menu.mapScreen.transform, () => menu.EnableMap(n));
+                SceneKit.Button("Train" + i, menu.garageScreen.transform, () => menu.EnableTrain(n));
+                SceneKit.Button("Level" + i, menu.mapScreen.transform, () => menu.EnableMap(n));
                 menu.trains[i] = SceneKit.Obj("Model" + i);
                 menu.maps[i] = SceneKit.Ui("MapImage" + i, menu.mapScreen.transform);
             }
@@ -106,14 +106,5 @@ public static class GarageScene
         SceneKit.Add<Camera>("Camera", car.transform);
         SceneKit.Add<TrainLights>("Lights", car.transform);
         return EngineHost.MakePrefab(train);
-    }
-
-    static Button Btn(string name, Transform parent, UnityAction onClick) => Btn(SceneKit.Ui(name, parent), onClick);
-
-    static Button Btn(GameObject go, UnityAction onClick)
-    {
-        var button = go.AddComponent<Button>();
-        button.onClick.AddListener(onClick);
-        return button;
     }
 }

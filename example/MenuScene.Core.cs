@@ -348,13 +348,7 @@ public static partial class MenuScene
     static Image[] Imgs(string name, Transform parent) => new[] { Img(name + 0, parent), Img(name + 1, parent), Img(name + 2, parent), Img(name + 3, parent) };
     static AudioClip Clip(string name, int seconds = 1) => AudioClip.Create(name, 44100 * seconds, 1, 44100, false);
 
-    static Button Btn(string name, Transform parent, UnityAction onClick = null)
-    {
-        var button = Ui(name, parent).AddComponent<Button>();
-        button.image = button.gameObject.AddComponent<Image>();
-        if (onClick != null) button.onClick.AddListener(onClick);
-        return button;
-    }
+    static Button Btn(string name, Transform parent, UnityAction onClick = null) => SceneKit.Button(name, parent, onClick);
 
     /// <summary>A tween that waits to be played, as NGUI's tweens are placed disabled.</summary>
     static T Tween<T>(GameObject go) where T : UITweener

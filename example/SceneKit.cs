@@ -1,6 +1,8 @@
 // Small helpers for building scenes in code: objects, UI objects and components with their values.
 using System;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 public static class SceneKit
 {
@@ -27,5 +29,17 @@ public static class SceneKit
         var c = Obj(name, parent).AddComponent<T>();
         setup?.Invoke(c);
         return c;
+    }
+
+    /// <summary>A new UI button (with its image) under the parent, calling the action when clicked.</summary>
+    public static Button Button(string name, Transform parent, UnityAction onClick = null) => Button(Ui(name, parent), onClick);
+
+    /// <summary>Makes the object a button (with its image) calling the action when clicked.</summary>
+    public static Button Button(GameObject go, UnityAction onClick = null)
+    {
+        var button = go.AddComponent<Button>();
+        button.image = go.AddComponent<Image>();
+        if (onClick != null) button.onClick.AddListener(onClick);
+        return button;
     }
 }
