@@ -20,8 +20,8 @@ public class Tutorial10_Examen : baseTutorial
     public Image restartBlackScreen;
     #region work funcs
     /// <summary>
-    /// Unsubscribes here because these listeners are added only in Podpiski and stay registered
-    /// through repeated restarts.
+    /// Unsubscribes here because these listeners are added only in Podpiski; the restart calls it
+    /// too, so each attempt has them once.
     /// </summary>
     private void OnDisable()
     {
@@ -106,9 +106,14 @@ public class Tutorial10_Examen : baseTutorial
         Train.player.GetComponent<RouteFollower>().enabled = false;
         respawnFail.RespawnTrain();
         Train.player.GetComponent<RouteFollower>().enabled = true;
-        // Subscribes again so the next station entry starts a new attempt.
+        // Leaves the station as the train leaving it would (doors shut off, no missed-station
+        // ticket), drops this attempt's listeners and subscribes again so the next station entry
+        // starts a new attempt as the first one did.
+        OnDisable();
+        TrainSpeedControlManager.Instance.ticketForOut = false;
+        station.OnStationExit(Train.player);
+        UIDoorsButton.enableDoors = false;
         EventAgregator.AddListener("EnterStation", Podpiski);
-        station.trainEnter = false;
     }
 
     IEnumerator StopMiniGame()

@@ -465,11 +465,21 @@ public class CabTests : IDisposable
         Assert.Equal(RideScene.StationZ(1) - 150, Z, 0.5f);
         Click(exam.looseUI);
         Assert.False(exam.looseUI.activeSelf);
+        EngineHost.Tap(KeyCode.O);
+        EngineHost.Run(3);
+        Assert.False(DoorsController.Instance.isOpenDoors());
         Levers(0.3f, 0);
         Run(() => exam.tutorUI.activeSelf);
         Click(exam.tutorUI);
         StopShort(4);
         Run(() => exam.winUI.activeSelf, 5);
+        Click(exam.winUI);
+        EngineHost.Run(2);
+        RideScene.DoorsOpen.onClick.Invoke();
+        EngineHost.Run(3);
+        Assert.False(Stats.needTutor);
+        Click(exam.EndGameObject.GetComponent<TutorialGame>().TutorialContent[0].transform.Find("Menu").gameObject);
+        Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
         Assert.Empty(EngineHost.Exceptions);
     }
 
