@@ -16,6 +16,7 @@ public static class GarageScene
     {
         var canvas = SceneKit.Ui("Canvas", null).transform;
         var depo = Depot();
+        Parts(name, canvas);
         if (name == "garage")
         {
             var chooser = depo.gameObject.AddComponent<DepoInterface>();
@@ -106,5 +107,40 @@ public static class GarageScene
         SceneKit.Add<Camera>("Camera", car.transform);
         SceneKit.Add<TrainLights>("Lights", car.transform);
         return EngineHost.MakePrefab(train);
+    }
+
+    /// <summary>The screens' smaller parts: the depot's three views with their buttons ("garage"), the
+    /// experience on an NGUI label, the black screen and two NGUI frame loops ("mainmenu"), the
+    /// experience on a Unity UI text ("newmainmenu").</summary>
+    static void Parts(string name, Transform canvas)
+    {
+        if (name == "garage")
+        {
+            var views = SceneKit.Add<DepoCameraManager>("DepoCameras", canvas);
+            views.frontCamera = SceneKit.Add<Camera>("FrontView").gameObject;
+            views.salonCamera = SceneKit.Add<Camera>("SalonView").gameObject;
+            views.autoCamera = SceneKit.Add<Camera>("AutoView").gameObject;
+            views.frontCameraBtn = SceneKit.Button("FrontViewBtn", canvas, views.FrontCamera).image;
+            views.salonCameraBtn = SceneKit.Button("SalonViewBtn", canvas, views.SalonCamera).image;
+            views.autoCameraBtn = SceneKit.Button("AutoViewBtn", canvas, views.AutoCamera).image;
+            views.selectedColor = Color.yellow;
+        }
+        else if (name == "mainmenu")
+        {
+            SceneKit.Add<UICoins>("Coins", canvas).label = SceneKit.Add<UILabel>("CoinsLabel", canvas);
+            SceneKit.Add<BlackScreenController>("BlackScreen", canvas, b => b.texture = b.gameObject.AddComponent<UITexture>());
+            var frames = SceneKit.Add<NGUISpriteAnim>("LogoFrames", canvas);
+            frames.Item = frames.gameObject.AddComponent<UITexture>();
+            frames.Frames = new Texture[] { new Texture2D(), new Texture2D() };
+            frames.TimeBetween = 0.5f;
+            var animator = SceneKit.Add<UITexture>("StartFrames", canvas).gameObject.AddComponent<UITextureAnimator>();
+            animator.textures = new[] { new Texture2D(), new Texture2D(), new Texture2D() };
+            animator.speed = 6;
+            animator.delay = 2;
+        }
+        else
+        {
+            SceneKit.Add<Text>("Coins", canvas).gameObject.AddComponent<NewUICoins>();
+        }
     }
 }

@@ -320,6 +320,7 @@ public static partial class MenuScene
             if (level % 5 == 4) prizes.prizes.Add(new LvlUpModel.LvlPrizes.Prize { prize = model.baseGold, count = 10 });
             model.lvlPrizes.Add(prizes);
         }
+        MapPrizes(model);
 
         var controller = Ui<LvlUpController>("LevelUp", parent);
         controller.model = model;

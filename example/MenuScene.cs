@@ -12,6 +12,7 @@ public static partial class MenuScene
         Core();
         Shop();
         Services();
+        Parts();
     }
 
     /// <summary>Managers, the menu flow, settings and key rebinding (M1, M2, M15, M16).</summary>
@@ -20,4 +21,6 @@ public static partial class MenuScene
     static partial void Shop();
     /// <summary>Profile, leaderboard, graphs, missions, bonus, rewarded video, sales, level up (M7-M14).</summary>
     static partial void Services();
+    /// <summary>The screens' smaller parts: start-up, texts, loading, settings, train list, store, profile.</summary>
+    static partial void Parts();
 }
