@@ -41,7 +41,8 @@ public static partial class MenuScene
     }
 
     /// <summary>The main screen: exit, Facebook, more games (in NMenu's Normal state only), the offer
-    /// icon, the play button's hover and label, the logo by language, the banner layout.</summary>
+    /// icon, the play button's hover and label, the logo by language, the offline ad cross's notice,
+    /// the depot train's paint, the banner layout, the coin counters' colours.</summary>
     static void MainScreenParts()
     {
         var main = MainWindow.transform;
@@ -71,6 +72,14 @@ public static partial class MenuScene
         byLanguage.TargetLanguage = SystemLanguage.Russian;
         byLanguage.TargetSprite = new Sprite();
         byLanguage.EnglishSprite = new Sprite();
+        MainWindow.AddComponent<CrossNoConnect>().logoInternet = Slide("NoInternetLogo", main);
+        // The depot's train behind the menu wears one of its saved paints, picked at random.
+        var paint = FirstLaunch.TrainStandart.AddComponent<TrainColor>();
+        paint.trainName = "81-722";
+        paint.masks = new[] { new TrainColor.MaskLine() };
+        paint.defaultMaterial = new TrainColor.TrainMaterial { baseColor = Color.white, lineColor = Color.blue };
+        SetField(paint, "ExteriorMaterial", new Material((Shader)null));
+        FirstLaunch.TrainStandart.AddComponent<RandomizeTrains>().Train = paint;
         var banner = Ui("UIBannerSettings", Canvas).AddComponent<UIBannerSettings>();
         banner.bannerRect = Ui("BannerLayout", banner.transform).GetComponent<RectTransform>();
         banner.bannerNextMap = Ui("BannerNextMap", banner.transform).GetComponent<RectTransform>();
