@@ -282,22 +282,27 @@ public static partial class MenuScene
         manager.prefabDLCButton = EngineHost.MakePrefab(dlc.gameObject);
     }
 
-    /// <summary>The store: Restore shown except on Android, the till's sound when it opens, the
-    /// offline notices that go by themselves.</summary>
+    /// <summary>The store: Restore shown except on Android, the till's sound and a pop when it opens;
+    /// the no-ads offline notice that goes by itself; the missions list's fade and scroll; the
+    /// leaderboard's loading pulse.</summary>
     static void StoreParts()
     {
         var shop = Held<ShopSubway>();
         shop.ShopWindow.AddComponent<RestoreActivate>().Restore = shop.RestoreBtn;
         shop.ShopWindow.AddComponent<SoundOnEnable>().NameSound = "cashier";
-        shop.ShopWindow.AddComponent<UTweenScale>().From = new Vector2(0.8f, 0.8f);
-        shop.ShopWindow.GetComponent<UTweenScale>().To = Vector2.one;
-        shop.ShopWindow.GetComponent<UTweenScale>().Duration = 0.3f;
+        var pop = shop.ShopWindow.AddComponent<UTweenScale>();
+        pop.From = new Vector2(0.8f, 0.8f);
+        pop.To = Vector2.one;
+        pop.Duration = 0.3f;
         Held<HPRemove>().NoInet.AddComponent<Deactivator>().TimeDisable = 3;
-        Canvas.Find("MissionsWindow").gameObject.AddComponent<UTweenAlpha>().To = 1;
-        Canvas.Find("MissionsWindow").gameObject.AddComponent<ScrollRect>().viewport = Canvas.Find("MissionsWindow/List").GetComponent<RectTransform>();
-        Canvas.Find("MissionsWindow").gameObject.AddComponent<ScrollViewHelper>().scrollRect = Canvas.Find("MissionsWindow").GetComponent<ScrollRect>();
-        Canvas.Find("LeaderboardLoading").gameObject.AddComponent<UTweenColor>().To = Color.gray;
-        Canvas.Find("LeaderboardLoading").GetComponent<UTweenColor>().PlayStyle = UTween.Style.PingPong;
+        var missions = Canvas.Find("MissionsWindow").gameObject;
+        missions.AddComponent<UTweenAlpha>().To = 1;
+        var list = missions.AddComponent<ScrollRect>();
+        list.viewport = missions.transform.Find("List").GetComponent<RectTransform>();
+        missions.AddComponent<ScrollViewHelper>().scrollRect = list;
+        var loading = Canvas.Find("LeaderboardLoading").gameObject.AddComponent<UTweenColor>();
+        loading.To = Color.gray;
+        loading.PlayStyle = UTween.Style.PingPong;
     }
 
     /// <summary>The profile: the saved totals, the window sliding in; the name field's OK button,
