@@ -113,7 +113,7 @@ public class StatisticPlayer : MonoBehaviour
 
     public void UpdateUserInfo()
     {
-        user.level = Stats.Level;
+        user.level = Stats.Level + 1;
         user.gold = Stats.Gold;
         user.trips = Stats.Trips;
         user.passengers = Stats.Passangers;

@@ -120,7 +120,7 @@ public class ServicesTests
         EngineHost.Run(1f);
         Click("LeaderboardButton");
         EngineHost.Run(3.5f);
-        Assert.Equal("14", LeaderBoardController.Instance.VipTopContent.GetComponentsInChildren<TopProfileUnit>().Last().level.text);
+        Assert.Equal("15", LeaderBoardController.Instance.VipTopContent.GetComponentsInChildren<TopProfileUnit>().Last().level.text);
         Done();
     }
 
