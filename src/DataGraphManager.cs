@@ -54,8 +54,11 @@ public class DataGraphManager : MonoBehaviour {
     
     public void SaveGameData()
     {        
-        SetToday("DayTickets", GameController.Instance.tickets);        
-        SetToday("DayTrips", GameController.Instance.tripsNow);
+        // A ride adds its tickets and trips to today's slot, as to the profile's totals; a new day starts from 0.
+        bool sameDay = PlayerPrefsHelper.GetString(LastDayGraph, string.Empty) == Now().ToString();
+        int today = PlayerPrefsHelper.GetInt("GraphCount", 0);
+        SetToday("DayTickets", GameController.Instance.tickets + (sameDay ? Stats.GetDayGraph("DayTickets", today) : 0));        
+        SetToday("DayTrips", GameController.Instance.tripsNow + (sameDay ? Stats.GetDayGraph("DayTrips", today) : 0));
         SetToday("DayMood", Stats.MainPassMood);        
     }
 

@@ -186,6 +186,35 @@ public class ServicesTests
     }
 
     [Fact]
+    public void TodaysBarAddsUpTheRidesOfTheDay()
+    {
+        Play.Fresh();
+        Stats.SetGameTrain("81-714.1");
+        for (int ride = 0; ride < 2; ride++)
+        {
+            CustomLevelLoader.LoadLevel("game");
+            Assert.True(EngineHost.RunUntil(() => Train.player && Train.player.gameObject.scene.name == "game", 5));
+            RideScene.Skip.onClick.Invoke();
+            var levers = Train.player.GetComponentInChildren<TwoHandleControlls>();
+            levers.speedSlider.value = 1; levers.breakSlider.value = 0;
+            Assert.True(EngineHost.RunUntil(() => Train.player.trainController.speed > 9.5f, 60));
+            levers.speedSlider.value = 0.3f; // one fine on the way
+            Assert.True(EngineHost.RunUntil(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300));
+            RideScene.Finish.onClick.Invoke();
+            UICoinCounter.Instance.BtnsWin[0].GetComponent<Button>().onClick.Invoke(); // back to the menu
+            EngineHost.Run(1f);
+        }
+        Click("GraphsButton");
+        EngineHost.Run(1.5f);
+        Assert.Equal((2, 2), (Stats.Trips, Stats.Tickets));
+        Assert.Equal("2", Find<ItemData>("Day0").HandleData.text);
+        Click("TicketsLabelButton");
+        EngineHost.Run(1.5f);
+        Assert.Equal("2", Find<ItemData>("Day0").HandleData.text);
+        Done();
+    }
+
+    [Fact]
     public void AMissionReachedPaysItsSilverOnceAndShowsDone()
     {
         string dir = Play.Fresh();
