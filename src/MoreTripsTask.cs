@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts "MoreTrips" events; TripCount is not saved, so progress restarts at zero each session.
+/// Counts "MoreTrips" events; the count persists under "TripsMission" after each event.
 /// </summary>
 public class MoreTripsTask : BaseTask {
 
@@ -17,6 +17,7 @@ public class MoreTripsTask : BaseTask {
         Koef = GetMissionParams(id);
 
         StartLoc();
+        TripCount = PlayerPrefsHelper.GetInt("TripsMission", 0);
     }
 
     public override void SubscribeMission()
@@ -37,6 +38,7 @@ public class MoreTripsTask : BaseTask {
     void CheckTrip()
     {
         TripCount++;
+        PlayerPrefsHelper.SetInt("TripsMission", TripCount);
 
         // The listener is removed on success, so this branch runs once per subscription.
         if(TripCount >= Koef)
@@ -56,5 +58,6 @@ public class MoreTripsTask : BaseTask {
     public override void ResetMission(int id)
     {
         base.ResetMission(id);
+        PlayerPrefsHelper.DeleteKey("TripsMission");
     }
 }

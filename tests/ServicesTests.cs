@@ -260,6 +260,27 @@ public class ServicesTests
     }
 
     [Fact]
+    public void TheTripsMissionCountsTheTripsOfEveryRide()
+    {
+        Play.Fresh();
+        EngineHost.Run(1f);
+        int goal = EngineHost.FindAll<MoreTripsTask>().Single().Koef;
+        Assert.InRange(goal, 2, 3);
+        for (int id = 0; id < 7; id++) if (id != 2) PlayerPrefsHelper.SetBool("Mission" + id + "Done", true); // only the trips mission pays here
+        for (int trip = 0; trip < goal; trip++)
+        {
+            Assert.Equal(0, Stats.Silver);
+            CustomLevelLoader.LoadLevel("game1");
+            Assert.True(EngineHost.RunUntil(() => Horn.Instance, 5f));
+            EngineHost.Run(1f);
+            EventAgregator.Invoke("MoreTrips"); // as the end of the ride raises it
+        }
+        Assert.Equal(60, Stats.Silver);
+        Assert.Equal("+60", MissionsInteface.Instance.Silver.text);
+        Done();
+    }
+
+    [Fact]
     public void TheLineMissionIsDoneOnReturnFromThatLine()
     {
         Play.Fresh();
