@@ -25,7 +25,9 @@ public class GameSettingPanel : MonoBehaviour
     void Start()
     {
         LoadMetric();
+        LoadTypeSpeed();
         ChangeInformator(false);
+        ChangeLighting(false);
     }
 
     /// <summary>

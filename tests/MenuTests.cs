@@ -187,7 +187,9 @@ public class MenuTests
         Assert.Equal("High", Text("PassangerText"));
         Assert.True(GameObject.Find("GradSpeedIcon").activeSelf);
         Assert.Equal("mph", Text("Metric"));
+        Assert.Equal("Notched controls", Text("Speed"));
         Assert.Equal("Dynamic", Stats.GetLightingMode());
+        Assert.Equal("Dynamic", Text("LightSettings"));
         Assert.Equal("Female", Text("Informator"));
         Assert.Equal("On", Text("AutopilotText"));
         Assert.Equal(0, MenuScene.Resolution.value);
