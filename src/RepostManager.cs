@@ -58,14 +58,13 @@ public class RepostManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Subscribes or unsubscribes the screenshot callback along with showing the button. Calling it
-    /// with true twice adds the handler twice.
+    /// Subscribes or unsubscribes the screenshot callback along with showing the button; the
+    /// handler is held at most once however often it is called with true.
     /// </summary>
     public void SetBtn(bool res) {
+        AppAdvisory.SharingSystem.VSSHARE.OnScreenshotTaken -= OnScreenShotTakenDelegate;
         if (res)
             AppAdvisory.SharingSystem.VSSHARE.OnScreenshotTaken += OnScreenShotTakenDelegate;
-        else
-            AppAdvisory.SharingSystem.VSSHARE.OnScreenshotTaken -= OnScreenShotTakenDelegate;
         RepostBtn.SetActive(res);
     }
 

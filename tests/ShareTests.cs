@@ -46,7 +46,7 @@ public class ShareTests : IDisposable
         Click("RepostButton");
         Assert.DoesNotContain(Shared, EngineHost.Logs);
         EngineHost.Run(1f);
-        Assert.Contains(Shared, EngineHost.Logs);
+        Assert.Single(EngineHost.Logs, Shared);
         Assert.Equal(DateTime.Today.ToString("dd.MM"), Find<Text>("RepostDate0").text);
         Assert.Equal(("4", "4", 1.0), (Find<Text>("RepostMax").text, Find<Text>("RepostValue0").text, Math.Round(Find<Slider>("RepostDay0").value, 2)));
         Assert.Equal("TRIPS : <color=#ffa500ff>12</color>", Find<Text>("TotalTrips").text);
