@@ -237,7 +237,7 @@ public static partial class MenuScene
         t.Gold = silver;
     }
 
-    /// <summary>M11: once a day, when online, the bonus window opens after the connection check.</summary>
+    /// <summary>M11: once a day, when online, the bonus window opens after the connection check; a swipe pays by its speed.</summary>
     static void DailyBonus()
     {
         var bonus = Ui<DailyBonusManager>("DailyBonus", Canvas);
@@ -250,6 +250,15 @@ public static partial class MenuScene
         swipe.StandartSwipe = 100; swipe.StandartDuration = 2;
         swipe.FastSwipe = 250; swipe.FastDuration = 3;
         swipe.FastestSwipe = 400; swipe.FastestDuration = 4;
+        // Each speed pays a step of the prize ladder in SwipeDailyBonus.Update (10 gold and 150 silver
+        // a step) through the shop's daily-bonus payment, and the window closes.
+        var paid = new[] { swipe.onFinishedStandart, swipe.onFinishedFast, swipe.onFinishedFastest };
+        for (int i = 0; i < 3; i++)
+        {
+            int step = i + 1;
+            paid[i].Add(new EventDelegate(() => ShopSubway.Instance.SetDailyBonus(10 * step, 150 * step)));
+            paid[i].Add(new EventDelegate(() => bonus.BonusWindow.SetActive(false)));
+        }
         var prize = bonus.BonusWindow.AddComponent<DailyPrize>();
         prize.Cursor = cursor;
         prize.TimeRooling = 3;

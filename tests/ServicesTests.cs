@@ -327,21 +327,29 @@ public class ServicesTests
         Done();
     }
 
+    /// <summary>A player's swipe on the daily bonus window: pressed at one point, released at another.</summary>
+    static void Swipe(Vector2 from, Vector2 to)
+    {
+        var bonus = EngineHost.FindAll<SwipeDailyBonus>(false).Single();
+        bonus.OnPointerDown(new PointerEventData(null) { position = from });
+        bonus.OnPointerUp(new PointerEventData(null) { position = to });
+    }
+
     [Theory]
-    [InlineData(50, 0)]
-    [InlineData(150, 2)]
-    [InlineData(-300, 3)]
-    [InlineData(500, 4)]
-    public void ASwipeRollsTheBonusForLongerTheFasterItIs(float swipe, float rollSeconds)
+    [InlineData(50, 0, 0, 0)]
+    [InlineData(150, 2, 10, 150)]
+    [InlineData(-300, 3, 20, 300)]
+    [InlineData(500, 4, 30, 450)]
+    public void ASwipePaysTheBonusByItsSpeedAndClosesTheWindow(float swipe, float rollSeconds, int gold, int silver)
     {
         string dir = Play.Fresh();
         Play.Restart(dir);
         EngineHost.Run(1f);
         var bonus = Find<SwipeDailyBonus>("BonusWindow");
-        bonus.OnPointerDown(new PointerEventData(null) { position = new Vector2(400, 300) });
-        bonus.OnPointerUp(new PointerEventData(null) { position = new Vector2(400 - swipe, 310) });
+        Swipe(new Vector2(400, 300), new Vector2(400 - swipe, 310));
         Assert.Equal(rollSeconds > 0, bonus.TweenSwipe.enabled);
         if (rollSeconds > 0) Assert.Equal(rollSeconds, bonus.TweenSwipe.duration);
+        Assert.Equal((gold, silver, rollSeconds == 0), (Stats.Gold, Stats.Silver, Shown("BonusWindow")));
         Done();
     }
 
