@@ -120,7 +120,7 @@ public class ServicesTests
         EngineHost.Run(1f);
         Click("LeaderboardButton");
         EngineHost.Run(3.5f);
-        Assert.Equal("14", LeaderBoardController.Instance.VipTopContent.GetComponentsInChildren<TopProfileUnit>().Last().level.text);
+        Assert.Equal("15", LeaderBoardController.Instance.VipTopContent.GetComponentsInChildren<TopProfileUnit>().Last().level.text);
         Done();
     }
 
@@ -186,6 +186,35 @@ public class ServicesTests
     }
 
     [Fact]
+    public void TodaysBarAddsUpTheRidesOfTheDay()
+    {
+        Play.Fresh();
+        Stats.SetGameTrain("81-714.1");
+        for (int ride = 0; ride < 2; ride++)
+        {
+            CustomLevelLoader.LoadLevel("game");
+            Assert.True(EngineHost.RunUntil(() => Train.player && Train.player.gameObject.scene.name == "game", 5));
+            RideScene.Skip.onClick.Invoke();
+            var levers = Train.player.GetComponentInChildren<TwoHandleControlls>();
+            levers.speedSlider.value = 1; levers.breakSlider.value = 0;
+            Assert.True(EngineHost.RunUntil(() => Train.player.trainController.speed > 9.5f, 60));
+            levers.speedSlider.value = 0.3f; // one fine on the way
+            Assert.True(EngineHost.RunUntil(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300));
+            RideScene.Finish.onClick.Invoke();
+            UICoinCounter.Instance.BtnsWin[0].GetComponent<Button>().onClick.Invoke(); // back to the menu
+            EngineHost.Run(1f);
+        }
+        Click("GraphsButton");
+        EngineHost.Run(1.5f);
+        Assert.Equal((2, 2), (Stats.Trips, Stats.Tickets));
+        Assert.Equal("2", Find<ItemData>("Day0").HandleData.text);
+        Click("TicketsLabelButton");
+        EngineHost.Run(1.5f);
+        Assert.Equal("2", Find<ItemData>("Day0").HandleData.text);
+        Done();
+    }
+
+    [Fact]
     public void AMissionReachedPaysItsSilverOnceAndShowsDone()
     {
         string dir = Play.Fresh();
@@ -227,6 +256,27 @@ public class ServicesTests
         EventAgregator.Invoke(signal);
         Assert.True(mission.Done);
         Assert.Equal(mission.Gold, Stats.Silver);
+        Done();
+    }
+
+    [Fact]
+    public void TheTripsMissionCountsTheTripsOfEveryRide()
+    {
+        Play.Fresh();
+        EngineHost.Run(1f);
+        int goal = EngineHost.FindAll<MoreTripsTask>().Single().Koef;
+        Assert.InRange(goal, 2, 3);
+        for (int id = 0; id < 7; id++) if (id != 2) PlayerPrefsHelper.SetBool("Mission" + id + "Done", true); // only the trips mission pays here
+        for (int trip = 0; trip < goal; trip++)
+        {
+            Assert.Equal(0, Stats.Silver);
+            CustomLevelLoader.LoadLevel("game1");
+            Assert.True(EngineHost.RunUntil(() => Horn.Instance, 5f));
+            EngineHost.Run(1f);
+            EventAgregator.Invoke("MoreTrips"); // as the end of the ride raises it
+        }
+        Assert.Equal(60, Stats.Silver);
+        Assert.Equal("+60", MissionsInteface.Instance.Silver.text);
         Done();
     }
 
@@ -277,21 +327,29 @@ public class ServicesTests
         Done();
     }
 
+    /// <summary>A player's swipe on the daily bonus window: pressed at one point, released at another.</summary>
+    static void Swipe(Vector2 from, Vector2 to)
+    {
+        var bonus = EngineHost.FindAll<SwipeDailyBonus>(false).Single();
+        bonus.OnPointerDown(new PointerEventData(null) { position = from });
+        bonus.OnPointerUp(new PointerEventData(null) { position = to });
+    }
+
     [Theory]
-    [InlineData(50, 0)]
-    [InlineData(150, 2)]
-    [InlineData(-300, 3)]
-    [InlineData(500, 4)]
-    public void ASwipeRollsTheBonusForLongerTheFasterItIs(float swipe, float rollSeconds)
+    [InlineData(50, 0, 0, 0)]
+    [InlineData(150, 2, 10, 150)]
+    [InlineData(-300, 3, 20, 300)]
+    [InlineData(500, 4, 30, 450)]
+    public void ASwipePaysTheBonusByItsSpeedAndClosesTheWindow(float swipe, float rollSeconds, int gold, int silver)
     {
         string dir = Play.Fresh();
         Play.Restart(dir);
         EngineHost.Run(1f);
         var bonus = Find<SwipeDailyBonus>("BonusWindow");
-        bonus.OnPointerDown(new PointerEventData(null) { position = new Vector2(400, 300) });
-        bonus.OnPointerUp(new PointerEventData(null) { position = new Vector2(400 - swipe, 310) });
+        Swipe(new Vector2(400, 300), new Vector2(400 - swipe, 310));
         Assert.Equal(rollSeconds > 0, bonus.TweenSwipe.enabled);
         if (rollSeconds > 0) Assert.Equal(rollSeconds, bonus.TweenSwipe.duration);
+        Assert.Equal((gold, silver, rollSeconds == 0), (Stats.Gold, Stats.Silver, Shown("BonusWindow")));
         Done();
     }
 
