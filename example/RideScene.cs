@@ -8,6 +8,7 @@ public static partial class RideScene
         Core(name);
         Cab(name);
         Views(name);
+        World(name);
     }
 
     /// <summary>The line, the train and the HUD: spawn, drive, signals, stations, doors, autopilot (R1-R6).</summary>

@@ -59,7 +59,6 @@ public class PassangerAI : MonoBehaviour {
                 if (num == 2)
                 {
                     StartMove = false;
-                    ManagerWay.Instance.SectionWay[wayPeep].GoToSeat();
                     Passanger.SetDestination(ManagerWay.Instance.SectionWay[wayPeep].GoToSeat().position);          
                 }
             }

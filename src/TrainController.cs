@@ -118,7 +118,8 @@ public class TrainController : MonoBehaviour
             GradSpeed = false;
         }
 
-        Instance = this;
+        // The player's train, so a bot train (EventTrain's) neither takes it nor leaves it stale when destroyed.
+        if (GetComponent<Train>().isPlayer) Instance = this;
         if (follower)
         {
             target = follower.target;
