@@ -1,9 +1,9 @@
 // The world of the ride scenes, beside the core part's line: on the trains their projectors, rocking
 // bodies, seats, riders' figures, reversed models and the 81-740's astronaut; on the platforms the
-// stop markers, door marks, props, walking bots and a worker; at the first station the waiting
-// passengers' benches and the party, at the last the scare; in the tunnels the light zones, a steam
-// vent and one-shot markers; on the last leg (not in the tutorial) the oncoming-train event with
-// its signal; on line "game" the carriages of the generated track. Art is left blank.
+// stop markers, door marks, props and walking bots; at the first station the waiting passengers'
+// benches and the party, at the last the scare and a worker; in the tunnels the light zones, a steam
+// vent and one-shot markers; on the last leg (not in the tutorial) the oncoming-train event with its
+// signal; on line "game" the carriages of the generated track. Art is left blank.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -153,14 +153,19 @@ public static partial class RideScene
         }
     }
 
-    /// <summary>The scare: shown with the station's ambience, a ghost may appear for 3 s with a scream (SpookyManager allows it).</summary>
+    /// <summary>
+    /// The scare: shown with the station's ambience, a ghost may appear for 3 s with a scream
+    /// (SpookyManager allows it), its rim glowing; a worker walks at the platform's far end.
+    /// </summary>
     static void Scare(Station station)
     {
         Put<SpookyManager>(Managers.gameObject);
         var sounds = Managers.GetComponent<SoundPlayer>();
         sounds.Sounds = sounds.Sounds.Concat(new[] { Clip("string", 2), Clip("scream_female", 2), Clip("scream_male", 2) }).ToArray();
         var ghost = SceneKit.Obj("Ghost", station.ambience.transform);
-        Put<SpookyItem>(ghost, s => { s.ChanceBeAlive = 50; s.TimeSee = 3; s.MindFuck = Place(SceneKit.Obj("Apparition", ghost.transform, false).transform, 5, 50).gameObject; });
+        var apparition = Place(SceneKit.Obj("Apparition", ghost.transform, false).transform, 5, 50).gameObject;
+        Put<RimPingPong>(apparition, r => r.rend = Put<Renderer>(apparition, m => m.sharedMaterial = new Material(new Shader())));
+        Put<SpookyItem>(ghost, s => { s.ChanceBeAlive = 50; s.TimeSee = 3; s.MindFuck = apparition; });
 
         var worker = Walker("Worker", station.transform);
         Place(worker.transform, 6, 95);
@@ -213,9 +218,9 @@ public static partial class RideScene
 
         var signal = Add<Semaphore>("Oncoming signal");
         signal.transform.position = new Vector3(2, 0, to - 150);
-        var stop = SceneKit.Obj("Stop", signal.transform);
+        var stop = SceneKit.Obj("SignalStop", signal.transform);
         Put<RateChanger>(stop, r => { r.Obj = SceneKit.Obj("StopLamp", stop.transform); r.timeRate = 0.5f; });
-        signal.Go = new[] { SceneKit.Obj("Go", signal.transform) };
+        signal.Go = new[] { SceneKit.Obj("SignalGo", signal.transform) };
         signal.Stop = new[] { stop };
 
         var enemy = SceneKit.Obj("Oncoming train");
