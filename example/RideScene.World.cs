@@ -36,9 +36,9 @@ public static partial class RideScene
 
     /// <summary>
     /// On each head car its projectors (off in stations, TrainLights); on each car its rocking body,
-    /// two seats, its door for the platforms' marks; on each other car nine riders' figures and a
-    /// model that turns round when the car is coupled reversed (the 81-740's last car); in the
-    /// 81-740's cab the astronaut driver, shown with paint 3.
+    /// two seats that riders may take (canSit), its door for the platforms' marks; on each other car
+    /// nine riders' figures and a model that turns round when the car is coupled reversed (the
+    /// 81-740's last car); in the 81-740's cab the astronaut driver, shown with paint 3.
     /// </summary>
     static void Trains()
     {
