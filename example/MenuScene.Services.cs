@@ -80,7 +80,7 @@ public static partial class MenuScene
         var name = Ui("NameField", info, false).AddComponent<InputName>();
         Menu.NameContainer = name.gameObject;
         name.inputParam = name.gameObject.AddComponent<InputField>();
-        name.inputName = Label("Text", name.transform);
+        name.inputName = name.inputParam.textComponent = Label("Text", name.transform);
         name.placeHolder = Label("Placeholder", name.transform);
         name.inputParam.onEndEdit.AddListener(text => name.SetInfo());
     }

@@ -28,9 +28,8 @@ public class CabTests : IDisposable
 
     static void Levers(float speed, float brake)
     {
-        var levers = Head.GetComponentInChildren<TwoHandleControlls>();
-        levers.speedSlider.value = speed;
-        levers.breakSlider.value = brake;
+        Play.Command(FormattableString.Invariant($"set SpeedLever {speed}"));
+        Play.Command(FormattableString.Invariant($"set BrakeLever {brake}"));
     }
 
     /// <summary>A fresh profile is offered the tutorial; these rides are those of a player past it.</summary>
@@ -399,7 +398,7 @@ public class CabTests : IDisposable
         RideScene.Informator.onClick.Invoke();
         RideScene.HornButton.onClick.Invoke();
         EngineHost.Run(1);
-        Step<Tutorial5_HandleSlider>().slider.value = 0.4f;
+        Play.Command("set StandartSpeed 0.4");
         Levers(0.3f, 0);
         Run(() => Time.timeScale == 0, 11);
         EngineHost.Run(1.1f);

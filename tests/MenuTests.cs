@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -159,8 +158,8 @@ public class MenuTests
     {
         string dir = SecondStart();
         Click("SettingsBtn");
-        MenuScene.MusicSlider.value = 0.4f;
-        MenuScene.SoundSlider.value = 0.7f;
+        Play.Command("set MusicSlider 0.4");
+        Play.Command("set SoundSlider 0.7");
         Click("NextQuality");
         Click("NextQuality");
         EngineHost.Run(2f);
@@ -174,7 +173,7 @@ public class MenuTests
         Click("LightingBtn");
         Click("InformatorBtn");
         Click("AutopilotBtn");
-        MenuScene.Resolution.value = 0;
+        Play.Command("set ResolutionDropdown 0");
         Click("ApplyResolution");
         Assert.Equal(1280, Screen.width);
 
@@ -201,7 +200,7 @@ public class MenuTests
     {
         SecondStart();
         Click("SettingsBtn");
-        MenuScene.Resolution.value = 0;
+        Play.Command("set ResolutionDropdown 0");
         Assert.True(MenuScene.ResolutionWindow.activeSelf);
         Assert.Equal(1280, Screen.width);
         EngineHost.Run(10.5f);
@@ -233,7 +232,7 @@ public class MenuTests
         SecondStart();
         Click("SettingsBtn");
         Click("KeysBtn");
-        Field(KeyType.Horn).OnPointerDown(new PointerEventData(EventSystem.current));
+        Play.Command("click Key " + KeyType.Horn);
         EngineHost.Tap(KeyCode.Escape);
         Assert.Equal("H", BindText(KeyType.Horn));
         Assert.Equal(KeyCode.H, KeyboardSettings.GetKey(KeyType.Horn));
@@ -245,7 +244,7 @@ public class MenuTests
 
     static void Rebind(KeyType type, KeyCode key)
     {
-        Field(type).OnPointerDown(new PointerEventData(EventSystem.current));
+        Play.Command("click Key " + type);
         EngineHost.Tap(key);
     }
 }

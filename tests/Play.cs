@@ -33,6 +33,10 @@ public static class Play
         EngineHost.Frame();
     }
 
+    /// <summary>Plays a line typed in the start ("set MusicSlider 0.4", "type NameField Neo"...): the
+    /// player's own input, as example/Program.cs takes it.</summary>
+    public static void Command(string line) => Program.Command(line);
+
     /// <summary>The first component of that type on an object of that name, active or not.</summary>
     public static T Find<T>(string name) where T : Component => EngineHost.FindAll<T>().First(c => c.name == name);
 }

@@ -39,9 +39,8 @@ public class RideTests : IDisposable
 
     static void Levers(float speed, float brake)
     {
-        var levers = Head.GetComponentInChildren<TwoHandleControlls>();
-        levers.speedSlider.value = speed;
-        levers.breakSlider.value = brake;
+        Play.Command(FormattableString.Invariant($"set SpeedLever {speed}"));
+        Play.Command(FormattableString.Invariant($"set BrakeLever {brake}"));
     }
 
     /// <summary>Drives at about 35 km/h (under the first limit) and brakes to stand with the cab at z.</summary>

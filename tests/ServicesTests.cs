@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Play;
@@ -49,7 +48,7 @@ public class ServicesTests
         Assert.Equal("15 " + Localizator.GetString("Level"), Text("Profile", "Level0"));
         Assert.InRange(Find<Image>("LevelProgress0").fillAmount, 0.44f, 0.45f);
         Assert.Equal(new[] { "500", "20" }, new[] { "Silver", "Gold" }.Select(n => Text("Money", n)));
-        Find<InputField>("NameInput").onEndEdit.Invoke("Neo");
+        Play.Command("type NameField Neo");
         Play.Restart(dir);
         EngineHost.Run(0.1f);
         Click("ProfileButton");
@@ -80,7 +79,7 @@ public class ServicesTests
         Started(() => Stats.NamePlayer = "Neo");
         Click("ProfileButton");
         EngineHost.Run(0.1f);
-        Find<InputField>("NameInput").onEndEdit.Invoke("");
+        Play.Command("type NameInput");
         Assert.Equal("Neo", Stats.NamePlayer);
         Assert.Equal("Neo", Find<InputField>("NameInput").text);
         Done();
@@ -288,8 +287,7 @@ public class ServicesTests
         Play.Restart(dir);
         EngineHost.Run(1f);
         var bonus = Find<SwipeDailyBonus>("BonusWindow");
-        bonus.OnPointerDown(new PointerEventData(null) { position = new Vector2(400, 300) });
-        bonus.OnPointerUp(new PointerEventData(null) { position = new Vector2(400 - swipe, 310) });
+        Play.Command($"swipe BonusWindow {-swipe} 10");
         Assert.Equal(rollSeconds > 0, bonus.TweenSwipe.enabled);
         if (rollSeconds > 0) Assert.Equal(rollSeconds, bonus.TweenSwipe.duration);
         Done();

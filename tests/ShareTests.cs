@@ -74,7 +74,7 @@ public class ShareTests : IDisposable
         OpenPaint();
         Stats.Silver = 150;
         Assert.True(Shown("SharePanel"));
-        Find<CUIColorPicker>("Picker").Color = Color.red;
+        Play.Command("set Picker #FF0000");
         Assert.False(Shown("SharePanel"));
         Click(button);
         Assert.True(Shown("SharePanel"));

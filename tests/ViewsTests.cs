@@ -37,15 +37,14 @@ public class ViewsTests : IDisposable
 
     static void Levers(float speed, float brake)
     {
-        var levers = Head.GetComponentInChildren<TwoHandleControlls>();
-        levers.speedSlider.value = speed;
-        levers.breakSlider.value = brake;
+        Play.Command(FormattableString.Invariant($"set SpeedLever {speed}"));
+        Play.Command(FormattableString.Invariant($"set BrakeLever {brake}"));
     }
 
     /// <summary>Turns the VR head toward a gaze button for the given seconds.</summary>
     static void Look(Component target, float seconds)
     {
-        RideScene.VRHead.LookAt(target.transform);
+        Play.Command("look " + target.name);
         EngineHost.Run(seconds);
     }
 
@@ -70,6 +69,9 @@ public class ViewsTests : IDisposable
         Assert.False(sets.VRCam[0].activeSelf || sets.StandartCam.activeSelf);
         RideScene.StandartButton.onClick.Invoke();
         Assert.True(sets.StandartCam.activeSelf && sets.TouchSystemFPS.enabled);
+        var view = sets.StandartCam.transform.localRotation;
+        Play.Command("mouse 10 0");
+        Assert.Equal(30, Quaternion.Angle(view, sets.StandartCam.transform.localRotation), 1);
         Assert.False(sets.PanoramCam.activeSelf);
         Assert.Equal(VRModes.State.Standart, VRModes.state);
         Assert.Empty(EngineHost.Exceptions);
@@ -103,7 +105,7 @@ public class ViewsTests : IDisposable
             EngineHost.Tap(KeyCode.Escape);
         var speed = Find<VRSpeed>();
         Look(speed, seconds);
-        RideScene.VRHead.rotation = Quaternion.identity;
+        Play.Command("look 0 0");
         EngineHost.Run(1);
         Assert.True(speed.gameObject.activeSelf);
         Assert.False(UISpeedLeveler.VRSpeedMode);
@@ -141,7 +143,7 @@ public class ViewsTests : IDisposable
         var laid = new List<TileBlock>(way.CurrentBlock);
         Assert.Equal(4, laid.Count);
         var engine = Find<TrainEngine>();
-        engine.speedUI.value = 1;
+        Play.Command("set Track throttle 1");
         var end = way.EndBuild.position;
         for (int i = 0; i < 30 * 60; i++)
         {
@@ -192,12 +194,11 @@ public class ViewsTests : IDisposable
     public void MusicAndSoundsFollowTheSettingsAndPauseWithTheGame()
     {
         Ride();
-        var settings = Find<SoundSettings>();
         var music = MusicPlayer.Instance.current_track.GetComponent<AudioSource>();
         var ambience = Find<CustomAudioSource>().GetComponent<AudioSource>();
         var train = Head.GetComponents<AudioSource>();
-        settings.musicSlider.value = 0.5f;
-        settings.soundSlider.value = 0.4f;
+        Play.Command("set Music 0.5");
+        Play.Command("set Sound 0.4");
         Levers(1, 0);
         EngineHost.Run(3);
         float ratio = Speed / Head.trainController.maxSpeed;
@@ -219,16 +220,15 @@ public class ViewsTests : IDisposable
     public void MusicOffFadesTheTrackOutAndOnBringsItBackWhereItWas()
     {
         Ride();
-        var settings = Find<SoundSettings>();
         var track = MusicPlayer.Instance.current_track;
         var music = track.GetComponent<AudioSource>();
         float time = music.time;
-        settings.musicSlider.value = 0;
+        Play.Command("set Music 0");
         EngineHost.Run(2);
         Assert.False(UserSettings.MusicEnabled);
         Assert.Equal(0, music.volume);
         Assert.True(track.Wait);
-        settings.musicSlider.value = 0.8f;
+        Play.Command("set Music 0.8");
         Assert.Equal(0.8f, music.volume);
         Assert.Equal(time + track.FadeTime, music.time, 0.01f);
         EngineHost.Run(60);
@@ -240,7 +240,7 @@ public class ViewsTests : IDisposable
     public void SoundOffSilencesTheAmbienceTheTrainAndTheShortSounds()
     {
         Ride();
-        Find<SoundSettings>().soundSlider.value = 0;
+        Play.Command("set Sound 0");
         EngineHost.Run(1);
         Assert.False(UserSettings.SoundEnabled);
         Assert.False(Find<CustomAudioSource>().GetComponent<AudioSource>().enabled);

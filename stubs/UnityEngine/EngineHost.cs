@@ -77,6 +77,13 @@ namespace UnityEngine
         /// <summary>Presses a key for one frame and releases it in the next.</summary>
         public static void Tap(KeyCode key) { Input.Press(key); Engine.Frame(FrameTime); Input.Release(key); Engine.Frame(FrameTime); }
         public static void SetAxis(string name, float value) => Input.SetAxis(name, value);
+        /// <summary>Runs the handlers of an input event as Unity's event system does: an exception is
+        /// logged (and kept in Exceptions) and the player goes on.</summary>
+        public static void Send(Action handlers)
+        {
+            try { handlers(); }
+            catch (Exception ex) { Engine.Report(ex); }
+        }
         public static void SetMousePosition(Vector3 position) => Input.mousePosition = position;
 
         /// <summary>Sends a message to every live behaviour (OnApplicationPause, OnApplicationFocus...).</summary>

@@ -1,9 +1,12 @@
-// Stand-in for the Unity engine (UnityEngine): Time, Debug, Application, yield instructions and the
-// script attributes. The clock advances only when the host runs a frame (EngineHost.Frame).
+// Stand-in for the Unity engine (UnityEngine): Time, Debug, Application (its system language is the
+// machine's), yield instructions and the script attributes. The clock advances only when the host
+// runs a frame (EngineHost.Frame).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -110,7 +113,7 @@ namespace UnityEngine
         public static string dataPath => AppContext.BaseDirectory;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.WindowsPlayer;
-        public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
+        public static SystemLanguage systemLanguage { get; internal set; } = MachineLanguage();
         public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isEditor => false;
         public static bool isPlaying => true;
@@ -128,6 +131,17 @@ namespace UnityEngine
         public static void Quit() { if (!isQuitting) { isQuitting = true; EngineHost.QuitRequested = true; } }
         public static void Quit(int exitCode) => Quit();
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
+
+        /// <summary>The machine's language, as the player reads it: the user's language (Chinese by its
+        /// script); Unknown for one that SystemLanguage does not name.</summary>
+        static SystemLanguage MachineLanguage()
+        {
+            var culture = CultureInfo.CurrentUICulture;
+            if (culture.TwoLetterISOLanguageName == "zh")
+                return new[] { "Hant", "TW", "HK", "MO" }.Any(culture.Name.Contains) ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
+            while (!culture.IsNeutralCulture && !culture.Equals(CultureInfo.InvariantCulture)) culture = culture.Parent;
+            return Enum.TryParse(culture.EnglishName, out SystemLanguage language) ? language : SystemLanguage.Unknown;
+        }
 
         public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;

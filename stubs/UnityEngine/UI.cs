@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.UI, and CanvasGroup of UnityEngine): plain holders of
 // what the scripts set and read. Nothing is drawn. The events fire as in Unity: a slider's or a
-// dropdown's onValueChanged when its value changes, a button's onClick when invoked.
+// dropdown's onValueChanged when its value changes, a button's onClick when invoked; an input
+// field's text shows in its Text child.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -100,8 +101,19 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
-        public string text = "";
+        string textValue = "";
+        /// <summary>The Text child that shows what is typed.</summary>
+        public Text textComponent;
         public SubmitEvent onEndEdit = new SubmitEvent();
+        public string text
+        {
+            get => textValue;
+            set
+            {
+                textValue = value ?? "";
+                if (textComponent != null) textComponent.text = textValue;
+            }
+        }
     }
 
     public class Dropdown : Selectable
