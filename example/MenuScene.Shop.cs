@@ -217,11 +217,13 @@ public static partial class MenuScene
         return text;
     }
 
-    /// <summary>A train list entry (a prefab); a click on it is uiMenuTrain.Click.</summary>
+    /// <summary>A train list entry (a prefab): a button whose click is uiMenuTrain.Click.</summary>
     static GameObject Entry(string train)
     {
         var entry = Ui(train, null);
-        entry.AddComponent<uiMenuTrain>().FocusItem = Img("Focus", entry.transform);
+        var item = entry.AddComponent<uiMenuTrain>();
+        item.FocusItem = Img("Focus", entry.transform);
+        SceneKit.Button(entry, item.Click);
         return entry;
     }
 

@@ -1,5 +1,6 @@
 // Small helpers for building scenes in code: objects, UI objects and components with their values.
 using System;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -34,12 +35,14 @@ public static class SceneKit
     /// <summary>A new UI button (with its image) under the parent, calling the action when clicked.</summary>
     public static Button Button(string name, Transform parent, UnityAction onClick = null) => Button(Ui(name, parent), onClick);
 
-    /// <summary>Makes the object a button (with its image) calling the action when clicked.</summary>
+    /// <summary>Makes the object a button (with its image) calling the action when clicked: a method of an
+    /// object is wired as in the Inspector (a copy of the button calls the copy of the object).</summary>
     public static Button Button(GameObject go, UnityAction onClick = null)
     {
         var button = go.AddComponent<Button>();
         button.image = go.AddComponent<Image>();
-        if (onClick != null) button.onClick.AddListener(onClick);
+        if (onClick?.Target is UnityEngine.Object) UnityEventTools.AddPersistentListener(button.onClick, onClick);
+        else if (onClick != null) button.onClick.AddListener(onClick);
         return button;
     }
 }

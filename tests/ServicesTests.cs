@@ -103,6 +103,9 @@ public class ServicesTests
         Assert.Equal("Player", me.name.text);
         Assert.True(me.highlight.activeSelf);
         Assert.True(int.Parse(me.rank.text) > 10);
+        Play.Command("click OpenProfile"); // the first rival's row
+        Assert.Equal(rows[0].name.text, Text("ProfileUI", "Name"));
+        Assert.True(LeaderBoardController.Instance.profileUI.profileUI.activeSelf);
         Done();
     }
 

@@ -43,11 +43,7 @@ public class ShopTests : IDisposable
     }
 
     /// <summary>Clicks the train's entry in the train list, which puts its model on show.</summary>
-    static void ShowListTrain(string train)
-    {
-        UnityEngine.Object.FindObjectsOfType<uiMenuTrain>().First(e => e.name == train + "(Clone)").Click();
-        EngineHost.Frame();
-    }
+    static void ShowListTrain(string train) => Play.Command($"click {train}(Clone)");
 
     [Theory]
     [InlineData(true)]
