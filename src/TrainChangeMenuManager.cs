@@ -181,6 +181,8 @@ public class TrainChangeMenuManager : MonoBehaviour
        
         // Assigned after the view update so curentTrainNum follows the train on show.
         curentTrain = train;
+        // The train list (same order) follows it: the train window, repair and the ride read the list's train.
+        if (TrainUISpawner.Instance != null) TrainUISpawner.Instance.ClickTrain(curentTrainNum);
         EventAgregator.Invoke("SetTrain", curentTrain);
     }
 

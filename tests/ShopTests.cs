@@ -199,20 +199,21 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void M5_DamagedTrainIsRepairedFor15Gold()
+    public void M5_TheChosenTrainOnShowIsRepairedFor15GoldAndTakenToTheRide()
     {
         Stats.Gold = 20;
-        Stats.SetDamageTrain("81-714.1", 50f);
-        ShowListTrain("81-714.1");
+        Stats.SetDamageTrain("81-722", 50f);
+        Restart(); // the chosen train is on show in the train-change menu
         Click("Repair");
         Assert.True(Window.WindowRepair.activeSelf);
         Assert.Matches("^00:(20:00|19:5[0-9])$", RepairManager.Instance.textTimer.text);
         Click("PayRepair");
         Assert.Equal(5, Stats.Gold);
-        Assert.Equal(0f, Stats.GetDamageTrain("81-714.1"));
-        Assert.False(Stats.RepairProccess("81-714.1"));
+        Assert.Equal(0f, Stats.GetDamageTrain("81-722"));
+        Assert.False(Stats.RepairProccess("81-722"));
         Assert.False(Window.WindowRepair.activeSelf);
         Assert.True(Window.NextButton.activeSelf);
+        Assert.Equal("81-722", Window.NameTrain);
     }
 
     [Theory]
@@ -233,17 +234,17 @@ public class ShopTests : IDisposable
     public void M5_TooLittleGoldOpensTheShopAndTheTimerRepairsLater()
     {
         Stats.Gold = 14;
-        Stats.SetDamageTrain("81-714.1", 50f);
-        ShowListTrain("81-714.1");
+        Stats.SetDamageTrain("81-722", 50f);
+        Restart();
         Click("Repair");
         Click("PayRepair");
         Assert.True(ShopSubway.Instance.ShopWindow.activeSelf);
-        Assert.Equal((14, 50f), (Stats.Gold, Stats.GetDamageTrain("81-714.1")));
+        Assert.Equal((14, 50f), (Stats.Gold, Stats.GetDamageTrain("81-722")));
         // Four years on (past the 20 minutes), the timer is done when the train is next shown.
-        PlayerPrefs.SetInt("yr81-714.1", PlayerPrefs.GetInt("yr81-714.1") - 4);
+        PlayerPrefs.SetInt("yr81-722", PlayerPrefs.GetInt("yr81-722") - 4);
         Restart();
-        Assert.Equal(0f, Stats.GetDamageTrain("81-714.1"));
-        Assert.False(Stats.RepairProccess("81-714.1"));
+        Assert.Equal(0f, Stats.GetDamageTrain("81-722"));
+        Assert.False(Stats.RepairProccess("81-722"));
         Assert.True(Window.NextButton.activeSelf);
     }
 
