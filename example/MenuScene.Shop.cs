@@ -1,8 +1,8 @@
 // The menu scene's shop part (M3-M6): the coin counters and the store window on the main screen;
 // in the train choice (Core's TrainsUI, with its TrainsManagerInterface) the train window's lock, buy
 // and repair states, the train list, the train-change menu, and the paint shop (Core's
-// ColorChanger) with its screenshot share (R15). The Inspector values are the ones the classes read;
-// art is left blank.
+// ColorChanger) with its colour swatches and its screenshot share (R15). The Inspector values are
+// the ones the classes read; art is left blank.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -190,6 +190,13 @@ public static partial class MenuScene
         colors.buttonDisable = Btn("SaveDisabled", c);
         colors.buttonReset = Btn("ResetColor", c);
         colors.lockedColored = Ui("Locked", c);
+        // The colour swatches: a click puts the swatch's colour in the picker.
+        foreach (var (name, color) in new[] { ("Red", Color.red), ("Green", Color.green), ("Blue", Color.blue), ("Yellow", Color.yellow), ("White", Color.white), ("Black", Color.black) })
+        {
+            var swatch = Btn(name, c);
+            swatch.image.color = color;
+            swatch.onClick.AddListener(() => colors.StandartColor(swatch.image));
+        }
         // The share panel: for the screenshot it hides the picker and shows the logo.
         var share = colors.shareController = Ui<TrainColorShare>("SharePanel", c);
         Btn("ShareColor", share.transform, share.Share);

@@ -251,13 +251,12 @@ public class ShopTests : IDisposable
     static ColorChangerView Colors => UnityEngine.Object.FindObjectsOfType<ColorChangerView>(true).Single();
     static Color Slot(int i) => Colors.buttonSlots[i].transform.Find("Color").GetComponent<Image>().color;
 
-    /// <summary>Opens the paint shop, picks the colour for the slot and clicks Save.</summary>
-    static void Paint(int slot, Color color)
+    /// <summary>Opens the paint shop, clicks the colour's swatch for the slot and clicks Save.</summary>
+    static void Paint(int slot, string swatch)
     {
-        var view = Colors;
-        if (!view.gameObject.activeSelf) Click("OpenColors");
+        if (!Colors.gameObject.activeSelf) Click("OpenColors");
         Click("Slot" + slot);
-        view.colorPicker.Color = color;
+        Play.Command("click " + swatch);
         Click("SaveColor");
     }
 
@@ -266,8 +265,8 @@ public class ShopTests : IDisposable
     {
         Stats.Silver = 400;
         ShowTrain("81-714.1");
-        Paint(0, Color.red);
-        Paint(1, Color.green);
+        Paint(0, "Red");
+        Paint(1, "Green");
         Assert.Equal(100, Stats.Silver);
         Restart();
         ShowTrain("81-714.1");
@@ -283,7 +282,7 @@ public class ShopTests : IDisposable
     {
         Stats.Silver = 149;
         ShowTrain("81-714.1");
-        Paint(0, Color.red);
+        Paint(0, "Red");
         Assert.Equal(149, Stats.Silver);
         Assert.True(Shaking(false));
         Click("BackBtn");
