@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Play;
@@ -49,7 +48,7 @@ public class ServicesTests
         Assert.Equal("15 " + Localizator.GetString("Level"), Text("Profile", "Level0"));
         Assert.InRange(Find<Image>("LevelProgress0").fillAmount, 0.44f, 0.45f);
         Assert.Equal(new[] { "500", "20" }, new[] { "Silver", "Gold" }.Select(n => Text("Money", n)));
-        Find<InputField>("NameInput").onEndEdit.Invoke("Neo");
+        Play.Command("type NameField Neo");
         Play.Restart(dir);
         EngineHost.Run(0.1f);
         Click("ProfileButton");
@@ -80,7 +79,7 @@ public class ServicesTests
         Started(() => Stats.NamePlayer = "Neo");
         Click("ProfileButton");
         EngineHost.Run(0.1f);
-        Find<InputField>("NameInput").onEndEdit.Invoke("");
+        Play.Command("type NameInput");
         Assert.Equal("Neo", Stats.NamePlayer);
         Assert.Equal("Neo", Find<InputField>("NameInput").text);
         Done();
@@ -104,6 +103,9 @@ public class ServicesTests
         Assert.Equal("Player", me.name.text);
         Assert.True(me.highlight.activeSelf);
         Assert.True(int.Parse(me.rank.text) > 10);
+        Play.Command("click OpenProfile"); // the first rival's row
+        Assert.Equal(rows[0].name.text, Text("ProfileUI", "Name"));
+        Assert.True(LeaderBoardController.Instance.profileUI.profileUI.activeSelf);
         Done();
     }
 
@@ -327,14 +329,6 @@ public class ServicesTests
         Done();
     }
 
-    /// <summary>A player's swipe on the daily bonus window: pressed at one point, released at another.</summary>
-    static void Swipe(Vector2 from, Vector2 to)
-    {
-        var bonus = EngineHost.FindAll<SwipeDailyBonus>(false).Single();
-        bonus.OnPointerDown(new PointerEventData(null) { position = from });
-        bonus.OnPointerUp(new PointerEventData(null) { position = to });
-    }
-
     [Theory]
     [InlineData(50, 0, 0, 0)]
     [InlineData(150, 2, 10, 150)]
@@ -346,7 +340,7 @@ public class ServicesTests
         Play.Restart(dir);
         EngineHost.Run(1f);
         var bonus = Find<SwipeDailyBonus>("BonusWindow");
-        Swipe(new Vector2(400, 300), new Vector2(400 - swipe, 310));
+        Play.Command($"swipe BonusWindow {-swipe} 10");
         Assert.Equal(rollSeconds > 0, bonus.TweenSwipe.enabled);
         if (rollSeconds > 0) Assert.Equal(rollSeconds, bonus.TweenSwipe.duration);
         Assert.Equal((gold, silver, rollSeconds == 0), (Stats.Gold, Stats.Silver, Shown("BonusWindow")));

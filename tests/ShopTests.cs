@@ -43,11 +43,7 @@ public class ShopTests : IDisposable
     }
 
     /// <summary>Clicks the train's entry in the train list, which puts its model on show.</summary>
-    static void ShowListTrain(string train)
-    {
-        UnityEngine.Object.FindObjectsOfType<uiMenuTrain>().First(e => e.name == train + "(Clone)").Click();
-        EngineHost.Frame();
-    }
+    static void ShowListTrain(string train) => Play.Command($"click {train}(Clone)");
 
     [Theory]
     [InlineData(true)]
@@ -203,20 +199,21 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void M5_DamagedTrainIsRepairedFor15Gold()
+    public void M5_TheChosenTrainOnShowIsRepairedFor15GoldAndTakenToTheRide()
     {
         Stats.Gold = 20;
-        Stats.SetDamageTrain("81-714.1", 50f);
-        ShowListTrain("81-714.1");
+        Stats.SetDamageTrain("81-722", 50f);
+        Restart(); // the chosen train is on show in the train-change menu
         Click("Repair");
         Assert.True(Window.WindowRepair.activeSelf);
         Assert.Matches("^00:(20:00|19:5[0-9])$", RepairManager.Instance.textTimer.text);
         Click("PayRepair");
         Assert.Equal(5, Stats.Gold);
-        Assert.Equal(0f, Stats.GetDamageTrain("81-714.1"));
-        Assert.False(Stats.RepairProccess("81-714.1"));
+        Assert.Equal(0f, Stats.GetDamageTrain("81-722"));
+        Assert.False(Stats.RepairProccess("81-722"));
         Assert.False(Window.WindowRepair.activeSelf);
         Assert.True(Window.NextButton.activeSelf);
+        Assert.Equal("81-722", Window.NameTrain);
     }
 
     [Theory]
@@ -237,30 +234,29 @@ public class ShopTests : IDisposable
     public void M5_TooLittleGoldOpensTheShopAndTheTimerRepairsLater()
     {
         Stats.Gold = 14;
-        Stats.SetDamageTrain("81-714.1", 50f);
-        ShowListTrain("81-714.1");
+        Stats.SetDamageTrain("81-722", 50f);
+        Restart();
         Click("Repair");
         Click("PayRepair");
         Assert.True(ShopSubway.Instance.ShopWindow.activeSelf);
-        Assert.Equal((14, 50f), (Stats.Gold, Stats.GetDamageTrain("81-714.1")));
+        Assert.Equal((14, 50f), (Stats.Gold, Stats.GetDamageTrain("81-722")));
         // Four years on (past the 20 minutes), the timer is done when the train is next shown.
-        PlayerPrefs.SetInt("yr81-714.1", PlayerPrefs.GetInt("yr81-714.1") - 4);
+        PlayerPrefs.SetInt("yr81-722", PlayerPrefs.GetInt("yr81-722") - 4);
         Restart();
-        Assert.Equal(0f, Stats.GetDamageTrain("81-714.1"));
-        Assert.False(Stats.RepairProccess("81-714.1"));
+        Assert.Equal(0f, Stats.GetDamageTrain("81-722"));
+        Assert.False(Stats.RepairProccess("81-722"));
         Assert.True(Window.NextButton.activeSelf);
     }
 
     static ColorChangerView Colors => UnityEngine.Object.FindObjectsOfType<ColorChangerView>(true).Single();
     static Color Slot(int i) => Colors.buttonSlots[i].transform.Find("Color").GetComponent<Image>().color;
 
-    /// <summary>Opens the paint shop, picks the colour for the slot and clicks Save.</summary>
-    static void Paint(int slot, Color color)
+    /// <summary>Opens the paint shop, clicks the colour's swatch for the slot and clicks Save.</summary>
+    static void Paint(int slot, string swatch)
     {
-        var view = Colors;
-        if (!view.gameObject.activeSelf) Click("OpenColors");
+        if (!Colors.gameObject.activeSelf) Click("OpenColors");
         Click("Slot" + slot);
-        view.colorPicker.Color = color;
+        Play.Command("click " + swatch);
         Click("SaveColor");
     }
 
@@ -269,8 +265,8 @@ public class ShopTests : IDisposable
     {
         Stats.Silver = 400;
         ShowTrain("81-714.1");
-        Paint(0, Color.red);
-        Paint(1, Color.green);
+        Paint(0, "Red");
+        Paint(1, "Green");
         Assert.Equal(100, Stats.Silver);
         Restart();
         ShowTrain("81-714.1");
@@ -286,7 +282,7 @@ public class ShopTests : IDisposable
     {
         Stats.Silver = 149;
         ShowTrain("81-714.1");
-        Paint(0, Color.red);
+        Paint(0, "Red");
         Assert.Equal(149, Stats.Silver);
         Assert.True(Shaking(false));
         Click("BackBtn");
