@@ -26,12 +26,6 @@ public class CabTests : IDisposable
 
     static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
 
-    static void Levers(float speed, float brake)
-    {
-        Play.Command(FormattableString.Invariant($"set SpeedLever {speed}"));
-        Play.Command(FormattableString.Invariant($"set BrakeLever {brake}"));
-    }
-
     /// <summary>A fresh profile is offered the tutorial; these rides are those of a player past it.</summary>
     static void TutorialDone() => Stats.needTutor = false;
 
@@ -131,10 +125,10 @@ public class CabTests : IDisposable
         Assert.True(Head.GetComponentInChildren<CabineInside>().LightIndicator[0].activeSelf);
         RideScene.Tumblers[2].onClick.Invoke();
         Assert.False(panel.activeSelf);
-        Levers(1, 0);
+        Play.Levers(1, 0);
         EngineHost.Run(1);
         Assert.Equal(0, Speed);
-        Levers(0, 1);
+        Play.Levers(0, 1);
         RideScene.Tumblers[3].onClick.Invoke();
         Assert.True(panel.activeSelf);
         Assert.False(RideScene.Skip.gameObject.activeSelf);
@@ -144,7 +138,7 @@ public class CabTests : IDisposable
         Assert.True(StartCutScene.Instance.CamsCut[0].activeSelf);
         EngineHost.Run(6);
         Assert.False(StartCutScene.Instance);
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 1, 10);
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -184,9 +178,9 @@ public class CabTests : IDisposable
     {
         Ride("game");
         RideScene.Skip.onClick.Invoke();
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300);
         Assert.Equal(1, GameController.Instance.tickets);
         int silver = Stats.Silver;
@@ -250,11 +244,11 @@ public class CabTests : IDisposable
         Assert.Equal(("7", "120"), (money.Gold.text, money.Silver.text));
         RideScene.Resume.onClick.Invoke();
         // A good stop at the first station pays 50 silver.
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => Z + 2 * Speed >= RideScene.StationZ(0) + 86);
-        Levers(0, 1);
+        Play.Levers(0, 1);
         Run(() => Speed == 0);
         EngineHost.Run(1.5f);
         EngineHost.Tap(KeyCode.O);
@@ -268,9 +262,9 @@ public class CabTests : IDisposable
     static CrashTrain DriveOnPastTheEndOfTheLine()
     {
         RideScene.Skip.onClick.Invoke();
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300);
         RideScene.Continue.onClick.Invoke();
         return UnityEngine.Object.FindObjectOfType<CrashTrain>();
@@ -312,9 +306,9 @@ public class CabTests : IDisposable
         RideScene.Continue.onClick.Invoke();
         Run(() => AutopilotV1.Instance.publicState == AutopilotV1.State.onDepoEnter && Speed == 0);
         EngineHost.Tap(KeyCode.U);
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => UnityEngine.Object.FindObjectOfType<CrashTrain>().crashSound.isPlaying);
         var riders = GameController.Instance.trains.SelectMany(t => t.passangersInTrain).ToList();
         Assert.NotEmpty(riders);
@@ -331,9 +325,9 @@ public class CabTests : IDisposable
         var crash = DriveOnPastTheEndOfTheLine();
         var end = RideScene.Line.points[RideScene.Line.points.Count - 1].position.z;
         Run(() => Z > end - 40);
-        Levers(0, 0.6f);
+        Play.Levers(0, 0.6f);
         Run(() => Speed < 3);
-        Levers(0, 0);
+        Play.Levers(0, 0);
         Run(() => crash.crashSound.isPlaying);
         EngineHost.Run(3.5f);
         Assert.True(crash.trashParticle.activeSelf);
@@ -399,7 +393,7 @@ public class CabTests : IDisposable
         RideScene.HornButton.onClick.Invoke();
         EngineHost.Run(1);
         Play.Command("set StandartSpeed 0.4");
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => Time.timeScale == 0, 11);
         EngineHost.Run(1.1f);
         Click(Step<Tutorial6_RouteLine>().nextButton.gameObject);
@@ -413,11 +407,11 @@ public class CabTests : IDisposable
         Run(() => station.tutorUI_1.activeSelf);
         Assert.True(Head.GetComponentInChildren<StopInStationTwoHandleTutorial>().speedTutorialCanvas.activeSelf);
         Click(station.tutorUI_1);
-        Levers(0, 1);
+        Play.Levers(0, 1);
         Run(() => station.tutorUI_2.activeSelf, 60);
         Click(station.tutorUI_2);
         var exam = Step<Tutorial10_Examen>();
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => exam.tutorUI.activeSelf);
         Click(exam.tutorUI);
         return exam;
@@ -427,7 +421,7 @@ public class CabTests : IDisposable
     static void StopShort(float metres)
     {
         Run(() => Z + 2 * Speed >= RideScene.StationZ(1) + 90 - metres, 60);
-        Levers(0, 1);
+        Play.Levers(0, 1);
         Run(() => Speed == 0, 30);
     }
 
@@ -467,7 +461,7 @@ public class CabTests : IDisposable
         EngineHost.Tap(KeyCode.O);
         EngineHost.Run(3);
         Assert.False(DoorsController.Instance.isOpenDoors());
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => exam.tutorUI.activeSelf);
         Click(exam.tutorUI);
         StopShort(4);
@@ -491,11 +485,11 @@ public class CabTests : IDisposable
         Assert.InRange(Time.timeSinceLevelLoad, 4, 5);
         Assert.True(hint.BreakTutorialCanvas.activeSelf);
         Assert.Single(hint.breakHudPoint.Cast<Transform>(), t => t.name.StartsWith("HintMarker"));
-        Levers(0, 0);
+        Play.Levers(0, 0);
         EngineHost.Frame();
         Assert.Equal((false, true), (hint.BreakTutorialCanvas.activeSelf, hint.SpeedTutorialCanvas.activeSelf));
         Assert.Single(hint.speedHudPoint.Cast<Transform>(), t => t.name.StartsWith("HintMarker"));
-        Levers(0.5f, 0);
+        Play.Levers(0.5f, 0);
         EngineHost.Run(0.1f);
         Assert.False(hint.isActive || hint.SpeedTutorialCanvas.activeSelf);
         Assert.Empty(EngineHost.Exceptions);

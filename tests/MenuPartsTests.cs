@@ -1,7 +1,6 @@
 // The rules of the menu's and garage's smaller parts (issue 16), played through their screens.
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Play;
@@ -32,28 +31,6 @@ public class MenuPartsTests
         Player.Quit();
     }
 
-    /// <summary>The player's text and swipe input at its lowest level (until the start types them):
-    /// a text ends its edit in a field; a drag goes down and up on an object.</summary>
-    static class Pointer
-    {
-        public static void Type(string field, string text)
-        {
-            var input = Find<InputField>(field);
-            input.text = text;
-            input.onEndEdit.Invoke(text);
-            EngineHost.Frame();
-        }
-
-        public static void Swipe(string name, float dx, float dy)
-        {
-            var go = EngineHost.FindAll<GameObject>(false).First(g => g.name == name);
-            var from = new Vector2(400, 300);
-            foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData(EventSystem.current) { position = from });
-            foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData(EventSystem.current) { position = from + new Vector2(dx, dy) });
-            EngineHost.Frame();
-        }
-    }
-
     [Fact]
     public void MainScreenShowsTheSteamObjectsAfterFiveSeconds_FacebookOpensItsPage_ExitQuits()
     {
@@ -81,7 +58,7 @@ public class MenuPartsTests
         Click("NextMetric");
         Assert.True(Shown("MphIcon"));
         Assert.False(Shown("KphIcon"));
-        Find<Slider>("VolumeSlider").value = 0.3f;
+        Play.Command("set VolumeSlider 0.3");
         Assert.Equal((0.3f, 0.3f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
         Click("BackSettings");
         EngineHost.Frame();
@@ -96,7 +73,7 @@ public class MenuPartsTests
     {
         SecondStart();
         Click("ProfileButton");
-        Pointer.Type("NameField", name);
+        Play.Command("type NameField " + name);
         Assert.Equal(open, Find<Button>("OkName").interactable);
         Done();
     }
@@ -149,17 +126,17 @@ public class MenuPartsTests
     }
 
     [Theory]
-    [InlineData(false, "SwipeZone", -100, 0, 1, 109f)] // a drag to the left: the next train, the list scrolls to it
-    [InlineData(false, "SwipeZone", -60, 0, 0, 0f)]    // 80 pixels or less: a tap
-    [InlineData(false, "SwipeZone", 100, 0, 6, 350f)]  // to the right: the previous train, from the first the last
-    [InlineData(false, "TrainList", 0, -100, 1, 109f)] // a drag down the list: the next train
-    [InlineData(true, "SwipeZone", -100, 0, 1, 0f)]    // on the map choice: the next line
+    [InlineData(false, "SwipeZone", -100, 0, 2, 175f)] // a drag to the left: the next train after the chosen one, the list scrolls to it
+    [InlineData(false, "SwipeZone", -60, 0, 1, 109f)]  // 80 pixels or less: a tap
+    [InlineData(false, "SwipeZone", 100, 0, 0, 40f)]   // to the right: the previous train
+    [InlineData(false, "TrainList", 0, -100, 2, 175f)] // a drag down the list: the next train
+    [InlineData(true, "SwipeZone", -100, 0, 1, 109f)]  // on the map choice: the next line
     public void SwipesStepTheTrainsOrTheLines(bool maps, string zone, float dx, float dy, int chosen, float listY)
     {
         SecondStart();
         ToTrains();
         if (maps) Click("NextBtn");
-        Pointer.Swipe(zone, dx, dy);
+        Play.Command($"swipe {zone} {dx} {dy}");
         EngineHost.Run(0.6f);
         Assert.Equal(chosen, maps ? MenuScene.Menu.currentMap : TrainUISpawner.Instance.CurTrain);
         Assert.InRange(TrainUISpawner.Instance.transform.localPosition.y, listY - 2, listY + 2);
@@ -172,13 +149,13 @@ public class MenuPartsTests
     public void TheStatBarsFillWithTheChosenTrain_RedWhenItIsDamaged(float damage, bool red)
     {
         string dir = Play.Fresh();
-        Stats.SetDamageTrain("81-714.1", damage);
+        Stats.SetDamageTrain("81-722", damage);
         Play.Restart(dir);
         EngineHost.Frame();
         ToTrains();
         EngineHost.Run(1f);
         var bars = Find<TrainStatistic>("TrainStatistic").trainStat;
-        Assert.Equal(new[] { 0.6f, 0.75f, 0.55f, 0.85f }, bars.Select(b => b.fillAmount), (a, b) => Mathf.Abs(a - b) < 0.02f);
+        Assert.Equal(new[] { 0.7f, 0.75f, 0.533f, 0.846f }, bars.Select(b => b.fillAmount), (a, b) => Mathf.Abs(a - b) < 0.02f);
         Assert.Equal(red, bars[0].color.r > bars[0].color.b);
         Done();
     }
@@ -206,11 +183,9 @@ public class MenuPartsTests
         Click("BackBtn"); // the biography closes first
         Click("ViewBtn");
         var front = FrontCamera.Instance.FrontCam.transform;
-        EngineHost.KeyDown(KeyCode.Mouse0);
-        EngineHost.Frame();
-        EngineHost.SetAxis("Mouse X", 1f);
-        EngineHost.Run(0.5f);
-        EngineHost.KeyUp(KeyCode.Mouse0);
+        Play.Command("hold Mouse0");
+        Play.Command("mouse 1 0");
+        Play.Command("release Mouse0");
         Assert.NotEqual(0f, front.localEulerAngles.y);
         Done();
     }

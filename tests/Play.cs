@@ -39,4 +39,11 @@ public static class Play
 
     /// <summary>The first component of that type on an object of that name, active or not.</summary>
     public static T Find<T>(string name) where T : Component => EngineHost.FindAll<T>().First(c => c.name == name);
+
+    /// <summary>Drags the cab's throttle and brake levers, as the start's "set" does.</summary>
+    public static void Levers(float speed, float brake)
+    {
+        Command(FormattableString.Invariant($"set SpeedLever {speed}"));
+        Command(FormattableString.Invariant($"set BrakeLever {brake}"));
+    }
 }

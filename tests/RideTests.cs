@@ -37,20 +37,14 @@ public class RideTests : IDisposable
 
     static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
 
-    static void Levers(float speed, float brake)
-    {
-        Play.Command(FormattableString.Invariant($"set SpeedLever {speed}"));
-        Play.Command(FormattableString.Invariant($"set BrakeLever {brake}"));
-    }
-
     /// <summary>Drives at about 35 km/h (under the first limit) and brakes to stand with the cab at z.</summary>
     static void StopAt(float z)
     {
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => Z + 2 * Speed >= z);
-        Levers(0, 1);
+        Play.Levers(0, 1);
         Run(() => Speed == 0);
     }
 
@@ -93,7 +87,7 @@ public class RideTests : IDisposable
     public void DamageLowersTheTopSpeedAndTheSpeedometerShowsMph()
     {
         Ride("81-714.1", earlier: () => { Stats.SetDamageTrain("81-714.1", 20); Stats.SetMetric(false); });
-        Levers(1, 0);
+        Play.Levers(1, 0);
         EngineHost.Run(20);
         Assert.Equal(60 / 3.6f, Head.trainController.maxSpeed, 0.01f);
         Assert.InRange(Speed, 10, 11);
@@ -120,7 +114,7 @@ public class RideTests : IDisposable
     public void OverSpeedingGivesTicketsAndWarningsAndTheLastTicketOpensTheFailWindow()
     {
         Ride("81-714.1");
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => GameController.Instance.tickets == 1, 30);
         Assert.True(Speed > 40 / 3.6f);
         Assert.Equal("1/5", UITickets.Instance.Tickets.text);
@@ -139,7 +133,7 @@ public class RideTests : IDisposable
         EngineHost.Tap(KeyCode.U);
         Run(() => GameController.Instance.passangersTransfered > 0);
         EngineHost.Tap(KeyCode.U);
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => GameController.Instance.tickets == 1, 40);
         EngineHost.Run(1.5f);
         Assert.Equal(95, MoodManager.Instance.MoodPercent);
@@ -166,9 +160,9 @@ public class RideTests : IDisposable
     public void OnTheWayThroughAStationTheSlowSignShowsAndNotStoppingIsFined()
     {
         Ride("81-714.1");
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => Z > RideScene.StationZ(0) - 50);
         Assert.True(SignsVizualizer.Instance.slow.activeSelf);
         Run(() => Z > RideScene.StationZ(0) + 110);
@@ -211,9 +205,9 @@ public class RideTests : IDisposable
     public void DoorsStayShutWhileTheTrainMoves()
     {
         Ride("81-714.1");
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => UIDoorsButton.enableDoors);
         EngineHost.Tap(KeyCode.O);
         EngineHost.Run(3);

@@ -35,12 +35,6 @@ public class ViewsTests : IDisposable
 
     static void Run(Func<bool> until, float seconds) => Assert.True(EngineHost.RunUntil(until, seconds));
 
-    static void Levers(float speed, float brake)
-    {
-        Play.Command(FormattableString.Invariant($"set SpeedLever {speed}"));
-        Play.Command(FormattableString.Invariant($"set BrakeLever {brake}"));
-    }
-
     /// <summary>Turns the VR head toward a gaze button for the given seconds.</summary>
     static void Look(Component target, float seconds)
     {
@@ -119,11 +113,11 @@ public class ViewsTests : IDisposable
         var doors = Find<VRDoors>();
         EngineHost.Frame();
         Assert.False(doors.gameObject.activeSelf);
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Speed > 9.5f, 30);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => Head.transform.position.z + 2 * Speed >= RideScene.StationZ(0) + 90, 60);
-        Levers(0, 1);
+        Play.Levers(0, 1);
         Run(() => doors.gameObject.activeSelf, 20);
         Look(doors, 2.5f);
         Assert.False(doors.VRMain.activeSelf);
@@ -166,7 +160,7 @@ public class ViewsTests : IDisposable
     public void AnOverSpeedTicketReachesSteamAsAchievementProgress()
     {
         Ride();
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => GameController.Instance.tickets == 1, 30);
         SteamUserStats.GetAchievement("infractor", out bool infractor);
         SteamUserStats.GetAchievement("anarchist", out bool anarchist);
@@ -199,7 +193,7 @@ public class ViewsTests : IDisposable
         var train = Head.GetComponents<AudioSource>();
         Play.Command("set Music 0.5");
         Play.Command("set Sound 0.4");
-        Levers(1, 0);
+        Play.Levers(1, 0);
         EngineHost.Run(3);
         float ratio = Speed / Head.trainController.maxSpeed;
         Assert.Equal(0.5f, music.volume);

@@ -25,13 +25,6 @@ public class WorldTests : IDisposable
 
     static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
 
-    static void Levers(float speed, float brake)
-    {
-        var levers = Head.GetComponentInChildren<TwoHandleControlls>();
-        levers.speedSlider.value = speed;
-        levers.breakSlider.value = brake;
-    }
-
     static void Autopilot()
     {
         EngineHost.Run(1.5f);
@@ -94,15 +87,15 @@ public class WorldTests : IDisposable
     public void TheOncomingTrainHoldsTheSignalAtRedUntilItHasPassed()
     {
         Ride();
-        Levers(1, 0);
+        Play.Levers(1, 0);
         Run(() => Head.trainController.speed > 9.5f);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         var oncoming = UnityEngine.Object.FindObjectOfType<EventTrain>();
         var signal = Semaphore.Instance;
         Run(() => oncoming.minimap.activeSelf, 200);
         Assert.True(signal.Stop[0].activeSelf);
         Assert.False(signal.Go[0].activeSelf);
-        Levers(0, 1);
+        Play.Levers(0, 1);
         var bot = EngineHost.FindAll<BotTrain>(false).Single().GetComponent<Train>();
         Run(() => !bot, 30);
         Assert.True(signal.Go[0].activeSelf);
@@ -110,7 +103,7 @@ public class WorldTests : IDisposable
         Assert.False(oncoming.minimap.activeSelf);
         Assert.Same(Head.trainController, TrainController.Instance);
         Assert.True(Z < signal.transform.position.z);
-        Levers(0.3f, 0);
+        Play.Levers(0.3f, 0);
         Run(() => !signal.Go[0].activeSelf, 60);
         Assert.True(Z > RideScene.StationZ(2) - 50);
         Assert.Empty(EngineHost.Exceptions);
