@@ -8,6 +8,7 @@ public static partial class RideScene
         Core(name);
         Cab(name);
         Views(name);
+        Parts(name);
     }
 
     /// <summary>The line, the train and the HUD: spawn, drive, signals, stations, doors, autopilot (R1-R6).</summary>
@@ -16,4 +17,6 @@ public static partial class RideScene
     static partial void Cab(string name);
     /// <summary>VR views, generated track, achievements, sharing, music (R12-R16).</summary>
     static partial void Views(string name);
+    /// <summary>The first-person cab, the HUD's and cameras' remaining parts, the end of a ride's stars, time and sounds.</summary>
+    static partial void Parts(string name);
 }

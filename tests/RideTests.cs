@@ -14,7 +14,7 @@ public class RideTests : IDisposable
     static float Stop(int station) => RideScene.StationZ(station) + 90;
 
     /// <summary>Starts a fresh player, chooses the train (and sets what an earlier ride left) and loads the line.</summary>
-    static void Ride(string train, string line = "game1", Action earlier = null)
+    internal static void Ride(string train, string line = "game1", Action earlier = null)
     {
         // A player left running by another test still holds the game's event listeners: quit it first.
         if (EngineHost.FindAll<GameObject>().Any())
@@ -45,7 +45,7 @@ public class RideTests : IDisposable
     }
 
     /// <summary>Drives at about 35 km/h (under the first limit) and brakes to stand with the cab at z.</summary>
-    static void StopAt(float z)
+    internal static void StopAt(float z)
     {
         Levers(1, 0);
         Run(() => Speed > 9.5f);

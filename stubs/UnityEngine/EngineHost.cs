@@ -42,6 +42,8 @@ namespace UnityEngine
         public static void SetReachability(NetworkReachability value) => Application.internetReachability = value;
         /// <summary>Names a layer as the project settings do (layers 0-5 are Unity's own).</summary>
         public static void SetLayerName(int layer, string name) => LayerMask.names[layer] = name;
+        /// <summary>Adds an Inspector listener to the event, as the editor does: a method of the target by name, with a fixed argument or none.</summary>
+        public static void AddPersistentListener(Events.UnityEventBase unityEvent, Object target, string method, object argument = null) => unityEvent.AddPersistent(target, method, argument);
 
         /// <summary>Loads a scene at once, as the player does with the first scene of the build.</summary>
         public static void LoadScene(string name) => SceneManagement.SceneManager.Load(name);

@@ -79,6 +79,8 @@ namespace UnityEngine.UI
                 float v = Mathf.Clamp(value, minValue, maxValue);
                 if (v == valueField) return;
                 valueField = v;
+                // The handle is placed at the value's share of the bar, as Unity's slider does.
+                if (handleRect != null) handleRect.anchorMin = handleRect.anchorMax = new Vector2(maxValue > minValue ? (v - minValue) / (maxValue - minValue) : 0f, 0.5f);
                 onValueChanged.Invoke(v);
             }
         }
