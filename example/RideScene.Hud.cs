@@ -207,11 +207,7 @@ public static partial class RideScene
         }
         Put<UICanvasColorer>(hud.GetComponent<UIPassangersCount>().Passangers.gameObject);
         foreach (var caption in new[] { "Passangers", "Tickets" })
-        {
-            var label = Label(caption + "Caption", hud);
-            label.text = "[" + caption + "]";
-            Put<LocalizeUIText>(label.gameObject);
-        }
+            Put<TextLoc>(Label(caption + "Caption", hud).gameObject, t => t.key = caption);
         var stop = Canvas.GetComponent<StationStopTrain_MiniGame>().PopUpStop;
         Put<UTweenScale>(stop, t => { t.From = new Vector2(0.5f, 0.5f); t.To = Vector2.one; t.Duration = 0.3f; t.unscaledTime = true; });
         // The ride opens from black.
@@ -292,8 +288,13 @@ public static partial class RideScene
         });
         Put<UICoinsLabelColorer>(coins.passangersCount.gameObject);
         Put<UICoinsLabelColorer>(coins.ticketsCount.gameObject);
+        // The end windows show with the ride stopped (time scale 0): their captions localize each frame.
         foreach (var caption in new[] { "Passangers", "Tickets" })
-            Put<TextLoc>(Label(caption + "Caption", scores).gameObject, t => t.key = caption);
+        {
+            var label = Label(caption + "Caption", scores);
+            label.text = "[" + caption + "]";
+            Put<LocalizeUIText>(label.gameObject);
+        }
         Put<UTweenPosition>(coins.ChooseCanvas, t => { t.From = new Vector3(0, -200, 0); t.RePosition = UTweenPosition.PositionStyle.anchor; t.Duration = 0.3f; t.unscaledTime = true; });
         Put<UTweenColor>(coins.FailWindow, t => { t.From = Color.clear; t.To = Color.white; t.Duration = 0.3f; t.unscaledTime = true; });
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.UI, and CanvasGroup of UnityEngine): plain holders of
 // what the scripts set and read. Nothing is drawn. The events fire as in Unity: a slider's or a
-// dropdown's onValueChanged when its value changes, a button's onClick when invoked.
+// dropdown's onValueChanged when its value changes, a button's onClick when invoked. A slider
+// places its handle (anchors) at its value's share of the bar.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
