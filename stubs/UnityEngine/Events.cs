@@ -1,45 +1,53 @@
 // Stand-in for the Unity engine (UnityEngine.Events): UnityEvent and UnityEvent<T...>, lists of
 // listeners added and removed at run time and called in order by Invoke. Listeners added at run
 // time are not copied by Instantiate, as in Unity; the persistent ones that the Inspector wires (a
-// target object and its method's name) are, pointed at the clone's objects, and called first.
-// Also the editor's UnityEventTools.AddPersistentListener, for the scenes built in code.
-// (The UnityAction delegates are in Runtime.cs.)
+// method of an object by name, with a fixed argument or none) are, pointed at the clone's objects,
+// and are called first. Also the editor's UnityEventTools, which wires them for the scenes built in
+// code. (The UnityAction delegates are in Runtime.cs.)
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine.Events
 {
-    /// <summary>A listener wired in the Inspector: the object and the name of its method.</summary>
-    [Serializable]
-    internal class PersistentCall
-    {
-        public Object target;
-        public string methodName;
-    }
-
     [Serializable]
     public abstract class UnityEventBase
     {
         [NonSerialized] readonly List<Delegate> calls = new List<Delegate>();
+        List<PersistentCall> persistentCalls = new List<PersistentCall>();
         protected void Add(Delegate call) => calls.Add(call);
         protected void Remove(Delegate call) => calls.RemoveAll(c => c.Equals(call));
+        internal void AddPersistent(Object target, string method, object argument) => persistentCalls.Add(new PersistentCall { target = target, methodName = method, argument = argument });
         protected Delegate[] Calls => calls.ToArray();
+        protected void InvokePersistent() { foreach (var p in persistentCalls.ToArray()) p.Invoke(); }
         /// <summary>Removes the run-time listeners only, as in Unity.</summary>
         public void RemoveAllListeners() => calls.Clear();
+    }
+
+    /// <summary>A listener wired in the Inspector: an object, its method's name and a fixed argument or
+    /// none; one whose object is gone is skipped, as in Unity.</summary>
+    [Serializable]
+    class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+        public object argument;
+
+        public void Invoke()
+        {
+            if (target == null) return;
+            int count = argument == null ? 0 : 1;
+            var method = Array.Find(target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic),
+                m => m.Name == methodName && m.GetParameters().Length == count) ?? throw new MissingMethodException(target.GetType().Name, methodName);
+            method.Invoke(target, count == 0 ? null : new[] { argument });
+        }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        [SerializeField] internal List<PersistentCall> persistentCalls = new List<PersistentCall>();
         public void AddListener(UnityAction call) => Add(call);
         public void RemoveListener(UnityAction call) => Remove(call);
-        public void Invoke()
-        {
-            var persistent = persistentCalls.Where(p => p.target).Select(p => (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), p.target, p.methodName)).ToArray();
-            foreach (UnityAction c in persistent.Concat(Calls)) c();
-        }
+        public void Invoke() { InvokePersistent(); foreach (UnityAction c in Calls) c(); }
     }
 
     [Serializable]
@@ -47,7 +55,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
         public void RemoveListener(UnityAction<T0> call) => Remove(call);
-        public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Calls) c(arg0); }
+        public void Invoke(T0 arg0) { InvokePersistent(); foreach (UnityAction<T0> c in Calls) c(arg0); }
     }
 }
 
@@ -58,10 +66,11 @@ namespace UnityEditor.Events
     public static class UnityEventTools
     {
         /// <summary>Wires a method of an object to the event as the Inspector does.</summary>
-        public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call)
-        {
-            if (!(call.Target is UnityEngine.Object target)) throw new ArgumentException("A persistent listener's target must be a UnityEngine.Object");
-            unityEvent.persistentCalls.Add(new PersistentCall { target = target, methodName = call.Method.Name });
-        }
+        public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call) => unityEvent.AddPersistent(Target(call), call.Method.Name, null);
+
+        /// <summary>Wires a method of an object taking a bool, with a fixed argument, as the Inspector does.</summary>
+        public static void AddBoolPersistentListener(UnityEventBase unityEvent, UnityAction<bool> call, bool argument) => unityEvent.AddPersistent(Target(call), call.Method.Name, argument);
+
+        static UnityEngine.Object Target(Delegate call) => call.Target as UnityEngine.Object ?? throw new ArgumentException("A persistent listener's target must be a UnityEngine.Object");
     }
 }

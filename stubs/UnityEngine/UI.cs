@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.UI, and CanvasGroup of UnityEngine): plain holders of
 // what the scripts set and read. Nothing is drawn. The events fire as in Unity: a slider's or a
 // dropdown's onValueChanged when its value changes, a button's onClick when invoked; an input
-// field's text shows in its Text child.
+// field's text shows in its Text child. A slider places its handle (anchors) at its value's share
+// of the bar.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -80,6 +81,8 @@ namespace UnityEngine.UI
                 float v = Mathf.Clamp(value, minValue, maxValue);
                 if (v == valueField) return;
                 valueField = v;
+                // The handle is placed at the value's share of the bar, as Unity's slider does.
+                if (handleRect != null) handleRect.anchorMin = handleRect.anchorMax = new Vector2(maxValue > minValue ? (v - minValue) / (maxValue - minValue) : 0f, 0.5f);
                 onValueChanged.Invoke(v);
             }
         }
