@@ -194,7 +194,23 @@ public static partial class RideScene
             m.view = Put<MiniGameCrashView>(SceneKit.Ui("Countdown", m.transform, false));
             Put<Animator>(m.view.gameObject);
             typeof(MiniGameCrashView).GetField("time", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m.view, Label("Time", m.view.transform));
+            RescueFromTheDeadEnd(m.view.gameObject);
         });
+    }
+
+    /// <summary>
+    /// The rescue: once the crash starts it the stopped train is no longer fined for standing in the
+    /// tunnel, and when the countdown shows, the train is set back at the dead end facing the way it
+    /// came (the line's return spawner), to drive back to the depot.
+    /// </summary>
+    static void RescueFromTheDeadEnd(GameObject countdown)
+    {
+        Put<RecieveEvent>(countdown.transform.parent.gameObject, r => { r.IdEvent = "MiniGameCrash"; r.Events.AddListener(Managers.GetComponent<DoorsWait>().StopCheckTooSlow); });
+        var end = Line.points[Line.points.Count - 1];
+        var back = Add<TrainSpawner>("ReturnSpawner", null, r => { r.forward = false; r.firstRoute = Line; r.firstPoint = Line.points[Line.points.Count - 2]; r.triggers = Spawn.spawner.triggers; });
+        back.transform.SetPositionAndRotation(end.position, Quaternion.Euler(0, 180, 0));
+        back.spawnPoint = back.transform;
+        Put<EventOnEnable>(countdown, e => e.EventActivate.AddListener(back.RespawnTrain));
     }
 
     /// <summary>

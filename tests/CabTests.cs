@@ -280,7 +280,7 @@ public class CabTests : IDisposable
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void ACrashAtTheDeadEndStartsTheRescueGameWonOnlyByReachingTheDepotIn180Seconds(bool depot)
+    public void ACrashAtTheDeadEndStartsTheRescueGameWonOnlyByDrivingBackToTheDepotIn180Seconds(bool drive)
     {
         Ride("game", TutorialDone);
         var crash = DriveOnPastTheEndOfTheLine();
@@ -288,17 +288,38 @@ public class CabTests : IDisposable
         Assert.True(crash.cloudParticle.activeSelf && !crash.flameParticle.activeSelf);
         Assert.False(CameraButton.Instance.Button.activeSelf);
         var countdown = UnityEngine.Object.FindObjectOfType<MiniGameCrashController>().view;
-        EngineHost.Run(3.5f);
+        EngineHost.Run(2.5f);
         Assert.True(crash.smallSmokeParticle.activeSelf);
+        // Once the countdown shows, the train stands at the dead end facing back, its brakes on.
+        EngineHost.Run(1);
         Assert.Equal("00:02:57", countdown.GetComponentInChildren<Text>().text);
-        // The depot point raises what the route follower raises on reaching it.
-        if (depot)
-            GameController.Instance.depoPoint[0].GetComponent<ItemDepo>().Activate();
-        Assert.Equal(depot, EngineHost.RunUntil(() => UICoinCounter.Instance.FailWindow.activeSelf, 180) == false);
+        Assert.False(crash.smallSmokeParticle.activeSelf);
+        Assert.Equal(180, Head.transform.eulerAngles.y, 0.01f);
+        if (drive)
+        {
+            // Brake released (A), throttle to 0.4 (W): back 400 m to the depot, under the limit.
+            EngineHost.KeyDown(KeyCode.A);
+            EngineHost.Run(1);
+            EngineHost.KeyUp(KeyCode.A);
+            EngineHost.KeyDown(KeyCode.W);
+            EngineHost.Run(0.4f);
+            EngineHost.KeyUp(KeyCode.W);
+            Run(() => !countdown.gameObject.activeSelf, 175);
+            float depot = GameController.Instance.depoPoint[0].position.z;
+            Assert.InRange(Z, depot, depot + 5);
+        }
+        else
+        {
+            // Standing still is not fined while the countdown runs; its end opens the fail window.
+            EngineHost.Run(175);
+            Assert.False(UICoinCounter.Instance.FailWindow.activeSelf);
+            Run(() => UICoinCounter.Instance.FailWindow.activeSelf, 10);
+            Assert.Equal(0, FailContainer.Instance.WrongStop);
+        }
         Assert.False(countdown.gameObject.activeSelf);
-        Assert.Equal(!depot, FailContainer.Instance.CrashCause.activeSelf);
+        Assert.Equal(!drive, FailContainer.Instance.CrashCause.activeSelf);
         Steamworks.SteamUserStats.GetAchievement(AchivData.savior.id, out bool saved);
-        Assert.Equal(depot, saved);
+        Assert.Equal(drive, saved);
         Assert.Empty(EngineHost.Exceptions);
     }
 
