@@ -79,7 +79,7 @@ public static partial class RideScene
             triggers.Add(Trigger("Passangers", z - 150, station, "SpawnPassangers"));
             foreach (bool enter in new[] { true, false })
             {
-                var part = Put<StationEnter>(SceneKit.Obj(enter ? "Enter" : "Exit"), e => { e.enter = enter; e.station = station; e.Target = station.stopPositionForward; e.StartTarget = station.transform; });
+                var part = Put<StationEnter>(SceneKit.Obj(enter ? "Enter" : "Exit"), e => { e.enter = enter; e.station = station; e.Target = station.stopPositionForward; e.StartTarget = station.transform; e.finish = enter && i == stations - 1; });
                 triggers.Add(Trigger(part.gameObject, enter ? z : z + 105, part, "StationFunction"));
             }
             // The doors may be opened once the follower has passed this point inside the station.
@@ -139,13 +139,15 @@ public static partial class RideScene
         Put<CameraButton>(hud.gameObject, c => c.Button = SceneKit.Ui("Camera", hud));
         Game.Handle = SceneKit.Ui("Handle", hud);
         var type = Put<TypeSpeed>(Game.Handle, t => { t.StandartSpeed = SceneKit.Ui("StandartSpeed", Game.Handle.transform); t.GradSpeed = SceneKit.Ui("GradSpeed", Game.Handle.transform); });
-        var leveler = Put<UISpeedLeveler>(type.StandartSpeed, l =>
+        // The leveler stays on with either lever type (its slider takes input only while the
+        // standard root shows), so it also holds the notch trains and drives them by gaze in VR.
+        var leveler = Put<UISpeedLeveler>(Game.Handle, l =>
         {
-            l.StandartSliderRoot = l.gameObject;
-            l.slider = Put<Slider>(l.gameObject);
-            l.recomendedSlider = Put<Slider>(SceneKit.Ui("Recomended", l.transform));
-            l.maxSpeedLabel = Label("MaxSpeed", l.transform);
-            l.recomendedSpeedLabel = Label("RecomendedSpeed", l.transform);
+            var root = l.StandartSliderRoot = type.StandartSpeed;
+            l.slider = Put<Slider>(root);
+            l.recomendedSlider = Put<Slider>(SceneKit.Ui("Recomended", root.transform));
+            l.maxSpeedLabel = Label("MaxSpeed", root.transform);
+            l.recomendedSpeedLabel = Label("RecomendedSpeed", root.transform);
         });
         leveler.slider.onValueChanged.AddListener(value => leveler.OnChange());
         Put<BrakeTrain>(hud.gameObject, b => { b.StopBtn = SceneKit.Ui("EmergencyBrake", hud); b.Handle = Game.Handle; b.BrakeSound = Put<AudioSource>(b.StopBtn); });

@@ -75,17 +75,20 @@ public static partial class RideScene
         var cab = SceneKit.Obj("Gaze cab", rig).transform;
         Gaze<VRHorn>("Gaze horn", cab, 0, 3);
         Gaze<VRLight>("Gaze light", cab, 0, -3);
-        var end = Put<VREndWindow>(SceneKit.Ui("VR end", rig, false), e =>
+        // The end window's filler stays on (the window itself is hidden until the end), so that it is
+        // listening when the window opens.
+        var end = SceneKit.Ui("VR end", rig, false).transform;
+        Put<VREndWindow>(views.gameObject, e =>
         {
-            e.FillProgress = Picture("VREndProgress", e.transform);
-            e.Level = Label("VREndLevel", e.transform);
-            e.TimeSession = Label("VREndTime", e.transform);
-            e.Coins = Label("VREndCoins", e.transform);
-            e.Passangers = Label("VREndPassangers", e.transform);
+            e.FillProgress = Picture("VREndProgress", end);
+            e.Level = Label("VREndLevel", end);
+            e.TimeSession = Label("VREndTime", end);
+            e.Coins = Label("VREndCoins", end);
+            e.Passangers = Label("VREndPassangers", end);
         });
         doors.EndWindow = end.gameObject;
-        Gaze<VRResume>("Gaze continue", end.transform, -1.5f, 1.5f);
-        Gaze<VRDepo>("Gaze depot", end.transform, 1.5f, 1.5f);
+        Gaze<VRResume>("Gaze continue", end, -1.5f, 1.5f);
+        Gaze<VRDepo>("Gaze depot", end, 1.5f, 1.5f);
         sets.VRCam = new[] { rig.gameObject, speed.gameObject, doors.gameObject, cab.gameObject };
 
         Put<VREventItem>(views.gameObject, e => { e.TriggerSpeed = speed.gameObject; e.TriggerDoors = doors.gameObject; });

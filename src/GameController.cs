@@ -38,7 +38,11 @@ public class GameController : MonoBehaviour
     public bool endLevel;
     public bool EndSection;
     public bool isCircleLevel;
-    public bool lerpWork;
+    /// <summary>
+    /// While the VR gaze drives the throttle (UISpeedLeveler.VRSpeedMode), a notch train follows
+    /// it in every notch, as in X1 and X2.
+    /// </summary>
+    public bool lerpWork { get { return UISpeedLeveler.VRSpeedMode; } }
     public bool LerpTrains = true;
     /// <summary>
     /// While false, UISpeedLeveler holds the throttle at zero and stops the player's train.

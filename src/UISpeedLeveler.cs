@@ -33,7 +33,7 @@ public class UISpeedLeveler : MonoBehaviour
         // In VR mode throttle comes from the VR helper instead of the slider.
         if (VRSpeedMode)
         {
-            valueRecommend = TrainSpeedControlManager.Instance.speedRecomendation;
+            valueRecommend = MpsToSliderValue(TrainSpeedControlManager.Instance.speedRecomendation);
             Train.player.trainUserController.vertical = VRTrainHelper.Instance.autoSpeed;
             maxSpeedLabel.text = Mathf.RoundToInt((Train.player.trainController.speed *3.6f) / (UISpeedometer.Instance.KoefSpeed)).ToString();
         }

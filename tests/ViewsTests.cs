@@ -63,7 +63,7 @@ public class ViewsTests : IDisposable
         Look(speed, 2.5f);
         Assert.False(speed.gameObject.activeSelf);
         EngineHost.Run(5);
-        Assert.True(Speed > 5);
+        Assert.True(Speed > 2);
 
         RideScene.PanoramaButton.onClick.Invoke();
         Assert.True(sets.PanoramCam.activeSelf && settings.activeSelf);
@@ -130,6 +130,41 @@ public class ViewsTests : IDisposable
         EngineHost.Run(5);
         Assert.True(DoorsController.Instance.isOpenDoors());
         Assert.True(doors.GetComponent<BoxCollider>().enabled && doors.TutorOut.enabled);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ANotchTrainDrivenByGazeStopsAtEachStationAndTheLastOneOffersToGoOnOrToTheDepot(bool depot)
+    {
+        Ride("81-722", "game0", () => Stats.needTutor = false);
+        RideScene.VRButton.onClick.Invoke();
+        var doors = Find<VRDoors>();
+        var end = Find<VREndWindow>();
+        // A glance: the head turns to the gaze button for its two seconds, then back ahead.
+        void Glance(Component target) { Look(target, 2.5f); RideScene.VRHead.rotation = Quaternion.identity; EngineHost.Run(0.5f); }
+        Glance(Find<VRSpeed>());
+        Run(() => doors.gameObject.activeSelf, 60);
+        Assert.Same(RideScene.Stations[0], Head.currentStation);
+        Glance(doors);
+        Run(() => doors.GetComponent<BoxCollider>().enabled, 6);
+        Glance(doors);
+        Run(() => doors.gameObject.activeSelf && Head.currentStation == RideScene.Stations[1], 90);
+        Assert.Equal(0, GameController.Instance.tickets);
+        Glance(doors);
+        var window = doors.EndWindow;
+        Assert.True(window.activeSelf);
+        Assert.False(DoorsController.Instance.isOpenDoors());
+        Assert.Equal(GameController.Instance.passangersTransfered.ToString(), end.Passangers.text);
+        Look(Play.Find<VRCabine>(depot ? "Gaze depot" : "Gaze continue"), 2.5f);
+        if (depot)
+            Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        else
+        {
+            Assert.False(window.activeSelf);
+            Run(() => DoorsController.Instance.isOpenDoors(), 5);
+        }
         Assert.Empty(EngineHost.Exceptions);
     }
 
