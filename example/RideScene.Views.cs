@@ -147,8 +147,8 @@ public static partial class RideScene
     /// <summary>
     /// R13: beside the line (x = -100) WayController lays 40 m blocks from its pools (straights, a
     /// turn after every two, a station after four) ahead of a train that TrainEngine steers toward
-    /// RouteController's target at its own throttle slider; a block the train has left goes back to
-    /// its pool and one more is laid.
+    /// RouteController's target at the throttle the player drives with (the HUD's speed slider); a
+    /// block the train has left goes back to its pool and one more is laid.
     /// </summary>
     static void GeneratedTrack()
     {
@@ -167,7 +167,7 @@ public static partial class RideScene
         Put<TrainEngine>(train, e =>
         {
             e.follower = route;
-            e.speedUI = Put<Slider>(SceneKit.Ui("Track throttle", Canvas));
+            e.speedUI = Game.Handle.GetComponent<UISpeedLeveler>().slider;
             e.acceleration = 0.5f;
             e.fixY = true;
         });

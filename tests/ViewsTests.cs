@@ -176,9 +176,16 @@ public class ViewsTests : IDisposable
         var laid = new List<TileBlock>(way.CurrentBlock);
         Assert.Equal(4, laid.Count);
         var engine = Find<TrainEngine>();
-        engine.speedUI.value = 1;
+        // The player's throttle (brake off, A; W for 0.3 s: about 35 km/h on the line) drives the
+        // track's train too.
+        EngineHost.KeyDown(KeyCode.A);
+        EngineHost.Run(1);
+        EngineHost.KeyUp(KeyCode.A);
+        EngineHost.KeyDown(KeyCode.W);
+        EngineHost.Run(0.3f);
+        EngineHost.KeyUp(KeyCode.W);
         var end = way.EndBuild.position;
-        for (int i = 0; i < 30 * 60; i++)
+        for (int i = 0; i < 60 * 60; i++)
         {
             EngineHost.Frame();
             if (way.EndBuild.position != end)
@@ -186,7 +193,7 @@ public class ViewsTests : IDisposable
             end = way.EndBuild.position;
         }
         Assert.Equal(4, way.CurrentBlock.Count);
-        Assert.True(engine.transform.position.z > 500);
+        Assert.True(engine.transform.position.z > 400);
         Assert.Equal("LLLLSLLTLSLTLLS", string.Concat(laid.Take(15).Select(b => b.ItemType.ToString()[0])));
         var stations = laid.Where(b => b.ItemType == TileBlock.TypeBlock.Station).Take(3);
         Assert.Equal(new[] { way.StationBlock[0], way.StationBlock[1], way.StationBlock[0] }, stations);
