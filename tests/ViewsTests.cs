@@ -214,6 +214,8 @@ public class ViewsTests : IDisposable
         Assert.True(infractor);
         Assert.False(anarchist);
         Assert.Equal(1, fines);
+        // Steam shows the player the achievement just unlocked.
+        Assert.Contains("Steam: achievement unlocked: infractor", EngineHost.Logs);
     }
 
     [Fact]
