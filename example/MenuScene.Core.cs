@@ -41,7 +41,15 @@ public static partial class MenuScene
         Sound = Obj("SoundPlayer").AddComponent<SoundPlayer>();
         Sound.Sounds = new[] { Clip("click"), Clip("cursorSound") };
         Obj("MusicPlayer").AddComponent<MusicPlayer>().Tracks = new[] { Clip("menu", 180) };
-        Obj("NYMusic").AddComponent<NYMusic>();
+        // The special music goes on from the menu into the rides, whose play and pause it follows.
+        if (!NYMusic.Instance)
+        {
+            var special = Obj("NYMusic");
+            var source = special.AddComponent<AudioSource>();
+            source.clip = Clip("special", 120);
+            source.loop = true;
+            Object.DontDestroyOnLoad(special.AddComponent<NYMusic>());
+        }
         var skill = Obj("UtilSkill").AddComponent<UtilSkill>();
         skill.Check(); // the level table, as its context menu fills it in the Inspector
 

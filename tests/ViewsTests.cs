@@ -249,13 +249,22 @@ public class ViewsTests : IDisposable
         Assert.Equal(0.4f, ambience.volume);
         Assert.Equal(3 * ratio * 0.4f, train[0].volume, 0.01f);
         Assert.True(music.isPlaying && ambience.isPlaying && train.All(s => s.isPlaying && !s.mute));
+        // The special music, come with the player from the menu, stops with a pause and plays on
+        // resuming.
+        var special = NYMusic.Instance.GetComponent<AudioSource>();
 
         EngineHost.Tap(KeyCode.Escape);
-        Assert.False(ambience.isPlaying);
+        Assert.False(ambience.isPlaying || special.isPlaying);
         Assert.True(train.All(s => s.mute));
         EngineHost.Tap(KeyCode.Escape);
-        Assert.True(ambience.isPlaying);
+        Assert.True(ambience.isPlaying && special.isPlaying);
+        Assert.Equal(0.5f, special.volume);
         Assert.True(train.All(s => !s.mute));
+        // Back in the menu it stops.
+        EngineHost.Tap(KeyCode.Escape);
+        Play.Click("Menu");
+        Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        Assert.False(special.isPlaying);
         Assert.Empty(EngineHost.Exceptions);
     }
 
