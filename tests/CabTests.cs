@@ -167,16 +167,17 @@ public class CabTests : IDisposable
     }
 
     [Fact]
-    public void DrivingOffByNotchesCutsTheCutSceneShortWithoutStartingTheTrain()
+    public void TheCutSceneHoldsANotchTrainTooUntilItIsSkipped()
     {
         Ride("game1", () => { Stats.SetGameTrain("81-722"); Stats.SetTypeSpeed("GradSpeed"); });
-        var panel = RideScene.Informator.transform.parent.gameObject;
         EngineHost.Tap(KeyCode.W);
         EngineHost.Tap(KeyCode.W);
-        Run(() => !StartCutScene.Instance, 10);
-        Assert.True(Speed > 0.1f);
-        Assert.False(panel.activeSelf);
-        Assert.True(RideScene.Skip.gameObject.activeSelf);
+        EngineHost.Run(3);
+        Assert.Equal(0, Speed);
+        Assert.True(StartCutScene.Instance);
+        RideScene.Skip.onClick.Invoke();
+        EngineHost.Tap(KeyCode.W);
+        Run(() => Speed > 0.1f, 10);
         Assert.Empty(EngineHost.Exceptions);
     }
 
