@@ -197,10 +197,9 @@ public class ServicesTests
             CustomLevelLoader.LoadLevel("game");
             Assert.True(EngineHost.RunUntil(() => Train.player && Train.player.gameObject.scene.name == "game", 5));
             RideScene.Skip.onClick.Invoke();
-            var levers = Train.player.GetComponentInChildren<TwoHandleControlls>();
-            levers.speedSlider.value = 1; levers.breakSlider.value = 0;
+            Play.Levers(1, 0);
             Assert.True(EngineHost.RunUntil(() => Train.player.trainController.speed > 9.5f, 60));
-            levers.speedSlider.value = 0.3f; // one fine on the way
+            Play.Command("set SpeedLever 0.3"); // one fine on the way
             Assert.True(EngineHost.RunUntil(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300));
             RideScene.Finish.onClick.Invoke();
             UICoinCounter.Instance.BtnsWin[0].GetComponent<Button>().onClick.Invoke(); // back to the menu

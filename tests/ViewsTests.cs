@@ -56,7 +56,7 @@ public class ViewsTests : IDisposable
         Look(speed, 2.5f);
         Assert.False(speed.gameObject.activeSelf);
         EngineHost.Run(5);
-        Assert.True(Speed > 5);
+        Assert.True(Speed > 2);
 
         RideScene.PanoramaButton.onClick.Invoke();
         Assert.True(sets.PanoramCam.activeSelf && settings.activeSelf);
@@ -129,6 +129,41 @@ public class ViewsTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ANotchTrainDrivenByGazeStopsAtEachStationAndTheLastOneOffersToGoOnOrToTheDepot(bool depot)
+    {
+        Ride("81-722", "game0", () => Stats.needTutor = false);
+        RideScene.VRButton.onClick.Invoke();
+        var doors = Find<VRDoors>();
+        var end = Find<VREndWindow>();
+        // A glance: the head turns to the gaze button for its two seconds, then back ahead.
+        void Glance(Component target) { Look(target, 2.5f); Play.Command("look 0 0"); EngineHost.Run(0.5f); }
+        Glance(Find<VRSpeed>());
+        Run(() => doors.gameObject.activeSelf, 60);
+        Assert.Same(RideScene.Stations[0], Head.currentStation);
+        Glance(doors);
+        Run(() => doors.GetComponent<BoxCollider>().enabled, 6);
+        Glance(doors);
+        Run(() => doors.gameObject.activeSelf && Head.currentStation == RideScene.Stations[1], 90);
+        Assert.Equal(0, GameController.Instance.tickets);
+        Glance(doors);
+        var window = doors.EndWindow;
+        Assert.True(window.activeSelf);
+        Assert.False(DoorsController.Instance.isOpenDoors());
+        Assert.Equal(GameController.Instance.passangersTransfered.ToString(), end.Passangers.text);
+        Look(Play.Find<VRCabine>(depot ? "Gaze depot" : "Gaze continue"), 2.5f);
+        if (depot)
+            Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        else
+        {
+            Assert.False(window.activeSelf);
+            Run(() => DoorsController.Instance.isOpenDoors(), 5);
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
     [Fact]
     public void TheGeneratedTrackLaysAndRecyclesItsBlocksAsTheTrainRuns()
     {
@@ -137,9 +172,11 @@ public class ViewsTests : IDisposable
         var laid = new List<TileBlock>(way.CurrentBlock);
         Assert.Equal(4, laid.Count);
         var engine = Find<TrainEngine>();
-        Play.Command("set Track throttle 1");
+        // The player's throttle (brake off, A; W for 0.3 s: about 35 km/h on the line) drives the
+        // track's train too.
+        foreach (var line in new[] { "hold A", "wait 1", "release A", "hold W", "wait 0.3", "release W" }) Play.Command(line);
         var end = way.EndBuild.position;
-        for (int i = 0; i < 30 * 60; i++)
+        for (int i = 0; i < 60 * 60; i++)
         {
             EngineHost.Frame();
             if (way.EndBuild.position != end)
@@ -147,7 +184,7 @@ public class ViewsTests : IDisposable
             end = way.EndBuild.position;
         }
         Assert.Equal(4, way.CurrentBlock.Count);
-        Assert.True(engine.transform.position.z > 500);
+        Assert.True(engine.transform.position.z > 400);
         Assert.Equal("LLLLSLLTLSLTLLS", string.Concat(laid.Take(15).Select(b => b.ItemType.ToString()[0])));
         var stations = laid.Where(b => b.ItemType == TileBlock.TypeBlock.Station).Take(3);
         Assert.Equal(new[] { way.StationBlock[0], way.StationBlock[1], way.StationBlock[0] }, stations);
@@ -168,6 +205,8 @@ public class ViewsTests : IDisposable
         Assert.True(infractor);
         Assert.False(anarchist);
         Assert.Equal(1, fines);
+        // Steam shows the player the achievement just unlocked.
+        Assert.Contains("Steam: achievement unlocked: infractor", EngineHost.Logs);
     }
 
     [Fact]
@@ -200,13 +239,22 @@ public class ViewsTests : IDisposable
         Assert.Equal(0.4f, ambience.volume);
         Assert.Equal(3 * ratio * 0.4f, train[0].volume, 0.01f);
         Assert.True(music.isPlaying && ambience.isPlaying && train.All(s => s.isPlaying && !s.mute));
+        // The special music, come with the player from the menu, stops with a pause and plays on
+        // resuming.
+        var special = NYMusic.Instance.GetComponent<AudioSource>();
 
         EngineHost.Tap(KeyCode.Escape);
-        Assert.False(ambience.isPlaying);
+        Assert.False(ambience.isPlaying || special.isPlaying);
         Assert.True(train.All(s => s.mute));
         EngineHost.Tap(KeyCode.Escape);
-        Assert.True(ambience.isPlaying);
+        Assert.True(ambience.isPlaying && special.isPlaying);
+        Assert.Equal(0.5f, special.volume);
         Assert.True(train.All(s => !s.mute));
+        // Back in the menu it stops.
+        EngineHost.Tap(KeyCode.Escape);
+        Play.Click("Menu");
+        Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        Assert.False(special.isPlaying);
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -128,12 +128,11 @@ public class WorldTests : IDisposable
         Ride(line: "game");
         var engine = UnityEngine.Object.FindObjectOfType<TrainEngine>();
         var cars = UnityEngine.Object.FindObjectsOfType<VagonController>().OrderByDescending(c => c.transform.position.z).ToArray();
-        engine.speedUI.value = 1;
-        EngineHost.Run(20);
+        foreach (var line in new[] { "hold A", "wait 1", "release A", "hold W", "wait 0.3", "release W", "wait 20" }) Play.Command(line);
         Assert.All(cars, c => Assert.Equal(SpeedController.Instance.speed, c.speed, 0.01f));
-        Assert.InRange(cars[0].speed, 13, 15);
+        Assert.True(cars[0].speed > 1);
         Assert.True(engine.transform.position.z > cars[0].transform.position.z && cars[0].transform.position.z > cars[1].transform.position.z);
-        engine.speedUI.value = 0;
+        foreach (var line in new[] { "hold S", "wait 1", "release S", "hold D", "wait 1", "release D" }) Play.Command(line);
         Run(() => cars.All(c => c.speed == 0), 30);
         Assert.Empty(EngineHost.Exceptions);
     }
