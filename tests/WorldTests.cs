@@ -12,16 +12,7 @@ public class WorldTests : IDisposable
     static Train Head => Train.player;
     static float Z => Head.transform.position.z;
 
-    static void Ride(string train = "81-714.1", string line = "game1", Action earlier = null)
-    {
-        Play.Fresh();
-        Stats.SetGameTrain(train);
-        RideTests.MissionsDone();
-        earlier?.Invoke();
-        CustomLevelLoader.LoadLevel(line);
-        Assert.True(EngineHost.RunUntil(() => Head && Head.gameObject.scene.name == line, 5));
-        RideScene.Skip.onClick.Invoke();
-    }
+    static void Ride(string train = "81-714.1", string line = "game1", Action earlier = null) => RideTests.Ride(train, line, earlier);
 
     static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));
 
