@@ -110,8 +110,9 @@ public static class GarageScene
     }
 
     /// <summary>The screens' smaller parts: the depot's three views with their buttons ("garage"), the
-    /// experience on an NGUI label, the black screen and two NGUI frame loops ("mainmenu"), the
-    /// experience on a Unity UI text ("newmainmenu").</summary>
+    /// experience on an NGUI label, the black screen, two NGUI frame loops and the NGUI volume bar
+    /// ("mainmenu"), the experience on a Unity UI text and the one volume slider ("newmainmenu"); a
+    /// volume bar sets music and sound alike.</summary>
     static void Parts(string name, Transform canvas)
     {
         if (name == "garage")
@@ -137,10 +138,16 @@ public static class GarageScene
             animator.textures = new[] { new Texture2D(), new Texture2D(), new Texture2D() };
             animator.speed = 6;
             animator.delay = 2;
+            var bar = SceneKit.Add<UIProgressBar>("VolumeBar", canvas);
+            bar.foregroundWidget = SceneKit.Add<UIWidget>("Foreground", bar.transform);
+            bar.gameObject.AddComponent<SoundMusicBar>().additionalBar = SceneKit.Add<UIProgressBar>("VolumeBarCopy", canvas);
         }
         else
         {
             SceneKit.Add<Text>("Coins", canvas).gameObject.AddComponent<NewUICoins>();
+            var volume = SceneKit.Ui("VolumeSlider", canvas).AddComponent<Slider>();
+            var oneBar = volume.gameObject.AddComponent<NewSoundMusicBar>();
+            volume.onValueChanged.AddListener(value => oneBar.OnValueChange());
         }
     }
 }

@@ -1,7 +1,7 @@
 // The menu's smaller parts, placed on the objects of the screens they belong to (issue 16): the
 // start-up settings, the main screen's exit, social, more-games and offer buttons, the menu's fixed
-// texts, the loading screen's background, facts, dots and spinners, the settings' volume bars, NGUI
-// panel, blur and unit icons, the store's Restore, the train list's swipes, scroll and stat bars,
+// texts, the loading screen's background, facts, dots and spinners, the settings' NGUI panel, blur
+// and unit icons, the store's Restore, the train list's swipes, scroll and stat bars,
 // the train-change menu's biographies and scroll, the cut-scene and front cameras, the profile's
 // saved totals and the name's OK button. Only the Inspector values the classes read; art is blank.
 using System.Linq;
@@ -131,8 +131,9 @@ public static partial class MenuScene
         blink.timeRate = 0.5f;
     }
 
-    /// <summary>The settings: blur while open, the one-slider and NGUI volume bars, the NGUI panel
-    /// (titles, resolution and quality lists, Apply), the unit icons by KphActive/MphActive, the title.</summary>
+    /// <summary>The settings: blur while open, the NGUI panel (titles, resolution and quality lists,
+    /// Apply), the unit icons by KphActive/MphActive, the title. (The one-slider volume bars, which set
+    /// the sound to the music's volume, are the older menus': the sound and music sliders are here.)</summary>
     static void SettingsParts()
     {
         var t = SettingsWindow.transform;
@@ -143,13 +144,6 @@ public static partial class MenuScene
         shown.EventActivate.AddListener(blur.OnBlur);
         shown.EventDeactivate = new UnityEngine.Events.UnityEvent();
         shown.EventDeactivate.AddListener(blur.OffBlur);
-
-        var volume = Ui("VolumeSlider", t).AddComponent<Slider>();
-        var oneBar = volume.gameObject.AddComponent<NewSoundMusicBar>();
-        volume.onValueChanged.AddListener(value => oneBar.OnValueChange());
-        var bar = Ui("VolumeBar", t).AddComponent<UIProgressBar>();
-        bar.foregroundWidget = Ui("Foreground", bar.transform).AddComponent<UIWidget>();
-        bar.gameObject.AddComponent<SoundMusicBar>().additionalBar = Ui("VolumeBarCopy", t).AddComponent<UIProgressBar>();
 
         var panel = Ui("SettingsSelect", t).AddComponent<SettingsSelect>();
         var p = panel.transform;
@@ -306,7 +300,7 @@ public static partial class MenuScene
     }
 
     /// <summary>The profile: the saved totals, the window sliding in; the name field's OK button,
-    /// enabled past six letters.</summary>
+    /// enabled past six letters, saves the name.</summary>
     static void ProfileParts()
     {
         var info = Statistic.InfoWindow.transform;

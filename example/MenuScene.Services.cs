@@ -82,7 +82,6 @@ public static partial class MenuScene
         name.inputParam = name.gameObject.AddComponent<InputField>();
         name.inputName = name.inputParam.textComponent = Label("Text", name.transform);
         name.placeHolder = Label("Placeholder", name.transform);
-        name.inputParam.onEndEdit.AddListener(text => name.SetInfo());
     }
 
     /// <summary>M8: the board opens after a short load with the player among generated rivals.</summary>

@@ -46,7 +46,7 @@ public class MenuPartsTests
     }
 
     [Fact]
-    public void SettingsOneSliderSetsBothVolumes_UnitIconsFollowTheUnit_MoreGamesOnlyOnTheMainScreen()
+    public void SettingsUnitIconsFollowTheUnit_MoreGamesOnlyOnTheMainScreen()
     {
         SecondStart();
         Assert.True(Shown("MGButton"));
@@ -58,8 +58,6 @@ public class MenuPartsTests
         Click("NextMetric");
         Assert.True(Shown("MphIcon"));
         Assert.False(Shown("KphIcon"));
-        Play.Command("set VolumeSlider 0.3");
-        Assert.Equal((0.3f, 0.3f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
         Click("BackSettings");
         EngineHost.Frame();
         Assert.True(Shown("MGButton"));
@@ -214,6 +212,17 @@ public class MenuPartsTests
         Assert.Equal(new[] { false, true, false }, new[] { "FrontView", "SalonView", "AutoView" }.Select(Shown));
         Assert.Equal(new[] { Color.white, Color.yellow, Color.white },
             new[] { "FrontViewBtn", "SalonViewBtn", "AutoViewBtn" }.Select(n => Find<Image>(n).color));
+        Done();
+    }
+
+    [Fact]
+    public void TheOlderMenusOneSliderSetsBothVolumes()
+    {
+        Play.Fresh();
+        EngineHost.LoadScene("newmainmenu");
+        EngineHost.Frame();
+        Play.Command("set VolumeSlider 0.3");
+        Assert.Equal((0.3f, 0.3f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
         Done();
     }
 }

@@ -182,6 +182,7 @@ public class MenuTests
         EngineHost.Run(1f);
         Assert.Equal(0.4f, MenuScene.MusicSlider.value);
         Assert.Equal(0.7f, MenuScene.SoundSlider.value);
+        Assert.Equal(0.7f, UserSettings.SoundVolume);
         Assert.Equal(4, QualitySettings.GetQualityLevel());
         Assert.Equal("High", Text("PassangerText"));
         Assert.True(GameObject.Find("GradSpeedIcon").activeSelf);

@@ -48,12 +48,16 @@ public class ServicesTests
         Assert.Equal("15 " + Localizator.GetString("Level"), Text("Profile", "Level0"));
         Assert.InRange(Find<Image>("LevelProgress0").fillAmount, 0.44f, 0.45f);
         Assert.Equal(new[] { "500", "20" }, new[] { "Silver", "Gold" }.Select(n => Text("Money", n)));
-        Play.Command("type NameField Neo");
+        Play.Command("type NameField"); // no name: its OK button stays off
+        Play.Command("click OkName");
+        Assert.Equal("Player", Stats.NamePlayer);
+        Play.Command("type NameField Alexander");
+        Play.Command("click OkName");
         Play.Restart(dir);
         EngineHost.Run(0.1f);
         Click("ProfileButton");
         EngineHost.Run(0.1f);
-        Assert.Equal("Neo", Text("Profile", "Name0"));
+        Assert.Equal("Alexander", Text("Profile", "Name0"));
         Done();
     }
 
