@@ -78,7 +78,7 @@ public static class Program
     }
 
     /// <summary>The mouse: presses on the active object of that name that takes a click (a button or a
-    /// pointer handler) and clicks its button.</summary>
+    /// pointer handler) and clicks its button, as Unity's button only when enabled and interactable.</summary>
     static void Click(string name)
     {
         var go = EngineHost.FindAll<GameObject>(false).FirstOrDefault(g => g.name == name && (g.GetComponent<Button>() != null || g.GetComponent<IPointerDownHandler>() != null))
@@ -86,7 +86,7 @@ public static class Program
         EngineHost.Send(() =>
         {
             foreach (var handler in go.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(new PointerEventData(EventSystem.current));
-            go.GetComponent<Button>()?.onClick.Invoke();
+            if (go.GetComponent<Button>() is Button button && button.enabled && button.interactable) button.onClick.Invoke();
         });
         EngineHost.Frame();
     }

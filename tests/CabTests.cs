@@ -429,6 +429,8 @@ public class CabTests : IDisposable
         Run(() => station.tutorUI_1.activeSelf);
         Assert.True(Head.GetComponentInChildren<StopInStationTwoHandleTutorial>().speedTutorialCanvas.activeSelf);
         Click(station.tutorUI_1);
+        Play.Command("click Autopilot"); // shown for the stop but disabled: a click does nothing
+        Assert.True(AutopilotV1.Instance.enable);
         Play.Levers(0, 1);
         Run(() => station.tutorUI_2.activeSelf, 60);
         Click(station.tutorUI_2);
