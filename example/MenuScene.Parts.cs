@@ -1,6 +1,6 @@
 // The menu's smaller parts, placed on the objects of the screens they belong to (issue 16): the
 // start-up settings, the main screen's exit, social, more-games and offer buttons, the menu's fixed
-// texts, the loading screen's background, facts, dots and spinners, the settings' NGUI panel, blur
+// texts, the loading screen's background, facts, dots and spinners, the settings' blur
 // and unit icons, the store's Restore, the train list's swipes, scroll and stat bars,
 // the train-change menu's biographies and scroll, the cut-scene and front cameras, the profile's
 // saved totals and the name's OK button. Only the Inspector values the classes read; art is blank.
@@ -131,9 +131,10 @@ public static partial class MenuScene
         blink.timeRate = 0.5f;
     }
 
-    /// <summary>The settings: blur while open, the NGUI panel (titles, resolution and quality lists,
-    /// Apply), the unit icons by KphActive/MphActive, the title. (The one-slider volume bars, which set
-    /// the sound to the music's volume, are the older menus': the sound and music sliders are here.)</summary>
+    /// <summary>The settings: blur while open, the unit icons by KphActive/MphActive, the title. (The
+    /// older NGUI panel SettingsSelect is not placed: the resolution dropdown and the quality do its
+    /// work here. The one-slider volume bars, which set the sound to the music's volume, are the
+    /// older menus': the sound and music sliders are here.)</summary>
     static void SettingsParts()
     {
         var t = SettingsWindow.transform;
@@ -144,25 +145,6 @@ public static partial class MenuScene
         shown.EventActivate.AddListener(blur.OnBlur);
         shown.EventDeactivate = new UnityEngine.Events.UnityEvent();
         shown.EventDeactivate.AddListener(blur.OffBlur);
-
-        var panel = Ui("SettingsSelect", t).AddComponent<SettingsSelect>();
-        var p = panel.transform;
-        panel.SettingsTitle = Ui("SettingsTitle", p).AddComponent<UILabel>();
-        panel.VolumeTitle = Ui("VolumeTitle", p).AddComponent<UILabel>();
-        panel.MusicLabel = Ui("MusicLabel", p).AddComponent<UILabel>();
-        panel.SoundLabel = Ui("SoundLabel", p).AddComponent<UILabel>();
-        panel.GraphicsTitle = Ui("GraphicsTitle", p).AddComponent<UILabel>();
-        panel.ResolutionLabel = Ui("ResolutionLabel", p).AddComponent<UILabel>();
-        panel.QualityLabel = Ui("QualityLabel", p).AddComponent<UILabel>();
-        panel.Qualitys = Ui("Qualitys", p).AddComponent<UIPopupList>();
-        panel.Qualitys.items.AddRange(Enumerable.Range(0, 6).Select(i => "" + i));
-        panel.Resolutions = Ui("Resolutions", p).AddComponent<UIPopupList>();
-        int[] widths = { 800, 1024, 1280, 1280, 1366, 1440, 1600, 1680, 1920 }, heights = { 600, 768, 720, 1024, 768, 900, 900, 1050, 1080 };
-        panel.Resolutions.items.AddRange(widths.Select((w, i) => w + "x" + heights[i]));
-        widths.CopyTo(panel.WidthResolution, 0);
-        heights.CopyTo(panel.HeightResolution, 0);
-        Btn("ApplySettings", p, panel.ApplySettings);
-        NMenu.backButton.GetComponent<Button>().onClick.AddListener(panel.Back);
 
         var units = Obj("WindowsController").AddComponent<WindowsController>();
         var kph = Label("KphIcon", t);
@@ -178,7 +160,7 @@ public static partial class MenuScene
     }
 
     /// <summary>The train list: swipes left and right on the screen (trains or maps), up and down on
-    /// the list; the list scrolls to the chosen train; the stat bars follow the chosen train's
+    /// the list; the list scrolls to the chosen train, which the train-change menu shows; the stat bars follow the chosen train's
     /// params; the models' lenses and rims; the info button plays the cut-scene cameras; the view
     /// button shows the front camera, where the mouse looks round.</summary>
     static void TrainListParts()
@@ -191,6 +173,13 @@ public static partial class MenuScene
         swipe.LenghtSwipe = 80;
         swipe.onFinishedUp.Add(new EventDelegate(spawner, "NextTrain"));
         swipe.onFinishedDown.Add(new EventDelegate(spawner, "PrevTrain"));
+        // The train on show follows the list, as the list follows it (the same trains in the same
+        // order; the store's train, last in the list, has no model in the train-change menu).
+        var change = Held<TrainChangeMenuManager>();
+        spawner.eventSelect.AddListener(i =>
+        {
+            if (change.CurentTrain() != null && i < change.trains.Count && change.CurentTrain() != change.trains[i]) change.ChangeTrain(change.trains[i]);
+        });
         var scroll = list.AddComponent<ScrollAutoTrain>();
         scroll.ScrollTrain = list.AddComponent<ScrollRect>();
         scroll.list = list.GetComponent<RectTransform>();

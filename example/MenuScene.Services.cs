@@ -190,6 +190,7 @@ public static partial class MenuScene
         for (int i = 0; i < 3; i++) { int tab = i; Btn(cursor.Labels[i].name + "Button", cursor.transform, () => cursor.ClickCursor(tab)); }
         Btn("ClearGraphs", window, graphs.ClearData);
         Btn("GraphsButton", Canvas, () => window.gameObject.SetActive(true));
+        Btn("CloseGraphs", window, () => window.gameObject.SetActive(false));
     }
 
     /// <summary>

@@ -106,6 +106,7 @@ public class DataGraphManager : MonoBehaviour {
 				if (count >= 7 && count < 12)
                 {					
 					Resort(count, value, Type);
+					PlayerPrefsHelper.SetInt ("GraphCount", 6);
 				}
 
 				// Slot 12 or more: nothing from the old week stays visible, so start over.
@@ -214,13 +215,13 @@ public class DataGraphManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Labels start AddNumDays after the old first day, while the stored first day is set to today.
+    /// The first day, and the labels, move on AddNumDays.
     /// </summary>
     public void ResortDate(int AddNumDays)
     {
         DateTime timenow = DateTime.Parse(PlayerPrefsHelper.GetString(FirstDayGraph, string.Empty));
         timenow = timenow.AddDays(AddNumDays);
-        PlayerPrefsHelper.SetString(FirstDayGraph, Now().ToString());
+        PlayerPrefsHelper.SetString(FirstDayGraph, timenow.ToString());
         SetTextDates(timenow);
     }
     

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using UnityEngine;
 
@@ -29,6 +30,19 @@ public class TaskScrollSpawner : MonoBehaviour
 	// Use this for initialization
 	IEnumerator Start ()
     {
+        // The missions are daily: on the first start of a day each starts over (its count, its done
+        // mark, its text) with a new goal, the day kept as DailyBonusManager keeps its own.
+        string today = DateTime.Now.ToString("yyyy-MM-dd");
+        if (PlayerPrefsHelper.GetString("MissionsDay", string.Empty) != today)
+        {
+            PlayerPrefsHelper.SetString("MissionsDay", today);
+            foreach (var task in GetComponentsInChildren<BaseTask>(true))
+            {
+                task.ResetMission(task.id);
+                task.SetMission(task.id);
+                task.SetMissionParams();
+            }
+        }
         // Once the missions have read their goals and texts (0.3 s after their Start), each counts
         // its event from here on and gets a row in the list.
         yield return new WaitForSeconds(0.5f);

@@ -52,7 +52,6 @@ public class MenuPartsTests
         Assert.True(Shown("MGButton"));
         Click("SettingsBtn");
         Assert.False(Shown("MGButton"));
-        Assert.Equal(8, PlayerPrefs.GetInt("Resolution")); // the screen's own 1920x1080 among the presets
         Assert.True(Shown("KphIcon"));
         Assert.False(Shown("MphIcon"));
         Click("NextMetric");
@@ -124,7 +123,7 @@ public class MenuPartsTests
     }
 
     [Theory]
-    [InlineData(false, "SwipeZone", -100, 0, 2, 175f)] // a drag to the left: the next train after the chosen one, the list scrolls to it
+    [InlineData(false, "SwipeZone", -100, 0, 2, 175f)] // a drag to the left: the next train after the chosen one, the list scrolls to it and the train-change menu shows it
     [InlineData(false, "SwipeZone", -60, 0, 1, 109f)]  // 80 pixels or less: a tap
     [InlineData(false, "SwipeZone", 100, 0, 0, 40f)]   // to the right: the previous train
     [InlineData(false, "TrainList", 0, -100, 2, 175f)] // a drag down the list: the next train
@@ -137,6 +136,8 @@ public class MenuPartsTests
         Play.Command($"swipe {zone} {dx} {dy}");
         EngineHost.Run(0.6f);
         Assert.Equal(chosen, maps ? MenuScene.Menu.currentMap : TrainUISpawner.Instance.CurTrain);
+        var change = Find<TrainChangeMenuManager>("TrainChangeMenu"); // the train on show is the list's
+        Assert.Equal(change.trains[maps ? 1 : chosen], change.CurentTrain());
         Assert.InRange(TrainUISpawner.Instance.transform.localPosition.y, listY - 2, listY + 2);
         Done();
     }

@@ -193,6 +193,7 @@ public class MenuTests
         Assert.Equal("Female", Text("Informator"));
         Assert.Equal("On", Text("AutopilotText"));
         Assert.Equal(0, MenuScene.Resolution.value);
+        Assert.Equal(1280, Screen.width);
         End();
     }
 

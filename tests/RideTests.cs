@@ -33,6 +33,7 @@ public class RideTests : IDisposable
     internal static void MissionsDone()
     {
         for (int id = 0; id < 7; id++) PlayerPrefsHelper.SetBool("Mission" + id + "Done", true);
+        PlayerPrefsHelper.SetString("MissionsDay", System.DateTime.Now.ToString("yyyy-MM-dd"));
     }
 
     static void Run(Func<bool> until, float seconds = 120) => Assert.True(EngineHost.RunUntil(until, seconds));

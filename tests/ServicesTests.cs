@@ -192,10 +192,15 @@ public class ServicesTests
     }
 
     [Fact]
-    public void TodaysBarAddsUpTheRidesOfTheDay()
+    public void TodaysBarAddsUpTheRidesOfTheDay_LastInAWeekThatMovedOn()
     {
         Play.Fresh();
         Stats.SetGameTrain("81-714.1");
+        // The week as rides left it two days ago, in its sixth slot.
+        PlayerPrefsHelper.SetString("FIRSTGRAPHDAY", DateTime.Today.AddDays(-7).ToString());
+        PlayerPrefsHelper.SetString("LASTGRAPHDAY", DateTime.Today.AddDays(-2).ToString());
+        PlayerPrefsHelper.SetInt("GraphCount", 5);
+        for (int day = 0; day < 6; day++) Stats.SetDayGraph("DayTrips", day, day + 1);
         for (int ride = 0; ride < 2; ride++)
         {
             CustomLevelLoader.LoadLevel("game");
@@ -212,10 +217,11 @@ public class ServicesTests
         Click("GraphsButton");
         EngineHost.Run(1.5f);
         Assert.Equal((2, 2), (Stats.Trips, Stats.Tickets));
-        Assert.Equal("2", Find<ItemData>("Day0").HandleData.text);
+        Assert.Equal((DateTime.Today.AddDays(-6).ToString("dd.MM"), DateTime.Today.ToString("dd.MM")), (Text("StatWindow", "Date0"), Text("StatWindow", "Date6")));
+        Assert.Equal("2,3,4,5,6,0,2", string.Join(",", Enumerable.Range(0, 7).Select(d => Find<ItemData>("Day" + d).HandleData.text)));
         Click("TicketsLabelButton");
         EngineHost.Run(1.5f);
-        Assert.Equal("2", Find<ItemData>("Day0").HandleData.text);
+        Assert.Equal("2", Find<ItemData>("Day6").HandleData.text);
         Done();
     }
 
@@ -245,6 +251,26 @@ public class ServicesTests
         Assert.True(Find<Transform>("List").GetComponentsInChildren<itemInterfaceTask>(true)[0].DoneMark.activeSelf);
         for (int i = 0; i < goal; i++) EventAgregator.Invoke("Horn");
         Assert.Equal(40, Stats.Silver);
+        Done();
+    }
+
+    [Theory]
+    [InlineData(1, false)] // done on an earlier day: open again, counting from 0
+    [InlineData(0, true)]  // done today: it stays done
+    public void TheMissionsStartOverOnTheFirstStartOfADay(int daysAgo, bool done)
+    {
+        string dir = Play.Fresh();
+        EngineHost.Run(1f);
+        PlayerPrefsHelper.SetBool("Mission0Done", true);
+        PlayerPrefsHelper.SetInt("HornsMission", 5);
+        PlayerPrefsHelper.SetString("MissionsDay", DateTime.Now.AddDays(-daysAgo).ToString("yyyy-MM-dd"));
+        Play.Restart(dir);
+        EngineHost.Run(1f);
+        var horn = EngineHost.FindAll<HornTask>().Single();
+        Assert.Equal((done, done ? 5 : 0), (horn.Done, horn.NumHorns));
+        Play.Command("click MissionsButton");
+        var row = Find<Transform>("List").GetComponentsInChildren<itemInterfaceTask>()[0];
+        Assert.Equal((done, $"Sound the horn {horn.Koef} times"), (row.DoneMark.activeSelf, row.Description.text));
         Done();
     }
 

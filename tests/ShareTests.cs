@@ -23,10 +23,16 @@ public class ShareTests : IDisposable
 
 
     /// <summary>A later start: Play opens the train choice, then the paint shop of the train on show.</summary>
-    void OpenPaint()
+    void OpenPaint(bool afterGraphs = false)
     {
         Play.Restart(dir);
         EngineHost.Frame();
+        if (afterGraphs)
+        {
+            Play.Command("click GraphsButton");
+            Play.Command("wait 1.5");
+            Play.Command("click CloseGraphs");
+        }
         Click("PlayBtn");
         EngineHost.Run(3f);
         Click("OpenColors");
@@ -54,15 +60,15 @@ public class ShareTests : IDisposable
     }
 
     [Fact]
-    public void R15_PaintShopScreenshotShowsTheLogoNotThePicker()
+    public void R15_PaintShopScreenshotShowsTheLogoNotThePicker_OnceAfterTheGraphs()
     {
-        OpenPaint();
+        OpenPaint(afterGraphs: true);
         GameObject picker = Find<CUIColorPicker>("Picker").gameObject, logo = Find<Transform>("ShareLogo").gameObject;
         bool[] shot = null;
         VSSHARE.OnScreenshotTaken += texture => shot = new[] { picker.activeSelf, logo.activeSelf };
         Click("ShareColor");
         Assert.Equal(new[] { false, true }, shot);
-        Assert.Contains(Shared, EngineHost.Logs);
+        Assert.Single(EngineHost.Logs, Shared);
         Assert.Equal((true, false), (picker.activeSelf, logo.activeSelf));
     }
 
