@@ -240,10 +240,14 @@ public static partial class RideScene
         HudButton("Restart", coins.FailWindow.transform, menu.OnRestartButton_Click);
         HudButton("Menu", coins.FailWindow.transform, menu.OnMenuButton_Click);
         Put<Timer>(hud.gameObject, t => { t.text = Label("Time", hud); t.TimerWinLoose = Label("Time", scores); });
-        // The line ends at the far end of the last platform.
-        var endLevel = Add<EndLevelTrain>("EndLevel");
-        Box(endLevel.transform, new Vector3(8, 8, 1), true);
-        endLevel.transform.position = new Vector3(0, 0, StationZ(Stations.Count - 1) + 100);
+        // The line ends at the far end of the last platform; the tutorial's ends with its exam, which
+        // puts back a train that leaves that platform.
+        if (!(Spawn is TutorialTrainSpawner))
+        {
+            var endLevel = Add<EndLevelTrain>("EndLevel");
+            Box(endLevel.transform, new Vector3(8, 8, 1), true);
+            endLevel.transform.position = new Vector3(0, 0, StationZ(Stations.Count - 1) + 100);
+        }
 
         MenuScene.LevelUp(Canvas);
         // The daily missions count the ride's events (horn, announcements, passengers, trips).

@@ -53,7 +53,7 @@ public class Tutorial10_Examen : baseTutorial
         
         // Pauses the game until the player dismisses the explanation in AfterTutor.
         Time.timeScale = 0;
-        StartCoroutine(StopMiniGame());
+        StartCoroutine("StopMiniGame");
     }
 
     private void AfterTutor()
@@ -87,9 +87,7 @@ public class Tutorial10_Examen : baseTutorial
         // before the train jumps.
         StartCoroutine(RestartCostil());
 
-        // This passes a new iterator, which is not the running instance, so the StopMiniGame
-        // already running is not stopped.
-        StopCoroutine(StopMiniGame());
+        StopCoroutine("StopMiniGame");
     }
 
     private void AfterLoose()

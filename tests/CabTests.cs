@@ -470,16 +470,20 @@ public class CabTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Fact]
-    public void ABadStopInTheExamBringsTheTrainBackForAnotherTry()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ABadStopInTheExamBringsTheTrainBackForAnotherTry(bool runPast)
     {
         StartTheTutorial();
         var exam = ToTheExam();
-        StopShort(25);
-        Run(() => exam.looseUI.activeSelf, 5);
+        if (!runPast)
+            StopShort(25);
+        Run(() => exam.looseUI.activeSelf, 60);
         Assert.False(exam.winUI.activeSelf);
         EngineHost.Run(1);
         Assert.Equal(RideScene.StationZ(1) - 150, Z, 0.5f);
+        Assert.Equal((!runPast, true), (StationStopTrain_MiniGame.Instance.PopUpStop.activeSelf, EndGameNextButton.Instance.GameCanvas.activeSelf));
         Click(exam.looseUI);
         Assert.False(exam.looseUI.activeSelf);
         EngineHost.Tap(KeyCode.O);
