@@ -3,7 +3,7 @@
 // button works it, key hints name its keys), the cab's gauges, handle models, switches, radio,
 // monitors and sounds; on the HUD the route bar, the speed bar, the minimap, the station-camera
 // buttons and the warning popups; the station cameras; the end of a ride's stars, time and sounds;
-// the tutorial's depot button and one-lever hints. It hangs its objects on the other parts' line,
+// the tutorial's one-lever hints. It hangs its objects on the other parts' line,
 // HUD, windows and train prefabs. Art and sounds are blank.
 using System.Collections.Generic;
 using System.Linq;
@@ -309,11 +309,9 @@ public static partial class RideScene
         Put<AudioCostyl>(managers, a => a.s = ambience);
     }
 
-    /// <summary>The tutorial: its end's button to the depot, and the one-lever hints beside the assistant's others.</summary>
+    /// <summary>The tutorial: the one-lever hints beside the assistant's others.</summary>
     static void TutorialParts(TutorialGame end)
     {
-        var depot = Put<UITutorialDepoButton>(SceneKit.Ui("Depot", end.TutorialContent[0].transform));
-        HudButton(depot.gameObject, depot.Click);
         var cab = Cabs[0];
         var assist = cab.GetComponent<TutorialUserAssist>();
         var speed = cab.GetComponent<TwoHandleControlls>().speedSlider;

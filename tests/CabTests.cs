@@ -465,6 +465,7 @@ public class CabTests : IDisposable
         Assert.False(Stats.needTutor);
         var end = exam.EndGameObject.GetComponent<TutorialGame>().TutorialContent[0];
         Assert.True(end.activeSelf);
+        Assert.Throws<ArgumentException>(() => Play.Command("click Depot"));
         Click(end.transform.Find("Menu").gameObject);
         Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
         Assert.Empty(EngineHost.Exceptions);
