@@ -226,34 +226,36 @@ public class ViewsTests : IDisposable
     [Fact]
     public void MusicAndSoundsFollowTheSettingsAndPauseWithTheGame()
     {
-        Ride();
+        // From the menu into a ride, as a player past the first start (which offers the tutorial) goes.
+        Play.Restart(Play.Fresh());
+        foreach (var line in new[] { "click PlayBtn", "wait 3", "click NextBtn", "click NextBtnMap", "click ModeStandard", "wait 3", "click Skip", "set Music 0.5", "set Sound 0.4", "hold W", "wait 3" })
+            Play.Command(line);
         var music = MusicPlayer.Instance.current_track.GetComponent<AudioSource>();
         var ambience = Find<CustomAudioSource>().GetComponent<AudioSource>();
         var train = Head.GetComponents<AudioSource>();
-        Play.Command("set Music 0.5");
-        Play.Command("set Sound 0.4");
-        Play.Levers(1, 0);
-        EngineHost.Run(3);
         float ratio = Speed / Head.trainController.maxSpeed;
         Assert.Equal(0.5f, music.volume);
         Assert.Equal(0.4f, ambience.volume);
         Assert.Equal(3 * ratio * 0.4f, train[0].volume, 0.01f);
         Assert.True(music.isPlaying && ambience.isPlaying && train.All(s => s.isPlaying && !s.mute));
-        // The special music, come with the player from the menu, stops with a pause and plays on
-        // resuming.
+        // The special music, come with the player from the menu, plays in the ride, stops with a
+        // pause and plays on resuming.
         var special = NYMusic.Instance.GetComponent<AudioSource>();
-
-        EngineHost.Tap(KeyCode.Escape);
+        Assert.True(special.isPlaying);
+        Play.Command("Escape");
+        Play.Command("wait 1");
         Assert.False(ambience.isPlaying || special.isPlaying);
         Assert.True(train.All(s => s.mute));
-        EngineHost.Tap(KeyCode.Escape);
+        Play.Command("Escape");
+        Play.Command("wait 1");
         Assert.True(ambience.isPlaying && special.isPlaying);
         Assert.Equal(0.5f, special.volume);
         Assert.True(train.All(s => !s.mute));
-        // Back in the menu it stops.
+        // Back in the menu it stops (MenuController.Start, on the menu's first frame).
         EngineHost.Tap(KeyCode.Escape);
         Play.Click("Menu");
         Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        EngineHost.Frame();
         Assert.False(special.isPlaying);
         Assert.Empty(EngineHost.Exceptions);
     }
