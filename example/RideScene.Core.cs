@@ -43,7 +43,9 @@ public static partial class RideScene
         Put<DoorsController>(managers);
         Put<TTriggerManager>(managers);
         Put<DoorsWait>(managers, d => d.delay = 5);
-        Put<NGameMenu>(managers, m => { m.CustomUI = true; m.DebugMode = false; });
+        // Escape walks the window history (StateGameMenu), which pauses and resumes through this menu:
+        // its own Escape key would toggle it a second time, before or after, as the update order falls.
+        Put<NGameMenu>(managers, m => { m.CustomUI = true; m.DebugMode = false; m.UseKeyboardEvents = false; });
         Put<TrainSpeedControlManager>(managers, t => { t.overSpeedFirstTimeDelay = 3; t.overSpeedDelay = 2; });
         // With no opening cut-scene here the train may drive at once; the cut-scene's part holds it
         // (moveTrain false) until its tumblers start it.

@@ -267,6 +267,7 @@ public class CabTests : IDisposable
         Run(() => Speed > 9.5f);
         Play.Levers(0.3f, 0);
         Run(() => UICoinCounter.Instance.ChooseCanvas.activeSelf, 300);
+        Play.Command("Escape"); // no pause behind the end of the line's window
         RideScene.Continue.onClick.Invoke();
         return UnityEngine.Object.FindObjectOfType<CrashTrain>();
     }
