@@ -160,9 +160,9 @@ public static partial class MenuScene
     }
 
     /// <summary>The train list: swipes left and right on the screen (trains or maps), up and down on
-    /// the list; the list scrolls to the chosen train, which the train-change menu shows; the stat bars follow the chosen train's
-    /// params; the models' lenses and rims; the info button plays the cut-scene cameras; the view
-    /// button shows the front camera, where the mouse looks round.</summary>
+    /// the list; the list scrolls to the chosen train, which the train-change menu shows; the stat
+    /// bars follow the chosen train's params; the models' lenses and rims; the info button plays the
+    /// cut-scene cameras; the view button shows the front camera, where the mouse looks round.</summary>
     static void TrainListParts()
     {
         Ui("SwipeZone", Canvas).AddComponent<SwipeMenu>();

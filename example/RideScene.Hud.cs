@@ -31,9 +31,8 @@ public static partial class RideScene
         HudParts();
         LineParts();
         EndParts();
-        var end = Canvas.GetComponentInChildren<TutorialGame>(true);
-        if (end)
-            TutorialParts(end);
+        if (Canvas.GetComponentInChildren<TutorialGame>(true))
+            TutorialParts();
     }
 
     /// <summary>The key-hint label that the cab's crosshair shows for each key of a control.</summary>
@@ -310,7 +309,7 @@ public static partial class RideScene
     }
 
     /// <summary>The tutorial: the one-lever hints beside the assistant's others.</summary>
-    static void TutorialParts(TutorialGame end)
+    static void TutorialParts()
     {
         var cab = Cabs[0];
         var assist = cab.GetComponent<TutorialUserAssist>();
