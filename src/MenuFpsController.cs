@@ -159,6 +159,7 @@ public class MenuFpsController : MonoBehaviour {
 		if (Input.GetMouseButtonUp(0))
 		{
 			mouseDown  = false;
+			mouseDirection = Vector2.zero;
 		}
 					
 		if (mouseDown) Aim(new Vector2(Input.GetAxis("Mouse X") * 5, Input.GetAxis("Mouse Y") * 5));

@@ -17,6 +17,10 @@ public class ScrollAutoTrain : MonoBehaviour
     void Start()
     {
         temp = 0.45f;
+    }
+
+    void OnEnable()
+    {
         TrainUISpawner.Instance.eventSelect.AddListener(ChangeScroll);
     }
 

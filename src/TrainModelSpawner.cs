@@ -19,13 +19,13 @@ public class TrainModelSpawner : MonoBehaviour {
 	public static TrainModelSpawner Instance;
 
 	/// <summary>
-	/// Spawns on every enable, so repeated enabling adds duplicates to MenuTrains.
+	/// Spawns the models on the first enable (a later one starts past those in MenuTrains).
 	/// TrainUISpawner.Instance must already exist.
 	/// </summary>
 	private void OnEnable()
 	{
 		Instance = this;
-		for (int i = 0; i < PrefabTrains.Length; i++)
+		for (int i = MenuTrains.Count; i < PrefabTrains.Length; i++)
 		{
 			SpawnItem(PrefabTrains[i], i);
 		}

@@ -127,11 +127,13 @@ public class MenuPartsTests
     [InlineData(false, "SwipeZone", -60, 0, 1, 109f)]  // 80 pixels or less: a tap
     [InlineData(false, "SwipeZone", 100, 0, 0, 40f)]   // to the right: the previous train
     [InlineData(false, "TrainList", 0, -100, 2, 175f)] // a drag down the list: the next train
+    [InlineData(false, "TrainList", 0, -100, 2, 175f, true)] // the same in the train choice left and opened again
     [InlineData(true, "SwipeZone", -100, 0, 1, 109f)]  // on the map choice: the next line
-    public void SwipesStepTheTrainsOrTheLines(bool maps, string zone, float dx, float dy, int chosen, float listY)
+    public void SwipesStepTheTrainsOrTheLines(bool maps, string zone, float dx, float dy, int chosen, float listY, bool reopened = false)
     {
         SecondStart();
         ToTrains();
+        if (reopened) { Click("BackBtn"); ToTrains(); }
         if (maps) Click("NextBtn");
         Play.Command($"swipe {zone} {dx} {dy}");
         EngineHost.Run(0.6f);
@@ -139,6 +141,7 @@ public class MenuPartsTests
         var change = Find<TrainChangeMenuManager>("TrainChangeMenu"); // the train on show is the list's
         Assert.Equal(change.trains[maps ? 1 : chosen], change.CurentTrain());
         Assert.InRange(TrainUISpawner.Instance.transform.localPosition.y, listY - 2, listY + 2);
+        Assert.Equal(TrainModelSpawner.Instance.PrefabTrains.Length, TrainModelSpawner.Instance.MenuTrains.Count); // a model a train, however often shown
         Done();
     }
 
@@ -186,6 +189,8 @@ public class MenuPartsTests
         Play.Command("mouse 1 0");
         Play.Command("release Mouse0");
         Assert.NotEqual(0f, front.localEulerAngles.y);
+        EngineHost.Run(1f);
+        Assert.Equal(75f, front.localEulerAngles.y, 1); // the drag's turn (5 x 15 degrees a unit), no more once let go
         Done();
     }
 
