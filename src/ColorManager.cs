@@ -29,14 +29,17 @@ public class ColorManager : MonoBehaviour {
     {
         // The last instance to wake becomes the static Instance.
         Instance = this;        
-		EventAgregator.AddListener("ColoredActive", new EventHandler(On));
-		EventAgregator.AddListener("NoneColored", new EventHandler(Off));
 		ColorDust = ColorParticle.GetComponent<ParticleSystem>();
     }
 
+	void OnEnable()
+	{
+		EventAgregator.AddListener("ColoredActive", new EventHandler(On));
+		EventAgregator.AddListener("NoneColored", new EventHandler(Off));
+	}
+
 	/// <summary>
-	/// Registered in Awake but removed in OnDisable, so re-enabling the object does not register
-	/// the listeners again.
+	/// Registered in OnEnable and removed here, so the object hears them while it is enabled.
 	/// </summary>
 	void OnDisable()
     {

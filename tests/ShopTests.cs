@@ -290,6 +290,16 @@ public class ShopTests : IDisposable
         Assert.Equal(Color.white, ColorChangerController.Instance.nowMaterial.baseColor);
     }
 
+    [Fact]
+    public void M6_GarageColoursFollowTheTrainOnShowAfterTheGarageIsShownAgain()
+    {
+        var garage = ColorManager.Instance.gameObject;
+        garage.SetActive(false);
+        garage.SetActive(true);
+        Click("BackBtn"); // the train choice closes, its model with it
+        Assert.False(ColorManager.Instance.ColorContainer.activeSelf);
+    }
+
     [Theory]
     [InlineData("81-717.5", false, false)]
     [InlineData("81-717.5", true, true)]
