@@ -256,8 +256,7 @@ public static partial class MenuScene
         manager.iconParentObj.gameObject.AddComponent<TrainScrollRectHelper>().scroll = manager.iconParentObj.gameObject.AddComponent<ScrollRect>();
 
         // The DLC trains' icon: the manager's DLC branch is empty, so nothing spawns it.
-        var dlc = Ui("TrainIconDLC", null).AddComponent<ItemTrainIconDLC>();
-        SceneKit.Button(dlc.gameObject);
+        var dlc = Ui("TrainIconDLC", null).AddComponent<ItemTrainIconDLC>(); // no Button: Spawn adds the one it clicks
         dlc.icnTrain = Img("Icon", dlc.transform);
         dlc.nameTrain = Label("Name", dlc.transform);
         dlc.curentClickImg = Ui("Clicked", dlc.transform, false);

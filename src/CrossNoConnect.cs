@@ -10,7 +10,11 @@ public class CrossNoConnect : MonoBehaviour {
     void Awake()
     {
         Instance = this;
-        // Subscribed in Awake but removed in OnDisable, so re-enabling won't resubscribe.
+    }
+
+    void OnEnable()
+    {
+        // Subscribed on each enable, as OnDisable unsubscribes.
         AMEvents.Ad.CrossClicked += ShowAttention;
         CDebug.Log("Подписались");
     }

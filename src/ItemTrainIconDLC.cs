@@ -16,9 +16,8 @@ public class ItemTrainIconDLC : ItemTrainIcon
 
     public override ItemTrainIcon Spawn(TrainSO train, Transform parent, UnityAction onClick)
     {
-        // Returns an unfilled clone, so the icon, name and button set up by the base Spawn do not
-        // happen here.
-        var item = Instantiate(gameObject, parent).GetComponent<ItemTrainIcon>();
+        // The base Spawn fills the clone's icon and name and gives it the Button that Click presses.
+        var item = base.Spawn(train, parent, onClick);
 
         return item;
     }
@@ -26,7 +25,7 @@ public class ItemTrainIconDLC : ItemTrainIcon
     public new void Click()
     {
         curentClickImg.SetActive(true);
-        // GetComponent needs a Button on this object; without one it throws.
+        // The Button is the one Spawn added with the entry's click.
         GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
     }
 }

@@ -55,13 +55,13 @@ public class LimitedActivator : MonoBehaviour {
     }
 
     /// <summary>
-    /// Also clears showSales globally. SalesManager.Instance is used without a null check here,
-    /// although Tick calls this when it is null.
+    /// Also clears showSales globally, when there is a sales manager (Tick calls this when there is
+    /// none).
     /// </summary>
     public void OffItem()
     {
         CancelInvoke("Tick");
-        SalesManager.Instance.showSales = false;
+        if (SalesManager.Instance != null) SalesManager.Instance.showSales = false;
         TimerItem.enabled = false;
         Lock.SetActive(true);
         NameTrain.SetActive(false);
@@ -73,7 +73,7 @@ public class LimitedActivator : MonoBehaviour {
     void OffItem2()
     {
         CancelInvoke("Tick");
-        SalesManager.Instance.showSales = false;
+        if (SalesManager.Instance != null) SalesManager.Instance.showSales = false;
         TimerItem.enabled = false;
         Lock.SetActive(true);
         NameTrain.SetActive(false);

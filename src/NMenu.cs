@@ -161,12 +161,12 @@ public class NMenu : MonoBehaviour
     public static bool AutoUnlock { get; set; }
 
     /// <summary>
-    /// Returns true when the stored unlock flag is above zero, i.e. when UnlockLevel has been
-    /// called for this number.
+    /// Returns true while the stored unlock flag is zero, i.e. until UnlockLevel has been called
+    /// for this number.
     /// </summary>
     public static bool isLevelLocked(int number)
     {
-        return PlayerPrefsHelper.GetInt("Level_unlocked_" + number.ToString(), 0) > 0;
+        return PlayerPrefsHelper.GetInt("Level_unlocked_" + number.ToString(), 0) == 0;
     }
 
     /// <summary>
@@ -175,7 +175,7 @@ public class NMenu : MonoBehaviour
     /// </summary>
     public static bool isLevelLocked(string name)
     {
-        return PlayerPrefsHelper.GetInt("Level_unlocked_" + name, 0) > 0;
+        return PlayerPrefsHelper.GetInt("Level_unlocked_" + name, 0) == 0;
     }
 
     public static void UnlockLevel(int number)

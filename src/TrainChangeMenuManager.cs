@@ -78,33 +78,27 @@ public class TrainChangeMenuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Goes to the next list index and wraps to 0 after the last one.
+    /// Goes to the next list index and wraps to 0 after the last one, passing over the DLC trains,
+    /// which have no model or icon here.
     /// </summary>
     void PreviosTrain()
     {
-        if (curentTrainNum < trains.Count - 1)
-        {
-            ChangeTrain(trains[curentTrainNum + 1]);
-        }
-        else
-        {
-            ChangeTrain(trains[0]);
-        }
+        int num = curentTrainNum;
+        do num = num < trains.Count - 1 ? num + 1 : 0;
+        while (!trainsModelInstanced.ContainsKey(trains[num]));
+        ChangeTrain(trains[num]);
     }
 
     /// <summary>
-    /// Goes to the previous list index and wraps to the last one from 0.
+    /// Goes to the previous list index and wraps to the last one from 0, passing over the DLC
+    /// trains.
     /// </summary>
     void NextTrain()
     {
-        if (curentTrainNum > 0)
-        {
-            ChangeTrain(trains[curentTrainNum - 1]);
-        }
-        else
-        {
-            ChangeTrain(trains[trains.Count - 1]);
-        }
+        int num = curentTrainNum;
+        do num = num > 0 ? num - 1 : trains.Count - 1;
+        while (!trainsModelInstanced.ContainsKey(trains[num]));
+        ChangeTrain(trains[num]);
     }
 
     void SelectTrain()
