@@ -66,8 +66,7 @@ public class ColorChangerView : MonoBehaviour
 	{
 		gameObject.SetActive(false);
 
-		// Slot and mask buttons lose their listeners here because InitTrainColor adds them again
-		// with no prior removal.
+		// Slot and mask buttons lose their listeners here; InitTrainColor adds them again.
 		for (int i = 0; i < buttonSlots.Count; i++)
 		{
 			buttonSlots[i].onClick.RemoveAllListeners();
@@ -86,6 +85,7 @@ public class ColorChangerView : MonoBehaviour
 			int temp = i;
 			// Copying into temp makes each lambda keep its own index instead of the final loop
 			// value.
+			buttonSlots[i].onClick.RemoveAllListeners();
 			buttonSlots[i].onClick.AddListener(() => { OpenSlot(temp); });
 		}
 	}
@@ -99,6 +99,7 @@ public class ColorChangerView : MonoBehaviour
 			{
 				int temp = i;
 				buttonsMask[i].gameObject.SetActive(true);
+				buttonsMask[i].onClick.RemoveAllListeners();
 				buttonsMask[i].onClick.AddListener(() => { ChangeMask(temp); });
 			}
 			else

@@ -57,12 +57,12 @@ public class DepoInterface : MonoBehaviour {
 
 	public void OnRightButtonClick(){
 		if (currentMode == Mode.trainChooser) {
-			// Stepping right wraps with a fixed count of 3, so items past index 2 can't be reached
-			// this way.
-			int i = (controller.currentTrainNum + 1) % 3;
+			// Stepping right wraps to the first item after the last, using the price array length
+			// as the count.
+			int i = (controller.currentTrainNum + 1) % controller.trainPrices.Length;
 			controller.ChooseTrain (i);
 		} else {
-			int i = (controller.currentLevelNum + 1) % 3;
+			int i = (controller.currentLevelNum + 1) % controller.levelPrices.Length;
 			controller.ChooseLevel (i);
 		}
 		SwapButtons ();

@@ -102,13 +102,13 @@ public static class FakeLeaderboardUnitCreater
 		{
 			if (UnityEngine.Random.Range(0, 2) == 1)
 			{
-				// Three calls in ten shift the rank by up to 999 either way. Nothing clamps the
-				// result, so it is not kept positive.
+				// Three calls in ten shift the rank by up to 999 either way, down to rank 1 at
+				// best.
 				myProfile.rank += UnityEngine.Random.Range(1, 1000);
 			}
 			else
 			{
-				myProfile.rank -= UnityEngine.Random.Range(1, 1000);
+				myProfile.rank = Mathf.Max(1, myProfile.rank - UnityEngine.Random.Range(1, 1000));
 			}
 		}
 		return myProfile;

@@ -82,7 +82,7 @@ public class NewMainMenu : MonoBehaviour {
         {
             if (startScreen.activeSelf)
             {
-                EnableScreen(garageScreen);
+                OnStartGame();
             }
         }
         if (Input.GetKeyDown(KeyCode.Escape))

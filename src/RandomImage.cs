@@ -40,14 +40,12 @@ public class RandomImage : MonoBehaviour
                 TraiIcn.SetActive(false);
                 SpecialIcn.SetActive(false);
                 CaseRandom.SetActive(true);
-                // The int Random.Range excludes its upper bound, so the last CaseSprite is never
-                // picked.
-                CaseRandom.GetComponent<Image>().sprite = CaseSprite[Random.Range(0, CaseSprite.Length - 1)];
+                CaseRandom.GetComponent<Image>().sprite = CaseSprite[Random.Range(0, CaseSprite.Length)];
             }
         }
         else
         {
-            CaseRandom.GetComponent<Image>().sprite = CaseSprite[Random.Range(0, CaseSprite.Length - 1)];
+            CaseRandom.GetComponent<Image>().sprite = CaseSprite[Random.Range(0, CaseSprite.Length)];
             SpecialIcn.SetActive(false);
             TraiIcn.SetActive(false);
         }        
@@ -87,7 +85,7 @@ public class RandomImage : MonoBehaviour
                 TraiIcn.SetActive(false);
                 SpecialIcn.SetActive(false);
                 CaseRandom.SetActive(true);
-                CaseRandom.GetComponent<Image>().sprite = CaseSprite[Random.Range(0, CaseSprite.Length - 1)];
+                CaseRandom.GetComponent<Image>().sprite = CaseSprite[Random.Range(0, CaseSprite.Length)];
                 Debug.Log("X=" + gameObject.name);
             }
         }

@@ -93,7 +93,6 @@ public class RewardGameplay : MonoBehaviour
         else
         {
             AMEvents.Ad.RewardedVideo.Show();
-            AnalyticsGame.Reward_video_Show();
             InAppSubway.Instance.RestartAds();
         }
         AnalyticsGame.Reward_video_Show();

@@ -32,6 +32,7 @@ public class ShareActivator : MonoBehaviour
 
     void OnDisable()
     {
+        CancelInvoke("Activate");
         RepostManager.Instance.SetBtn(false);
     }
 }

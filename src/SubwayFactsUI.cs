@@ -56,6 +56,8 @@ public class SubwayFactsUI : MonoBehaviour {
 			Main.color = Color32.Lerp(startNum, finalMain, t);
 			yield return null;
 		}
+		Fact.color = finalFact;
+		Main.color = finalMain;
 
 	}
 }

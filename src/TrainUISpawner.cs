@@ -35,8 +35,7 @@ public class TrainUISpawner : MonoBehaviour {
 		{
 			SpawnItem(TrainPrefabs[i], i);
 		}
-		// Always starts on train 0. StartTrain is not read here.
-		ClickTrain(0);
+		ClickTrain(StartTrain);
 	}
 
     public void SpawnItem(GameObject Prefab, int i)

@@ -15,6 +15,7 @@ public class TweenCanvas : MonoBehaviour
         if(item == null)
         {
             Destroy(this);
+            return;
         }
 
         StartCoroutine("Lerp");
