@@ -19,6 +19,7 @@ public class VRRaycaster : MonoBehaviour {
 	public GameObject[] tags;
 	private State statemachine;
 	private Sprite standartIcn;
+	private VRCabine target;
 	void Start()
 	{
 		Input.gyro.enabled = true;
@@ -50,6 +51,8 @@ public class VRRaycaster : MonoBehaviour {
 					FillProccess.fillAmount = 0;
 					if (hit.collider.GetComponent<VRCabine> ()) 
 					{
+						// The fill acts on the target it started on, wherever the gaze slides meanwhile.
+						target = hit.collider.GetComponent<VRCabine> ();
 						hit.collider.GetComponent<VRCabine> ().StartAction ();
 						Select.sprite = hit.collider.GetComponent<VRCabine> ().GetIcon ();
 					} 
@@ -103,7 +106,7 @@ public class VRRaycaster : MonoBehaviour {
 		} 
 		if(statemachine != State.free)
 		{
-			hit.collider.GetComponent<VRCabine> ().Success();
+			target.Success();
 		}
 		statemachine = State.finish;
 		FillProccess.enabled = false;

@@ -106,6 +106,17 @@ public class ViewsTests : IDisposable
     }
 
     [Fact]
+    public void AGazeThatSlidesOntoAnotherButtonActsOnTheOneItStartedOn()
+    {
+        Ride();
+        RideScene.VRButton.onClick.Invoke();
+        Look(Play.Find<VRHorn>("Gaze horn"), 1);
+        Look(Play.Find<VRLight>("Gaze light"), 1.5f);
+        Assert.True(Horn.Instance.hornSource.isPlaying);
+        Assert.DoesNotContain("Analytics: ControlLight", EngineHost.Logs);
+    }
+
+    [Fact]
     public void TheDoorsGazeButtonShowsAtAStopAndOpensTheDoors()
     {
         Ride();
