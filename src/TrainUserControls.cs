@@ -67,6 +67,11 @@ public class TrainUserControls : MonoBehaviour
         evtCam.AddListener(EnableOtherCams);
     }
 
+    void OnDestroy()
+    {
+        evtCam.RemoveListener(EnableOtherCams);
+    }
+
     public delegate void ChooseWindow();
     public static event ChooseWindow openWindow = delegate { };
 
@@ -273,6 +278,15 @@ public class TrainUserControls : MonoBehaviour
     public void GoInside()
     {
         CancelInvoke("RealSwitch");
+        // Undoes GoOutside while its station camera is showing.
+        if (CanMove)
+        {
+            camInside.gameObject.SetActive(true);
+            if (train.currentStation && train.currentStation.stationCamera)
+            {
+                train.currentStation.stationCamera.SetActive(false);
+            }
+        }
         CanMove = false;
     }
 
