@@ -138,6 +138,10 @@ public class baseCabineControlls : MonoBehaviour {
                 // State changes only when the target differs, so aiming at the same control does
                 // not rebuild key hints each frame.
                 if (temp != curentUI) {
+                    // A control left while the mouse holds it is deactivated, as when looking away.
+                    if (curentUI && Input.GetMouseButton(0)) {
+                        curentUI.Deactivate();
+                    }
                     if (temp) {
                         curentUI = temp;
                         canActivateUI = true;
