@@ -22,13 +22,10 @@ public class TCamera : MonoBehaviour
 	
 	void Update () 
     {
-        // inputRect is only rebuilt in the editor; elsewhere it keeps its default value.
-        if (Application.isEditor)
-        {
-            inputRect = new Rect(mRect.x, mRect.y,
-                Screen.width * mRect.width - mRect.x * 2,
-                Screen.height * mRect.height - mRect.y * 2);
-        }
+        // inputRect is rebuilt each frame on every platform, so it follows the screen size.
+        inputRect = new Rect(mRect.x, mRect.y,
+            Screen.width * mRect.width - mRect.x * 2,
+            Screen.height * mRect.height - mRect.y * 2);
      
         if(Input.GetMouseButtonDown(0) && RectContainsFixed(inputRect, Input.mousePosition))
         {
