@@ -33,13 +33,14 @@ public class UISpeedometer : MonoBehaviour {
 		speedMark.text = speedMetric;
 		warningMark.text = speedMetric;
 
-		EventAgregator.AddListener("KphActive", SetKMH);
-		EventAgregator.AddListener("MphActive", SetMPH);
-
 		// A stored metric equal to the mph divisor selects mph; any other value falls back to
 		// km/h.
 		if(Stats.GetMetric() == 1.65f) SetMPH();
 			else SetKMH();
+	}
+	void OnEnable(){
+		EventAgregator.AddListener("KphActive", SetKMH);
+		EventAgregator.AddListener("MphActive", SetMPH);
 	}
 	void OnDisable(){
 		EventAgregator.RemoveListener("KphActive", SetKMH);
