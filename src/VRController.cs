@@ -46,6 +46,8 @@ public class VRController : MonoBehaviour {
 		if (gyroWork) 
 		{
 			ApplyGyroRotation ();
+			// The calibration turn is applied again over each new attitude.
+			transform.Rotate(0f, 0f, -calibrationYAngle, Space.Self);
 		}
 	}
 
