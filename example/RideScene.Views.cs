@@ -75,10 +75,9 @@ public static partial class RideScene
         var cab = SceneKit.Obj("Gaze cab", rig).transform;
         Gaze<VRHorn>("Gaze horn", cab, 0, 3);
         Gaze<VRLight>("Gaze light", cab, 0, -3);
-        // The end window's filler stays on (the window itself is hidden until the end), so that it is
-        // listening when the window opens.
+        // The end window fills itself in as it opens (it is hidden until the end).
         var end = SceneKit.Ui("VR end", rig, false).transform;
-        Put<VREndWindow>(views.gameObject, e =>
+        Put<VREndWindow>(end.gameObject, e =>
         {
             e.FillProgress = Picture("VREndProgress", end);
             e.Level = Label("VREndLevel", end);

@@ -8,10 +8,10 @@ public class VREndWindow : MonoBehaviour {
 
 	public Text Level, TimeSession,Coins,Passangers;
 
-	void Start()
+	void OnEnable()
 	{
-		// Subscription waits 1 s, so an EndOnCall raised before then goes unheard.
-		Invoke ("Subscribe", 1f);
+		// Subscribes each time the window is shown, as OnDisable unsubscribes when it is hidden.
+		Subscribe ();
 	}
 
 	void OnDisable() 

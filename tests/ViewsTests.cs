@@ -148,7 +148,7 @@ public class ViewsTests : IDisposable
         Ride("81-722", "game0", () => Stats.needTutor = false);
         RideScene.VRButton.onClick.Invoke();
         var doors = Find<VRDoors>();
-        var end = Find<VREndWindow>();
+        var end = Play.Find<VREndWindow>("VR end");
         // A glance: the head turns to the gaze button for its two seconds, then back ahead.
         void Glance(Component target) { Look(target, 2.5f); Play.Command("look 0 0"); EngineHost.Run(0.5f); }
         Glance(Find<VRSpeed>());
