@@ -15,7 +15,7 @@ public class Tutorial5_HandleSlider : baseTutorial
             item.SetActive(false);
 
         // The listener is added at once, so moving the slider within the 0.5 s delay ends the step
-        // before ActivateInvoke has run.
+        // before ActivateInvoke has run; Deactivate then cancels it.
         slider.onValueChanged.AddListener(OnValueChange);
         
 
@@ -32,6 +32,7 @@ public class Tutorial5_HandleSlider : baseTutorial
 
     public override void Deactivate()
     {
+        CancelInvoke("ActivateInvoke");
         slider.onValueChanged.RemoveListener(OnValueChange);
 
         // Only the enabled objects are hidden; the disabled list is not restored here.

@@ -414,10 +414,12 @@ public class CabTests : IDisposable
         Run(() => RideScene.HornButton.gameObject.activeInHierarchy, 1);
         RideScene.Informator.onClick.Invoke();
         RideScene.HornButton.onClick.Invoke();
-        EngineHost.Run(1);
+        // The lever is moved before its hint comes up (0.5 s): the hint stays away.
+        EngineHost.Run(0.2f);
         Play.Command("set StandartSpeed 0.4");
         Play.Levers(0.3f, 0);
         Run(() => Time.timeScale == 0, 11);
+        Assert.False(Step<Tutorial5_HandleSlider>().enabled[0].activeSelf);
         EngineHost.Run(1.1f);
         Click(Step<Tutorial6_RouteLine>().nextButton.gameObject);
         Run(() => Time.timeScale == 0, 6);
