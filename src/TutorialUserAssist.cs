@@ -247,7 +247,7 @@ public class TutorialUserAssist : MonoBehaviour
             {
                 curentTutor.Activate();
             }
-            else
+            else if(tutor != curentTutor)
             {
                 if(curentTutor && curentTutor.isActive)
                 {

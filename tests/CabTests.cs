@@ -516,7 +516,10 @@ public class CabTests : IDisposable
         Run(() => hint.isActive, 6);
         Assert.InRange(Time.timeSinceLevelLoad, 4, 5);
         Assert.True(hint.BreakTutorialCanvas.activeSelf);
-        Assert.Single(hint.breakHudPoint.Cast<Transform>(), t => t.name.StartsWith("HintMarker"));
+        var marker = Assert.Single(hint.breakHudPoint.Cast<Transform>(), t => t.name.StartsWith("HintMarker"));
+        // While the train still stands the shown hint is left as it is.
+        EngineHost.Run(2);
+        Assert.True(marker);
         Play.Levers(0, 0);
         EngineHost.Frame();
         Assert.Equal((false, true), (hint.BreakTutorialCanvas.activeSelf, hint.SpeedTutorialCanvas.activeSelf));
