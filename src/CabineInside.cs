@@ -58,6 +58,9 @@ public class CabineInside : MonoBehaviour
 		{
 			gameObject.SetActive(true);
 		}
+		// Counts as a press, so the next press turns the lamps off.
+		j = 1;
+		ActivateLights();
 	}
 
 	/// <summary>
@@ -182,7 +185,7 @@ public class CabineInside : MonoBehaviour
 		while (Time.unscaledTime < end)
 		{
 			// t runs from 0 to 1. For example, with TimeLight 0.2, 0.05 s in gives t = 0.25. The
-			// last frame may stop short of t = 1.
+			// last frame may stop short of t = 1, so the end value is written after the loop.
 			float t = (end - Time.unscaledTime) / TimeLight;
 			t = 1f - t;
 			float temp = Mathf.Lerp(fromLight, targetOnLight, t);
@@ -194,6 +197,11 @@ public class CabineInside : MonoBehaviour
 				material2.SetFloat("_G", temp2);
 			}
 			yield return null;
+		}
+		foreach (Material material3 in Cabine)
+		{
+			material3.SetFloat("_R", targetOnLight);
+			material3.SetFloat("_G", targetOnLight2);
 		}
 	}
 
@@ -228,6 +236,11 @@ public class CabineInside : MonoBehaviour
 				material2.SetFloat("_G", temp2);
 			}
 			yield return null;
+		}
+		foreach (Material material3 in Cabine)
+		{
+			material3.SetFloat("_R", targetOnLight);
+			material3.SetFloat("_G", targetOnLight2);
 		}
 	}
 
