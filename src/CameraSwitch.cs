@@ -32,22 +32,23 @@ public class CameraSwitch : MonoBehaviour
 			Train.player.trainUserController.guiCam = base.gameObject;
 			Train.player.trainUserController.guiCam.SetActive(true);
 			button = GetComponent<Button>();
-			// Registered as an anonymous delegate. The matching RemoveListener builds a different
-			// delegate instance.
-			button.onClick.AddListener(delegate
-			{
-				Train.player.trainUserController.ChangeCam();
-			});
+			button.onClick.AddListener(ChangeCam);
 			// Initial camera state event fired with false.
 			TrainUserControls.evtCam.Invoke(false);
 		}
 	}
 
+	private void ChangeCam()
+	{
+		Train.player.trainUserController.ChangeCam();
+	}
+
 	private void OnDestroy()
 	{
-		button.onClick.RemoveListener(delegate
+		// The button is set only once the player's train appeared.
+		if (button)
 		{
-			Train.player.trainUserController.ChangeCam();
-		});
+			button.onClick.RemoveListener(ChangeCam);
+		}
 	}
 }
