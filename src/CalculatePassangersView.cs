@@ -12,7 +12,7 @@ public class CalculatePassangersView : MonoBehaviour
 
     public void UpdateNeedPassEnter (int needPassEnter, int passEnterNow)
     {
-        StopCoroutine(LerpSlider(CalculatePassFiller.Instance.Filler, 1.0f));
+        StopAllCoroutines();
         // Fill is boarded over needed, clamped to 0..1; 3 of 12 gives 0.25.
         StartCoroutine (LerpSlider (CalculatePassFiller.Instance.Filler, Mathf.Clamp01 (((float)passEnterNow / (float)needPassEnter))));
       
