@@ -36,7 +36,7 @@ public class FixedSliderCabineUI : baseCabineUI {
         EventAgregator.AddListener("RespawnTrain", OnCrash);
     }
 
-    private void OnDisable() {
+    private void OnDestroy() {
         EventAgregator.RemoveListener("RespawnTrain", OnCrash);
     }
 

@@ -28,7 +28,7 @@ public class SpeedCabineUI : baseCabineUI {
         EventAgregator.AddListener("RespawnTrain", OnCrash);
     }
 
-    private void OnDisable() {
+    private void OnDestroy() {
         EventAgregator.RemoveListener("RespawnTrain", OnCrash);
     }
 
