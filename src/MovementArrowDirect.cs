@@ -21,7 +21,7 @@ public class MovementArrowDirect : MonoBehaviour {
 			if(StepMove <= StartMove)
 				StepMove = EndMove;
 			else
-				StepMove -= Time.fixedDeltaTime * CoefStep;
+				StepMove -= Time.deltaTime * CoefStep;
 			gameObject.GetComponent<Image>().material.SetTextureOffset("_MainTex",new Vector2(0,StepMove));
 		}
 	}
