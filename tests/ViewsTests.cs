@@ -106,6 +106,17 @@ public class ViewsTests : IDisposable
     }
 
     [Fact]
+    public void AGazeThatSlidesOntoAnotherButtonActsOnTheOneItStartedOn()
+    {
+        Ride();
+        RideScene.VRButton.onClick.Invoke();
+        Look(Play.Find<VRHorn>("Gaze horn"), 1);
+        Look(Play.Find<VRLight>("Gaze light"), 1.5f);
+        Assert.True(Horn.Instance.hornSource.isPlaying);
+        Assert.DoesNotContain("Analytics: ControlLight", EngineHost.Logs);
+    }
+
+    [Fact]
     public void TheDoorsGazeButtonShowsAtAStopAndOpensTheDoors()
     {
         Ride();
@@ -137,7 +148,7 @@ public class ViewsTests : IDisposable
         Ride("81-722", "game0", () => Stats.needTutor = false);
         RideScene.VRButton.onClick.Invoke();
         var doors = Find<VRDoors>();
-        var end = Find<VREndWindow>();
+        var end = Play.Find<VREndWindow>("VR end");
         // A glance: the head turns to the gaze button for its two seconds, then back ahead.
         void Glance(Component target) { Look(target, 2.5f); Play.Command("look 0 0"); EngineHost.Run(0.5f); }
         Glance(Find<VRSpeed>());
