@@ -13,7 +13,7 @@ public class AchievementData
         this.id = id;
         this.statsId = statsId;
         this.max_progress = max_progress;
-        this.current_progress = current_progress;
+        this._curentProgress = current_progress;
     }
 
     /// <summary>

@@ -8,8 +8,8 @@ public static class AchivData
     const string Achiv_Progress_Prefs = "Achiv_Progress";
 
     /// <summary>
-    /// The constructor writes the last argument to the stat, so first use of this class sets every
-    /// named stat to 0 and needs Steam to be initialized.
+    /// The last argument only starts the cached progress; the stat itself is read from Steam, so the
+    /// player's saved counters stay.
     /// </summary>
     public static AchievementData first_time = new AchievementData("first_time", string.Empty, 1, 0);
     public static AchievementData young_explorer = new AchievementData("young_explorer", "1st_line_stations_count", 3, 0);
