@@ -89,10 +89,9 @@ public class DataGraphManager : MonoBehaviour {
                 SetDates(false);
             }
 
-			// New day within a week: advance the slot by the days elapsed. E.g. slot 4 plus 2 days
-			// gives 6 and is still written directly; slot 4 plus 4 days gives 8 and shifts the
-			// window.
-			if (diff >= 1 && diff < 7) {
+			// New day: advance the slot by the days elapsed. E.g. slot 4 plus 2 days gives 6 and is
+			// still written directly; slot 4 plus 4 days gives 8 and shifts the window.
+			if (diff >= 1) {
                 PlayerPrefsHelper.SetString (LastDayGraph, Now().ToString());
                 int count = PlayerPrefsHelper.GetInt ("GraphCount", 0);
                 count += (int)diff;

@@ -177,6 +177,7 @@ public class ServicesTests
     [InlineData(2, 2, "1,2,3,0,9,0,0")]
     [InlineData(3, 5, "3,4,5,6,0,0,9")]
     [InlineData(6, 6, "9,0,0,0,0,0,0")]
+    [InlineData(8, 2, "0,0,0,0,0,0,9")]
     [InlineData(-1, 2, "9,0,0,0,0,0,0")]
     public void ADaysTotalGoesToItsSlotOfTheWeek(int daysSinceLastSave, int slot, string week)
     {
