@@ -115,8 +115,8 @@ public class GraphsManager : MonoBehaviour {
 	} 
     
     /// <summary>
-    /// If the first chart day is in the future or more than 12 days back, the week is reset and
-    /// labels start today; otherwise they start from the stored day.
+    /// If the first chart day is in the future or more than 12 days back, the week is reset, today
+    /// is stored as its first day and labels start today; otherwise they start from the stored day.
     /// </summary>
     public void ReadDates() {
         DateTime timenow;
@@ -127,6 +127,7 @@ public class GraphsManager : MonoBehaviour {
             if (diff < 0 || diff > 12)
             {
                 DataGraphManager.Instance.Reset("Trips", 0);
+                PlayerPrefsHelper.SetString(FirstDayGraph, Now().ToString());
                 timenow = DateTime.Now;
                 foreach (var graph in Dates)
                 {
