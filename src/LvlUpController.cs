@@ -49,6 +49,7 @@ public class LvlUpController : MonoBehaviour
     /// </summary>
     public void LvlUp(int from, int to)
     {
+        prizes = new List<LvlUpModel.LvlPrizes.Prize>();
         for (int i = from; i < to; i++)
         {
             foreach (var prize in model.lvlPrizes[i].prizes)

@@ -54,6 +54,7 @@ public class LvlUpView : MonoBehaviour
         onesText.text = (((Stats.Level + 1) % 10).ToString());
         
         
+        LevelScroll(from, to);
         CourutineAddPrizes();
 
         

@@ -475,8 +475,15 @@ public class ServicesTests
         Assert.Equal(new[] { "190", "10" }, Find<Transform>("Prizes").GetComponentsInChildren<Text>().Select(t => t.text));
         Assert.Equal("0", Text("LevelUpWindow", "TensText"));
         Assert.Equal("6", Text("LevelUpWindow", "OnesText"));
+        EngineHost.Run(2.5f);
+        Assert.True(Shown("Rotator")); // once the level has scrolled
         Click("Exit");
         Assert.False(Shown("LevelUpWindow"));
+        // A second level up pays its own level's prize alone.
+        Stats.Level = 6;
+        EventAgregator.Invoke("LevelUp", 1);
+        EngineHost.Run(1.5f);
+        Assert.Equal((190 + 110, 10), (Stats.Silver, Stats.Gold));
         Done();
     }
 }
