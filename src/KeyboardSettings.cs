@@ -41,9 +41,9 @@ public class KeySettingsDictionary
 
     public KeyCode this[KeyType keyType]
     {
-        // Throws for an action never added to this list.
+        // Reading throws for an action never added to this list; setting one adds it.
         get { return m_KeyCodes[m_KeyTypes.IndexOf(keyType)]; }
-        set { m_KeyCodes[m_KeyTypes.IndexOf(keyType)] = value; }
+        set { if (m_KeyTypes.Contains(keyType)) m_KeyCodes[m_KeyTypes.IndexOf(keyType)] = value; else Add(keyType, value); }
     }
 }
 
