@@ -60,8 +60,13 @@ public class CustomMusicSource : MonoBehaviour {
 
     private void HandleMusicVolumeChanged()
     {
-        // E.g. setting 0.5 × player volume 0.8 = 0.4.
-        s.volume = MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
+        // E.g. setting 0.5 × player volume 0.8 = 0.4. A track with no player keeps its own
+        // volume, as in Start; a waiting (muted or paused) one takes it when it resumes.
+        if (!MusicPlayer.Instance)
+            return;
+        MaxVolume = UserSettings.MusicVolume*MusicPlayer.Instance.Volume;
+        if (!Wait)
+            s.volume = MaxVolume;
     }
 
     private void OnDestroy() {
@@ -194,7 +199,7 @@ public class CustomMusicSource : MonoBehaviour {
         if (NMenu.Instance)
         {
             // While NMenu exists, the volume is reset to the settings every frame.
-            s.volume = MaxVolume = UserSettings.MusicVolume * MusicPlayer.Instance.Volume;
+            HandleMusicVolumeChanged();
         }
     }
 

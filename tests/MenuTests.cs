@@ -200,6 +200,17 @@ public class MenuTests
     static string Text(string name) => EngineHost.FindAll<Text>(false).First(t => t.name == name).text;
 
     [Fact]
+    public void MusicTurnedOffStaysSilentOnTheNextStart()
+    {
+        string dir = SecondStart();
+        MenuScene.NMenu.OnMusicEnabledButton_Click(); // the template menu's music button: off, the volume kept
+        Play.Restart(dir);
+        EngineHost.Run(1f);
+        Assert.Equal(0f, EngineHost.FindAll<CustomMusicSource>().Single().GetComponent<AudioSource>().volume);
+        End();
+    }
+
+    [Fact]
     public void UnconfirmedResolutionGoesBackAfterTenSeconds()
     {
         SecondStart();
