@@ -29,6 +29,12 @@ using UnityEngine;
           UserSettings.SoundChanged += HandleSoundChanged;
       }
 
+      void OnDestroy()
+      {
+          UserSettings.MusicChanged -= HandleMusicChanged;
+          UserSettings.SoundChanged -= HandleSoundChanged;
+      }
+
 
       void HandleMusicChanged()
       {

@@ -226,4 +226,18 @@ public class MenuPartsTests
         Assert.Equal((0.3f, 0.3f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
         Done();
     }
+
+    [Fact]
+    public void TheOlderMenusBarGoneWithItsSceneLeavesTheMusicVolumeAlone()
+    {
+        Play.Fresh();
+        Play.Command("load mainmenu");
+        EngineHost.LoadScene("menu");
+        EngineHost.Frame();
+        Click("SettingsBtn");
+        Play.Command("set MusicSlider 0");
+        Play.Command("set MusicSlider 0.4");
+        Assert.Equal(0.4f, UserSettings.MusicVolume);
+        Done();
+    }
 }
