@@ -107,6 +107,7 @@ public class SettingsSelect : MonoBehaviour {
         {
         }
         // The saved index must be valid for both arrays and for Resolutions.items.
+        saveRes = PlayerPrefs.GetInt("Resolution");
         Screen.SetResolution(WidthResolution[ PlayerPrefs.GetInt("Resolution")], HeightResolution[PlayerPrefs.GetInt("Resolution")], Screen.fullScreen);
         Resolutions.value = Resolutions.items[PlayerPrefs.GetInt("Resolution")];
         if (PlayerPrefsHelper.HasKey("Quality"))
