@@ -67,11 +67,13 @@ public class TypeSpeed : MonoBehaviour {
 			if (Stats.GetMetric() == 1.65f)
 			{
 				Stats.SetMetric(true);
+				Metric = "KMH";
 				EventAgregator.Invoke("KphActive");
 			}
 			else
 			{
 				Stats.SetMetric(false);
+				Metric = "MPH";
 				EventAgregator.Invoke("MphActive");
 			}
 		}

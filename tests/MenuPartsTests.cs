@@ -55,6 +55,7 @@ public class MenuPartsTests
         Assert.True(Shown("KphIcon"));
         Assert.False(Shown("MphIcon"));
         Click("NextMetric");
+        Assert.Equal("MPH", TypeSpeed.Instance.Metric);
         Assert.True(Shown("MphIcon"));
         Assert.False(Shown("KphIcon"));
         Click("BackSettings");
