@@ -137,6 +137,7 @@ public class CustomAudioSource : MonoBehaviour
     public void Stop()
     {
 		CancelInvoke ("Play");
+		CancelInvoke ("Play_Internal");
 
         if (!source)
             source = this.GetComponent<AudioSource>();
