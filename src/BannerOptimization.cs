@@ -10,7 +10,7 @@ public class BannerOptimization : MonoBehaviour {
     Camera[] cams;
     AudioListener[] audios;
 
-    void Start()
+    void OnEnable()
     {
         if (AMEvents.Ad.Banner.IsAdDisabled() == false)
         {
@@ -25,6 +25,7 @@ public class BannerOptimization : MonoBehaviour {
 
     void OnDisable()
     {
+        CancelInvoke("Subscribe");
         AMEvents.Ad.Interstitial.Impression -= DisableMusic;
         AMEvents.Ad.Interstitial.Closed -= EnableMusic;
 
