@@ -28,8 +28,8 @@ public class CustomAudioSource : MonoBehaviour
         if (source)
         {
             preferredVolume = source.volume;
-            // Start runs once, so handlers are attached only on the first enable, while OnDisable
-            // detaches them every time.
+            // Start attaches the handlers on the first enable and OnEnable on each later one;
+            // OnDisable detaches them every time.
             Subscribe();
 
             if (AutoPlay)
@@ -47,6 +47,12 @@ public class CustomAudioSource : MonoBehaviour
         }
         else
             Destroy(this);
+    }
+
+    void OnEnable()
+    {
+        if (source)
+            Subscribe();
     }
 
     void OnDisable()
