@@ -55,6 +55,7 @@ public class MenuPartsTests
         Assert.True(Shown("KphIcon"));
         Assert.False(Shown("MphIcon"));
         Click("NextMetric");
+        Assert.Equal("MPH", TypeSpeed.Instance.Metric);
         Assert.True(Shown("MphIcon"));
         Assert.False(Shown("KphIcon"));
         Click("BackSettings");
@@ -229,6 +230,20 @@ public class MenuPartsTests
         EngineHost.Frame();
         Play.Command("set VolumeSlider 0.3");
         Assert.Equal((0.3f, 0.3f), (UserSettings.MusicVolume, UserSettings.SoundVolume));
+        Done();
+    }
+
+    [Fact]
+    public void TheOlderMenusBarGoneWithItsSceneLeavesTheMusicVolumeAlone()
+    {
+        Play.Fresh();
+        Play.Command("load mainmenu");
+        EngineHost.LoadScene("menu");
+        EngineHost.Frame();
+        Click("SettingsBtn");
+        Play.Command("set MusicSlider 0");
+        Play.Command("set MusicSlider 0.4");
+        Assert.Equal(0.4f, UserSettings.MusicVolume);
         Done();
     }
 }

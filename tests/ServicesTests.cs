@@ -177,6 +177,7 @@ public class ServicesTests
     [InlineData(2, 2, "1,2,3,0,9,0,0")]
     [InlineData(3, 5, "3,4,5,6,0,0,9")]
     [InlineData(6, 6, "9,0,0,0,0,0,0")]
+    [InlineData(8, 2, "0,0,0,0,0,0,9")]
     [InlineData(-1, 2, "9,0,0,0,0,0,0")]
     public void ADaysTotalGoesToItsSlotOfTheWeek(int daysSinceLastSave, int slot, string week)
     {
@@ -474,8 +475,15 @@ public class ServicesTests
         Assert.Equal(new[] { "190", "10" }, Find<Transform>("Prizes").GetComponentsInChildren<Text>().Select(t => t.text));
         Assert.Equal("0", Text("LevelUpWindow", "TensText"));
         Assert.Equal("6", Text("LevelUpWindow", "OnesText"));
+        EngineHost.Run(2.5f);
+        Assert.True(Shown("Rotator")); // once the level has scrolled
         Click("Exit");
         Assert.False(Shown("LevelUpWindow"));
+        // A second level up pays its own level's prize alone.
+        Stats.Level = 6;
+        EventAgregator.Invoke("LevelUp", 1);
+        EngineHost.Run(1.5f);
+        Assert.Equal((190 + 110, 10), (Stats.Silver, Stats.Gold));
         Done();
     }
 }
