@@ -48,7 +48,7 @@ public class WayController : MonoBehaviour {
 
     void StartLoad()
     {
-        LoadLinear(count);
+        LoadLinear(0);
         count++;
         // Stops after StartBlocks calls, always using straight pieces in pool order.
         if (count > StartBlocks-1)

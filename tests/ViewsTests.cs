@@ -170,7 +170,8 @@ public class ViewsTests : IDisposable
         Ride(line: "game");
         var way = WayController.Instance;
         var laid = new List<TileBlock>(way.CurrentBlock);
-        Assert.Equal(4, laid.Count);
+        // The starting straights are laid in their pool's order.
+        Assert.Equal(new[] { 0, 1, 2, 3 }, laid.Select(b => b.transform.GetSiblingIndex()));
         var engine = Find<TrainEngine>();
         // The player's throttle (brake off, A; W for 0.3 s: about 35 km/h on the line) drives the
         // track's train too.
