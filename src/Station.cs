@@ -183,8 +183,8 @@ public class Station : MonoBehaviour
                     arrived.enabled = true;
                     arrived.volume = UserSettings.SoundVolume;
                     arrived.Play();
-                    UIDoorsButton.lockedDoors = false;
                 }
+                UIDoorsButton.lockedDoors = false;
 
                 // Stops both coroutines by name first so a pending LeaveStation cannot clear
                 // currentStation after this arrival.
