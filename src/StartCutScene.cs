@@ -184,9 +184,8 @@ public class StartCutScene : MonoBehaviour
                 Panel.SetActive(true);
             }
         }
-        // Unlike CheckTumbler, this path does not check SwitchCabine.Instance for null or whether
-        // a tutorial is running.
-        if (TrainSpawnManager.currentPrefab != 6)
+        // Unlike CheckTumbler, this path does not check whether a tutorial is running.
+        if (SwitchCabine.Instance != null && TrainSpawnManager.currentPrefab != 6)
         {
             SwitchCabine.Instance.StartLightCab();
         }
