@@ -713,9 +713,9 @@ public class NGameMenu : MonoBehaviour {
     public void OnMenuButton_Click()
     {
         SafeAnalytics.ButtonClick("MenuBtn");
+        state = NGameMenuState.Loading;
         // Reset to normal speed before loading so the menu scene does not start slowed or frozen.
         Time.timeScale = 1f;
-        state = NGameMenuState.Loading;
         LoadNewLevel("menu");
     }
 
