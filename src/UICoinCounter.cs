@@ -562,10 +562,10 @@ public class UICoinCounter : MonoBehaviour
 
     public void CloseExcuse()
     {
-        // GameOver is set after FinishGame, so this call shows the win screen.
+        // GameOver is set before FinishGame, so this call shows the fail screen.
         rewardFailContainer.SetActive(false);
-        FinishGame();
         GameOver = true;
+        FinishGame();
     }
 
     public void OpenChoose()
