@@ -465,7 +465,7 @@ public class NGameMenu : MonoBehaviour {
 
             // Default next level is the following scene index; it can be overridden later through
             // NextLevel or NextLevelName.
-            if (NMenu.AutoUnlock)
+            if (NMenu.AutoUnlock || !NMenu.LockedLevels)
                 _nextLevel = Application.loadedLevel + 1;
 
             state = NGameMenuState.Normal;
