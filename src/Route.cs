@@ -101,12 +101,13 @@ public class Route : MonoBehaviour {
 
 
 	/// <summary>
-	/// Caches every Route in the scene on first call; routes added later are not seen.
+	/// Caches every Route in the scene on first call, and again once a cached one is destroyed
+	/// (the scene was reloaded); routes added later are not seen.
 	/// </summary>
 	public static Route GetNearestRoute(Vector3 pos)
 	{
         Debug.LogError("GetNearestRoute");
-		if (TotalRoutes == null)
+		if (TotalRoutes == null || TotalRoutes.Exists(r => r == null))
 		{
 			TotalRoutes = new List<Route>(FindObjectsOfType<Route>());
 		}
