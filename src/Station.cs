@@ -280,6 +280,7 @@ public class Station : MonoBehaviour
             {
                 int randomValue = PassangersManager.Instance.GetExitTrainChance();
 
+                if (Random.Range(0, 100) < randomValue)
                 {
                     if (calculatePassangersController)
                     {
@@ -295,11 +296,11 @@ public class Station : MonoBehaviour
         // входит пассажиров
         int randomTrainValue = PassangersManager.Instance.GetGoingTrainChance();
 
-        // Only passengers still walking on the platform are sent to board, and each one is counted
-        // for the player's passenger tally.
+        // Only passengers still walking on the platform are sent to board, each by the boarding
+        // chance, and each one sent is counted for the player's passenger tally.
         foreach (PassangerController p in passangers)
         {
-            if (p.state == PassangerController.PState.outside)
+            if (p.state == PassangerController.PState.outside && Random.Range(0, 100) < randomTrainValue)
             {
                 if (calculatePassangersController)
                 {

@@ -179,25 +179,34 @@ public class RideTests : IDisposable
         StopAt(Stop(0) - 4);
         EngineHost.Run(1.5f);
         Assert.True(RideScene.DoorsOpen.gameObject.activeInHierarchy);
+        // Each waiting passenger boards, and each rider leaves, by its chance (75 in 100): some stay.
+        UnityEngine.Random.InitState(1);
         RideScene.DoorsOpen.onClick.Invoke();
-        int waiting = RideScene.Stations[0].passangers.Count;
-        Run(() => GameController.Instance.passangersInTrain == waiting, 20);
+        var waiting = RideScene.Stations[0].passangers.ToList();
+        EngineHost.Run(2.1f);
+        var boarding = waiting.Where(p => p.state != PassangerController.PState.outside).ToList();
+        Assert.InRange(boarding.Count, 1, waiting.Count - 1);
+        Run(() => GameController.Instance.passangersInTrain == boarding.Count, 20);
         Assert.True(RideScene.DoorsClose.gameObject.activeInHierarchy);
         Run(() => CalculatePassFiller.Instance.Filler.fillAmount == 1, 6);
         Assert.Equal(MoodManager.State.Activated, MoodManager.Instance.MoodState);
         RideScene.DoorsClose.onClick.Invoke();
         EngineHost.Run(2);
         var riders = GameController.Instance.trains.SelectMany(t => t.passangersInTrain).ToList();
-        Assert.Equal(waiting, riders.Count);
-        Assert.Equal(waiting, GameController.Instance.passangersTransfered);
-        Assert.Empty(RideScene.Stations[0].passangers);
+        Assert.Equal(boarding.OrderBy(p => p.GetHashCode()), riders.OrderBy(p => p.GetHashCode()));
+        Assert.Equal(boarding.Count, GameController.Instance.passangersTransfered);
+        Assert.Equal(waiting.Except(boarding), RideScene.Stations[0].passangers);
 
         StopAt(Stop(1) - 4);
         EngineHost.Run(1.5f);
         RideScene.DoorsOpen.onClick.Invoke();
-        waiting = RideScene.Stations[1].passangers.Count;
-        Run(() => riders.All(p => p.state == PassangerController.PState.goExit) && GameController.Instance.passangersInTrain == waiting, 20);
-        Assert.All(riders, p => Assert.Same(RideScene.Stations[1].transform, p.transform.parent));
+        waiting = RideScene.Stations[1].passangers.ToList();
+        EngineHost.Run(2.1f);
+        var leaving = riders.Where(p => p.state == PassangerController.PState.goExit).ToList();
+        Assert.InRange(leaving.Count, 1, riders.Count - 1);
+        boarding = waiting.Where(p => p.state != PassangerController.PState.outside).ToList();
+        Run(() => GameController.Instance.passangersInTrain == riders.Count - leaving.Count + boarding.Count, 20);
+        Assert.All(leaving, p => Assert.Same(RideScene.Stations[1].transform, p.transform.parent));
         Assert.Equal(0, GameController.Instance.tickets);
         Assert.Empty(EngineHost.Exceptions);
     }
