@@ -113,11 +113,11 @@ public class DoorsController : MonoBehaviour {
     }
 
     /// <summary>
-    /// True when either side is fully closed, not both; an empty side makes this true.
+    /// True only when both sides are fully closed; an empty side counts as closed.
     /// </summary>
     public bool isClosedDoors()
     {
-        return isClosedDoors(leftDoors.ToArray()) || isClosedDoors(rightDoors.ToArray());
+        return isClosedDoors(leftDoors.ToArray()) && isClosedDoors(rightDoors.ToArray());
     }
 
     /// <summary>
