@@ -102,6 +102,7 @@ public class MiniGameCrashController : MonoBehaviour
         onWin();
         isPlaing = false;
         SteamStatsAndAchievements.SetAchiv(AchivData.savior);
+        EventAgregator.RemoveListener("OpenDoors", PassangersPanic);
         EventAgregator.RemoveListener("EnterDepo", Win);
     }
 
@@ -111,6 +112,7 @@ public class MiniGameCrashController : MonoBehaviour
         onLoose();
         FailContainer.Instance.ActivateAfterCrash(null);
         isPlaing = false;
+        EventAgregator.RemoveListener("OpenDoors", PassangersPanic);
         EventAgregator.RemoveListener("EnterDepo", Win);
     }
 
