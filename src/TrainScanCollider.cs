@@ -14,9 +14,10 @@ public class TrainScanCollider : MonoBehaviour
         List<Collider> colliders = new List<Collider>();
 
         BoxCollider collider = GetComponent<BoxCollider>();
-        Vector3 pos = collider.transform.position + collider.center;
-        // OverlapBox takes half extents, so the box size is halved; a 4x2x20 box gives 2x1x10.
-        Vector3 size = new Vector3(collider.size.x / 2, collider.size.y / 2, collider.size.z / 2);
+        Vector3 pos = collider.transform.TransformPoint(collider.center);
+        // OverlapBox takes world half extents, so the box size is scaled and halved; a 4x2x20 box
+        // at scale 1 gives 2x1x10.
+        Vector3 size = Vector3.Scale(collider.size, collider.transform.lossyScale) / 2;
 
         ExtDebug.DrawBox(pos, size, collider.transform.rotation, new Color(1, 1, 1));
 
