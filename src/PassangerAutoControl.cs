@@ -12,9 +12,8 @@ public class PassangerAutoControl : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        // Range with integer bounds leaves out the upper bound, so the last point in the list is
-        // never picked.
-        num = Random.Range(0, points.Count - 1);
+        // Range with integer bounds leaves out the upper bound, so Count lets every point be picked.
+        num = Random.Range(0, points.Count);
     }
 	
 	// Update is called once per frame
@@ -26,7 +25,7 @@ public class PassangerAutoControl : MonoBehaviour {
 
             if (worker.remainingDistance < 1)
             {
-                num = Random.Range(0, points.Count - 1);
+                num = Random.Range(0, points.Count);
                 worker.SetDestination(points[num].position);
             }
         }

@@ -49,10 +49,13 @@ public class WorldTests : IDisposable
         var station = RideScene.Stations[0];
         var walkers = station.GetComponentInChildren<PassengersAuto>();
         var dancers = station.GetComponentsInChildren<NavMeshAgent>().Where(a => a.GetComponent<DancePassanger>()).ToList();
+        UnityEngine.Random.InitState(1);
         Autopilot();
         Assert.Equal(new[] { 20f, 40f, 60f }, station.GetComponentInChildren<StationDoorsLineSpawner>().transform.Cast<Transform>().Select(m => Mathf.Round(m.localPosition.x)));
         Run(() => DoorsController.Instance.isOpenDoors());
         Assert.InRange(walkers.peepsFreeWalk.Count, 5, 14);
+        // Each way point may be the next one, the last too.
+        Assert.Contains(walkers.peepsFreeWalk, w => w.GetComponent<NavMeshAgent>().destination == walkers.wayPoints[2].position);
         Assert.All(dancers, a => Assert.True(a.enabled));
         Run(() => !DoorsController.Instance.isOpenDoors());
         Assert.All(dancers, a => Assert.False(a.enabled));
