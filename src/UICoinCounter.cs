@@ -436,13 +436,13 @@ public class UICoinCounter : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs until the object stops, opening the menu whenever Escape is held.
+    /// Runs until the object stops, opening the menu whenever Escape is pressed.
     /// </summary>
     IEnumerator WaitEscape()
     {
         while (true)
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
                 NGameMenu.Instance.OnMenuButton_Click();
             yield return null;
         }

@@ -188,6 +188,10 @@ public class CabTests : IDisposable
         RideScene.Finish.onClick.Invoke();
         Assert.Equal((1, 0, 1), (Stats.Trips, Stats.Passangers, Stats.Tickets));
         Assert.Equal((0, 0, silver), (Stats.Exp, Stats.Level, Stats.Silver));
+        // Escape held on the end screen leaves for the menu once.
+        Play.Command("hold Escape");
+        Run(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "menu", 5);
+        Assert.Single(EngineHost.Logs, l => l.EndsWith("ButtonClick MenuBtn"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
