@@ -15,8 +15,8 @@ public class StationStopPointVizualizer : MonoBehaviour {
 	}
 	
 	void Update () {
-        // Modulo curve.length loops the time over the curve's length.
-        val = curve.Evaluate(Time.timeSinceLevelLoad % curve.length);
+        // Modulo the last key's time loops the time over the curve's duration.
+        val = curve.Evaluate(Time.timeSinceLevelLoad % curve[curve.length - 1].time);
         col.a = val;
         mat.color = col;
     }

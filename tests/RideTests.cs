@@ -166,6 +166,15 @@ public class RideTests : IDisposable
         Play.Levers(0.3f, 0);
         Run(() => Z > RideScene.StationZ(0) - 50);
         Assert.True(SignsVizualizer.Instance.slow.activeSelf);
+        // The stop marker pulses over its curve's span (a second) while it shows.
+        var marker = RideScene.Stations[0].stopPositionForward.GetComponent<StationStopPointVizualizer>();
+        Run(() => marker.gameObject.activeSelf);
+        for (int i = 0; i < 3; i++)
+        {
+            float peak = 0;
+            EngineHost.RunUntil(() => { peak = Math.Max(peak, marker.mat.color.a); return false; }, 1);
+            Assert.True(peak > 0.9f);
+        }
         Run(() => Z > RideScene.StationZ(0) + 110);
         Assert.Equal(1, FailContainer.Instance.MissStation);
         Assert.Equal(1, GameController.Instance.tickets);
