@@ -94,6 +94,8 @@ public class TrainController : MonoBehaviour
 
     void OnDisable()
     {
+        EventAgregator.RemoveListener("StandartSpeed", SdtSpeedMode);
+        EventAgregator.RemoveListener("GradSpeed", GradSpeedMode);
         EventAgregator.RemoveListener("BreakRoute", Crash);
 
         EventAgregator.RemoveListener("SetX2", SetX2);
