@@ -47,6 +47,11 @@ public class TrainEngine : MonoBehaviour {
         GameController.damageEvent += SetWear;
     }
 
+    void OnDestroy()
+    {
+        GameController.damageEvent -= SetWear;
+    }
+
 	void Start () {
     }
 
