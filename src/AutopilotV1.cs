@@ -55,10 +55,12 @@ public class AutopilotV1 : MonoBehaviour
 
 	/// <summary>
 	/// Assigning the state from the inspector runs the same setter as at runtime, so editing
-	/// publicState restarts that state's coroutine.
+	/// publicState restarts that state's coroutine; before OnEnable has found the console text
+	/// (outside play mode) nothing runs.
 	/// </summary>
 	private void OnValidate() {
-		state = publicState;
+		if (MainTextConsole)
+			state = publicState;
 	}
 
 	/// <summary>
