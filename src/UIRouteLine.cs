@@ -115,8 +115,8 @@ public class UIRouteLine : MonoBehaviour
         {
             var dist = 0f;
             int p = mainRouteFollower.currentRoute.points.FindIndex(t => t == stationStopPoints[slider].transform);
-            // This sums segments up to point p-1 only. An index of 0 or -1 gives 0.
-            for (int i = 0; i < p - 1; i++)
+            // This sums segments up to point p. An index of 0 or -1 gives 0.
+            for (int i = 0; i < p; i++)
             {
                 dist += Vector3.Distance(mainRouteFollower.currentRoute.points[i].transform.position, mainRouteFollower.currentRoute.points[i + 1].transform.position);
             }
@@ -136,7 +136,7 @@ public class UIRouteLine : MonoBehaviour
         {
             var dist = 0f;
             int p = mainRouteFollower.currentRoute.points.FindIndex(t => t == semaphorPoints[slider].transform);
-            for (int i = 0; i < p - 1; i++)
+            for (int i = 0; i < p; i++)
             {
                 dist += Vector3.Distance(mainRouteFollower.currentRoute.points[i].transform.position, mainRouteFollower.currentRoute.points[i + 1].transform.position);
             }

@@ -103,10 +103,10 @@ public class RidePartsTests : IDisposable
         EngineHost.Frame(); // the bar comes with the ride's start
         var bar = RideScene.RouteBar.routeLine;
         var marks = bar.handleRect.parent.Cast<Transform>().Where(t => t != bar.handleRect).Select(t => ((RectTransform)t).anchorMin.x).ToArray();
-        // A mark stands where the route has run to the point before its own (points are 20 m apart).
+        // A mark stands where the route has run to its own point (points are 20 m apart).
         float length = RideScene.Line.points.Last().position.z;
-        var stops = RideScene.Stations.Select((s, i) => RideScene.StationZ(i) + 80);
-        var signals = Enumerable.Range(0, 4).Select(i => RideScene.StationZ(i) - 120);
+        var stops = RideScene.Stations.Select((s, i) => RideScene.StationZ(i) + 100);
+        var signals = Enumerable.Range(0, 4).Select(i => RideScene.StationZ(i) - 100);
         Assert.Equal(stops.Concat(signals).Select(z => z / length), marks, new FloatEquality());
 
         EngineHost.KeyDown(KeyCode.A);
