@@ -15,14 +15,13 @@ public static class Utils {
         }
 
         /// <summary>
-        /// Squared distances are compared so no square root is needed; CeilToInt rounds the
-        /// difference, so differences between 0 and 1 count as equal.
+        /// Squared distances are compared so no square root is needed.
         /// </summary>
         public override int Compare(Transform x, Transform y)
         {
             var dist1 = (position - x.position).sqrMagnitude;
             var dist2 = (position - y.position).sqrMagnitude;
-            return Mathf.CeilToInt(dist1 - dist2);
+            return dist1.CompareTo(dist2);
         }
     }
 
