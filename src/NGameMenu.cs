@@ -465,7 +465,7 @@ public class NGameMenu : MonoBehaviour {
 
             // Default next level is the following scene index; it can be overridden later through
             // NextLevel or NextLevelName.
-            if (NMenu.AutoUnlock)
+            if (NMenu.AutoUnlock || !NMenu.LockedLevels)
                 _nextLevel = Application.loadedLevel + 1;
 
             state = NGameMenuState.Normal;
@@ -713,9 +713,9 @@ public class NGameMenu : MonoBehaviour {
     public void OnMenuButton_Click()
     {
         SafeAnalytics.ButtonClick("MenuBtn");
+        state = NGameMenuState.Loading;
         // Reset to normal speed before loading so the menu scene does not start slowed or frozen.
         Time.timeScale = 1f;
-        state = NGameMenuState.Loading;
         LoadNewLevel("menu");
     }
 

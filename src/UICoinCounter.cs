@@ -436,13 +436,13 @@ public class UICoinCounter : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs until the object stops, opening the menu whenever Escape is held.
+    /// Runs until the object stops, opening the menu whenever Escape is pressed.
     /// </summary>
     IEnumerator WaitEscape()
     {
         while (true)
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
                 NGameMenu.Instance.OnMenuButton_Click();
             yield return null;
         }
@@ -562,10 +562,10 @@ public class UICoinCounter : MonoBehaviour
 
     public void CloseExcuse()
     {
-        // GameOver is set after FinishGame, so this call shows the win screen.
+        // GameOver is set before FinishGame, so this call shows the fail screen.
         rewardFailContainer.SetActive(false);
-        FinishGame();
         GameOver = true;
+        FinishGame();
     }
 
     public void OpenChoose()

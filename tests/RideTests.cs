@@ -166,6 +166,15 @@ public class RideTests : IDisposable
         Play.Levers(0.3f, 0);
         Run(() => Z > RideScene.StationZ(0) - 50);
         Assert.True(SignsVizualizer.Instance.slow.activeSelf);
+        // The stop marker pulses over its curve's span (a second) while it shows.
+        var marker = RideScene.Stations[0].stopPositionForward.GetComponent<StationStopPointVizualizer>();
+        Run(() => marker.gameObject.activeSelf);
+        for (int i = 0; i < 3; i++)
+        {
+            float peak = 0;
+            EngineHost.RunUntil(() => { peak = Math.Max(peak, marker.mat.color.a); return false; }, 1);
+            Assert.True(peak > 0.9f);
+        }
         Run(() => Z > RideScene.StationZ(0) + 110);
         Assert.Equal(1, FailContainer.Instance.MissStation);
         Assert.Equal(1, GameController.Instance.tickets);
@@ -179,25 +188,34 @@ public class RideTests : IDisposable
         StopAt(Stop(0) - 4);
         EngineHost.Run(1.5f);
         Assert.True(RideScene.DoorsOpen.gameObject.activeInHierarchy);
+        // Each waiting passenger boards, and each rider leaves, by its chance (75 in 100): some stay.
+        UnityEngine.Random.InitState(1);
         RideScene.DoorsOpen.onClick.Invoke();
-        int waiting = RideScene.Stations[0].passangers.Count;
-        Run(() => GameController.Instance.passangersInTrain == waiting, 20);
+        var waiting = RideScene.Stations[0].passangers.ToList();
+        EngineHost.Run(2.1f);
+        var boarding = waiting.Where(p => p.state != PassangerController.PState.outside).ToList();
+        Assert.InRange(boarding.Count, 1, waiting.Count - 1);
+        Run(() => GameController.Instance.passangersInTrain == boarding.Count, 20);
         Assert.True(RideScene.DoorsClose.gameObject.activeInHierarchy);
         Run(() => CalculatePassFiller.Instance.Filler.fillAmount == 1, 6);
         Assert.Equal(MoodManager.State.Activated, MoodManager.Instance.MoodState);
         RideScene.DoorsClose.onClick.Invoke();
         EngineHost.Run(2);
         var riders = GameController.Instance.trains.SelectMany(t => t.passangersInTrain).ToList();
-        Assert.Equal(waiting, riders.Count);
-        Assert.Equal(waiting, GameController.Instance.passangersTransfered);
-        Assert.Empty(RideScene.Stations[0].passangers);
+        Assert.Equal(boarding.OrderBy(p => p.GetHashCode()), riders.OrderBy(p => p.GetHashCode()));
+        Assert.Equal(boarding.Count, GameController.Instance.passangersTransfered);
+        Assert.Equal(waiting.Except(boarding), RideScene.Stations[0].passangers);
 
         StopAt(Stop(1) - 4);
         EngineHost.Run(1.5f);
         RideScene.DoorsOpen.onClick.Invoke();
-        waiting = RideScene.Stations[1].passangers.Count;
-        Run(() => riders.All(p => p.state == PassangerController.PState.goExit) && GameController.Instance.passangersInTrain == waiting, 20);
-        Assert.All(riders, p => Assert.Same(RideScene.Stations[1].transform, p.transform.parent));
+        waiting = RideScene.Stations[1].passangers.ToList();
+        EngineHost.Run(2.1f);
+        var leaving = riders.Where(p => p.state == PassangerController.PState.goExit).ToList();
+        Assert.InRange(leaving.Count, 1, riders.Count - 1);
+        boarding = waiting.Where(p => p.state != PassangerController.PState.outside).ToList();
+        Run(() => GameController.Instance.passangersInTrain == riders.Count - leaving.Count + boarding.Count, 20);
+        Assert.All(leaving, p => Assert.Same(RideScene.Stations[1].transform, p.transform.parent));
         Assert.Equal(0, GameController.Instance.tickets);
         Assert.Empty(EngineHost.Exceptions);
     }
