@@ -33,7 +33,7 @@ public class BreakHandleCabineUI : baseCabineUI {
         EventAgregator.AddListener("RespawnTrain", OnCrash);
     }
 
-    private void OnDisable() {
+    private void OnDestroy() {
         EventAgregator.RemoveListener("RespawnTrain", OnCrash);
     }
 

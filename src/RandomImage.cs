@@ -68,11 +68,11 @@ public class RandomImage : MonoBehaviour
                 }
             }
            
-            // Needs at least two candidates, otherwise a case is shown. The exclusive upper bound
-            // means the last candidate is never chosen. Nonconsumable i uses sprite Trains[i - 1].
+            // Needs at least two candidates, otherwise a case is shown. Nonconsumable i uses sprite
+            // Trains[i - 1].
             if (list.Count > 1)
             {
-                int n = list[Random.Range(0, list.Count - 1)];
+                int n = list[Random.Range(0, list.Count)];
                 Debug.Log("S = " + n);
                 TraiIcn.GetComponent<Image>().sprite = Trains[n - 1];
                 TraiIcn.SetActive(true);
