@@ -12,7 +12,7 @@ public class DoorsSound : MonoBehaviour
 	{
 		// A second instance removes only this component, leaving its GameObject and the first
 		// instance in place.
-		if ((bool)Instance)
+		if (Instance)
 		{
 			Object.Destroy(this);
 		}

@@ -8,7 +8,7 @@ public class LoopSoundGame : MonoBehaviour
 
 	private void Start()
 	{
-		if ((bool)GetComponent<AudioSource>())
+		if (GetComponent<AudioSource>())
 		{
 			itemAudio = GetComponent<AudioSource>();
 		}

@@ -19,7 +19,7 @@ public class PassengersAuto : MonoBehaviour {
         PassangersDensity();
         for (int i = 0; i < NumPeople; i++)
         {
-            GameObject a = (GameObject)Instantiate
+            GameObject a = Instantiate
                 (
                 botPrefabs[Random.Range(0, botPrefabs.Length)],
                 wayPoints[Random.Range(0, wayPoints.Length)].position,

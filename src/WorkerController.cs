@@ -11,7 +11,7 @@ public class WorkerController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        num = (int)Random.Range(0, points.Length);
+        num = Random.Range(0, points.Length);
         worker.SetDestination(points[num].position);
 	}
 	
@@ -24,7 +24,7 @@ public class WorkerController : MonoBehaviour
 		// Near its target, the worker picks a new random point, which can be the same one again.
 		if (worker.remainingDistance < 1.0f) {
 
-            num = (int)Random.Range(0, points.Length);
+            num = Random.Range(0, points.Length);
             worker.SetDestination(points[num].position);
 		}
 
