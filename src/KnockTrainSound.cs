@@ -11,7 +11,7 @@ public class KnockTrainSound : MonoBehaviour
 	private void Start()
 	{
 		soundTrain = TrainSpawnManager.currentPrefab;
-		source = base.gameObject.AddComponent<AudioSource>();
+		source = gameObject.AddComponent<AudioSource>();
 		// Prefab indices 0 to 4 map to their own clip; every other index uses clip 0, so the array
 		// needs at least five entries.
 		switch (soundTrain)

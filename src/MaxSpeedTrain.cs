@@ -11,7 +11,7 @@ public class MaxSpeedTrain : MonoBehaviour
 	private void Start()
 	{
 		soundTrain = TrainSpawnManager.currentPrefab;
-		source = base.gameObject.AddComponent<AudioSource>();
+		source = gameObject.AddComponent<AudioSource>();
 		source.loop = true;
 		switch (soundTrain)
 		{

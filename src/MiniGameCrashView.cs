@@ -66,7 +66,7 @@ public class MiniGameCrashView : MonoBehaviour
     {
         // The panel appears 3 seconds later. Invoke looks the method up by name, so renaming
         // SetActiveInvoke breaks it.
-        base.Invoke("SetActiveInvoke", 3);
+        Invoke("SetActiveInvoke", 3);
 
         controller.onChange += onControllerChange;
         controller.onWin += onControllerWin;

@@ -11,7 +11,7 @@ public class TrainSound : MonoBehaviour
 	private void Start()
 	{
 		soundTrain = TrainSpawnManager.currentPrefab;
-		source = base.gameObject.AddComponent<AudioSource>();
+		source = gameObject.AddComponent<AudioSource>();
 		// Indices 0 to 3 choose their own clip; all others, including 4 and 5, use clip 0.
 		switch (soundTrain)
 		{
