@@ -49,8 +49,8 @@ public class KnockTrainSound : MonoBehaviour
 
 	private void Update()
 	{
-		// Any menu state other than 0 mutes the sound without changing volume or pitch.
-		if (NGameMenu.Instance.State != 0)
+		// Any menu state other than Normal mutes the sound without changing volume or pitch.
+		if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
 		{
 			source.mute = true;
 		}

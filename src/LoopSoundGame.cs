@@ -22,7 +22,7 @@ public class LoopSoundGame : MonoBehaviour
 
 	private void Update()
 	{
-		if (NGameMenu.Instance.State != 0)
+		if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
 		{
 			itemAudio.mute = true;
 			return;

@@ -31,7 +31,7 @@ public class MaxSpeedTrain : MonoBehaviour
 
 	private void Update()
 	{
-		if (NGameMenu.Instance.State != 0)
+		if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
 		{
 			source.mute = true;
 			return;

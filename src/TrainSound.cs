@@ -45,7 +45,7 @@ public class TrainSound : MonoBehaviour
 
 	private void Update()
 	{
-		if (NGameMenu.Instance.State != 0)
+		if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
 		{
 			source.mute = true;
 		}
