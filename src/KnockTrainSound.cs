@@ -60,10 +60,10 @@ public class KnockTrainSound : MonoBehaviour
 		}
 		else
 		{
-			float num = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
+			float speedRatio = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
 			// Example: half speed at volume 1 gives 0.7; the result is then held between 0.35 and
 			// 0.85.
-			source.volume = 1.4f * num * UserSettings.SoundVolume;
+			source.volume = 1.4f * speedRatio * UserSettings.SoundVolume;
 			if (source.volume > 0.85f)
 			{
 				source.volume = 0.85f;
@@ -74,7 +74,7 @@ public class KnockTrainSound : MonoBehaviour
 				source.volume = 0.35f;
 			}
 			// Pitch rises to 1.7 at full speed but is capped at 1.6.
-			source.pitch = 1f + num * 0.7f;
+			source.pitch = 1f + speedRatio * 0.7f;
 			if (source.pitch > 1.6f)
 			{
 				source.pitch = 1.6f;

@@ -42,10 +42,10 @@ public class MaxSpeedTrain : MonoBehaviour
 			return;
 		}
 		source.mute = false;
-		float num = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
+		float speedRatio = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
 		// Example: two thirds of max speed at volume 1 gives 1.0.
-		source.volume = 1.5f * num * UserSettings.SoundVolume;
+		source.volume = 1.5f * speedRatio * UserSettings.SoundVolume;
 		// Pitch rises from 1 to 1.33 at full speed, with no cap.
-		source.pitch = 1f + num * 0.33f;
+		source.pitch = 1f + speedRatio * 0.33f;
 	}
 }

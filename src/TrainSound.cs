@@ -55,10 +55,10 @@ public class TrainSound : MonoBehaviour
 		}
 		else
 		{
-			float num = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
+			float speedRatio = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
 			// Example: a third of max speed at volume 1 already gives 1.0.
-			source.volume = 3f * num * UserSettings.SoundVolume;
-			source.pitch = 1f + num * 0.33f;
+			source.volume = 3f * speedRatio * UserSettings.SoundVolume;
+			source.pitch = 1f + speedRatio * 0.33f;
 			// Capped at 1.1, which pitch reaches at about 30% of max speed.
 			if (source.pitch > 1.1f)
 			{
