@@ -16,9 +16,9 @@ public class EndLevelTrain : MonoBehaviour {
     }
 
 	void Awake() {
-		Collider[] not0 = this.GetComponentsInChildren<Collider>();
-		foreach(Collider tempCollider0 in not0){
-			Debug.Log(tempCollider0.gameObject.name);
+		Collider[] colliders = this.GetComponentsInChildren<Collider>();
+		foreach(Collider childCollider in colliders){
+			Debug.Log(childCollider.gameObject.name);
 		}
 	}
 	
