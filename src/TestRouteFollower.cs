@@ -68,9 +68,9 @@ public class TestRouteFollower : MonoBehaviour
     /// </summary>
     void NextPoint()
     {
-        int ttt = currentRoute.points.IndexOf(currentPoint);
+        int curIndex = currentRoute.points.IndexOf(currentPoint);
         // Reaching the first point of a route counts as a respawn and restarts the counter.
-        if (ttt == 0)
+        if (curIndex == 0)
         {
             cur = 0;
             EventAgregator.Invoke("RespawnTrain");
@@ -96,9 +96,9 @@ public class TestRouteFollower : MonoBehaviour
 
 
         if (forward) {
-            if (ttt + 1 < currentRoute.points.Count)
+            if (curIndex + 1 < currentRoute.points.Count)
             {
-                currentPoint = currentRoute.points[ttt + 1];
+                currentPoint = currentRoute.points[curIndex + 1];
             }
             else
             {
@@ -108,9 +108,9 @@ public class TestRouteFollower : MonoBehaviour
         else {
             // Backward travel past the first point has no previous route to enter, so the point is
             // cleared and BreakRoute is raised.
-            if (ttt - 1 >= 0)
+            if (curIndex - 1 >= 0)
             {
-                currentPoint = currentRoute.points[ttt - 1];
+                currentPoint = currentRoute.points[curIndex - 1];
             }
             else {
                 Debug.LogError("CrashBack!");
