@@ -55,14 +55,14 @@ public class Train : MonoBehaviour
 
     private void Start()
     {
-        // This flag is set when the train is found in GameController's list. The name reads
-        // backwards: the log fires for trains that are not in that list.
-        bool unspawned = false;
+        // This flag is set when the train is found in GameController's list; the log fires for
+        // trains that are not in that list.
+        bool spawned = false;
         foreach (var item in GameController.Instance.trains)
         {
-            if (item == this) unspawned = true;
+            if (item == this) spawned = true;
         }
-        if (!unspawned) Debug.Log("Unspawned train spoted: " + name);
+        if (!spawned) Debug.Log("Unspawned train spoted: " + name);
     }
 
     /// <summary>
