@@ -17,8 +17,7 @@ public class CutSceneItem : MonoBehaviour
 	/// </summary>
 	public void SelectRandomCam()
 	{
-		Camera[] array = listCameras;
-		foreach (Camera camera in array)
+		foreach (Camera camera in listCameras)
 		{
 			camera.enabled = false;
 		}
@@ -36,8 +35,7 @@ public class CutSceneItem : MonoBehaviour
 
 	public void OffCam()
 	{
-		Camera[] array = listCameras;
-		foreach (Camera camera in array)
+		foreach (Camera camera in listCameras)
 		{
 			camera.enabled = false;
 		}
