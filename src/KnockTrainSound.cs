@@ -11,7 +11,7 @@ public class KnockTrainSound : MonoBehaviour
 	private void Start()
 	{
 		soundTrain = TrainSpawnManager.currentPrefab;
-		source = base.gameObject.AddComponent<AudioSource>();
+		source = gameObject.AddComponent<AudioSource>();
 		// Prefab indices 0 to 4 map to their own clip; every other index uses clip 0, so the array
 		// needs at least five entries.
 		switch (soundTrain)
@@ -49,8 +49,8 @@ public class KnockTrainSound : MonoBehaviour
 
 	private void Update()
 	{
-		// Any menu state other than 0 mutes the sound without changing volume or pitch.
-		if (NGameMenu.Instance.State != 0)
+		// Any menu state other than Normal mutes the sound without changing volume or pitch.
+		if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
 		{
 			source.mute = true;
 		}
@@ -60,10 +60,10 @@ public class KnockTrainSound : MonoBehaviour
 		}
 		else
 		{
-			float num = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
+			float speedRatio = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
 			// Example: half speed at volume 1 gives 0.7; the result is then held between 0.35 and
 			// 0.85.
-			source.volume = 1.4f * num * UserSettings.SoundVolume;
+			source.volume = 1.4f * speedRatio * UserSettings.SoundVolume;
 			if (source.volume > 0.85f)
 			{
 				source.volume = 0.85f;
@@ -74,7 +74,7 @@ public class KnockTrainSound : MonoBehaviour
 				source.volume = 0.35f;
 			}
 			// Pitch rises to 1.7 at full speed but is capped at 1.6.
-			source.pitch = 1f + num * 0.7f;
+			source.pitch = 1f + speedRatio * 0.7f;
 			if (source.pitch > 1.6f)
 			{
 				source.pitch = 1.6f;

@@ -11,7 +11,7 @@ public class TrainSound : MonoBehaviour
 	private void Start()
 	{
 		soundTrain = TrainSpawnManager.currentPrefab;
-		source = base.gameObject.AddComponent<AudioSource>();
+		source = gameObject.AddComponent<AudioSource>();
 		// Indices 0 to 3 choose their own clip; all others, including 4 and 5, use clip 0.
 		switch (soundTrain)
 		{
@@ -45,7 +45,7 @@ public class TrainSound : MonoBehaviour
 
 	private void Update()
 	{
-		if (NGameMenu.Instance.State != 0)
+		if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal)
 		{
 			source.mute = true;
 		}
@@ -55,10 +55,10 @@ public class TrainSound : MonoBehaviour
 		}
 		else
 		{
-			float num = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
+			float speedRatio = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
 			// Example: a third of max speed at volume 1 already gives 1.0.
-			source.volume = 3f * num * UserSettings.SoundVolume;
-			source.pitch = 1f + num * 0.33f;
+			source.volume = 3f * speedRatio * UserSettings.SoundVolume;
+			source.pitch = 1f + speedRatio * 0.33f;
 			// Capped at 1.1, which pitch reaches at about 30% of max speed.
 			if (source.pitch > 1.1f)
 			{
