@@ -34,7 +34,7 @@ public class BreakSpeed : MonoBehaviour {
 		while (true)
 		{
 			// Unclamped, so slider values outside 0–1 move the handle past its end angles.
-			temp = Mathf.LerpUnclamped(StartHandle, EndHandle, ((float) sliderValue));
+			temp = Mathf.LerpUnclamped(StartHandle, EndHandle, sliderValue);
 			Vector3 vectorTemp = InputAxis * temp;
 			// Eases out by a share of the remaining angle scaled by 5 times the frame time; each
 			// new slider value restarts the endless tween.

@@ -10,7 +10,7 @@ public class CameraSwitcher : MonoBehaviour
 	{
 		// Reacts only to colliders that belong to a train controller.
 		TrainUserControls componentInParent = col.GetComponentInParent<TrainUserControls>();
-		if ((bool)componentInParent)
+		if (componentInParent)
 		{
 			// A false state forces the inside view, and the rain object is toggled with the camera
 			// permission.
