@@ -53,8 +53,7 @@ public class CabineInside : MonoBehaviour
 
 	private void SetLight()
 	{
-		GameObject[] headLamps = HeadLamps;
-		foreach (GameObject gameObject in headLamps)
+		foreach (GameObject gameObject in HeadLamps)
 		{
 			gameObject.SetActive(true);
 		}
@@ -74,8 +73,7 @@ public class CabineInside : MonoBehaviour
 		SwitchCabine.StartEvent -= StartLight;
 		EventAgregator.RemoveListener("EnterStation", DeactivateLights);
 		EventAgregator.RemoveListener("ExitStation", ActivateLights);
-		Material[] cabine = Cabine;
-		foreach (Material material in cabine)
+		foreach (Material material in Cabine)
 		{
 			material.SetFloat("_R", 1f);
 			material.SetFloat("_G", 1f);
@@ -86,8 +84,7 @@ public class CabineInside : MonoBehaviour
 	{
 		if (StartCutScene.Instance != null)
 		{
-			Material[] cabine = Cabine;
-			foreach (Material material in cabine)
+			foreach (Material material in Cabine)
 			{
 				material.shader = DarkShader;
 				// The dim values match the end point of LerpOff.
@@ -137,8 +134,7 @@ public class CabineInside : MonoBehaviour
 		j *= -1;
 		if (j > 0)
 		{
-			GameObject[] headLamps = HeadLamps;
-			foreach (GameObject gameObject in headLamps)
+			foreach (GameObject gameObject in HeadLamps)
 			{
 				gameObject.SetActive(true);
 			}
@@ -146,8 +142,7 @@ public class CabineInside : MonoBehaviour
 		}
 		else
 		{
-			GameObject[] headLamps2 = HeadLamps;
-			foreach (GameObject gameObject2 in headLamps2)
+			foreach (GameObject gameObject2 in HeadLamps)
 			{
 				gameObject2.SetActive(false);
 			}
@@ -173,8 +168,7 @@ public class CabineInside : MonoBehaviour
 	{
 		float end = Time.unscaledTime + TimeLight;
 		res = false;
-		Material[] cabine = Cabine;
-		foreach (Material material in cabine)
+		foreach (Material material in Cabine)
 		{
 			material.shader = DarkShader;
 		}
@@ -190,8 +184,7 @@ public class CabineInside : MonoBehaviour
 			t = 1f - t;
 			float temp = Mathf.Lerp(fromLight, targetOnLight, t);
 			float temp2 = Mathf.Lerp(fromLight2, targetOnLight2, t);
-			Material[] cabine2 = Cabine;
-			foreach (Material material2 in cabine2)
+			foreach (Material material2 in Cabine)
 			{
 				material2.SetFloat("_R", temp);
 				material2.SetFloat("_G", temp2);
@@ -211,8 +204,7 @@ public class CabineInside : MonoBehaviour
 		float end = Time.unscaledTime + TimeLight;
 		float fromLight = 0f;
 		float fromLight2 = 0f;
-		Material[] cabine = Cabine;
-		foreach (Material material in cabine)
+		foreach (Material material in Cabine)
 		{
 			material.shader = DarkShader;
 		}
@@ -229,8 +221,7 @@ public class CabineInside : MonoBehaviour
 			t = 1f - t;
 			temp = Mathf.Lerp(fromLight, targetOnLight, t);
 			temp2 = Mathf.Lerp(fromLight2, targetOnLight2, t);
-			Material[] cabine2 = Cabine;
-			foreach (Material material2 in cabine2)
+			foreach (Material material2 in Cabine)
 			{
 				material2.SetFloat("_R", temp);
 				material2.SetFloat("_G", temp2);

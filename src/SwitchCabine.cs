@@ -69,8 +69,7 @@ public class SwitchCabine : MonoBehaviour
 	public void CheckIdTrain()
 	{
 		bool res = true;
-		string[] trWithoutLight = TrWithoutLight;
-		foreach (string text in trWithoutLight)
+		foreach (string text in TrWithoutLight)
 		{
 			if (text == Train.player.NameTrain)
 			{
@@ -92,8 +91,7 @@ public class SwitchCabine : MonoBehaviour
 
 	private void SetBtns(bool res)
 	{
-		Image[] lightsBtns = LightsBtns;
-		foreach (Image image in lightsBtns)
+		foreach (Image image in LightsBtns)
 		{
 			image.enabled = res;
 			image.raycastTarget = res;
