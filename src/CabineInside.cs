@@ -53,9 +53,9 @@ public class CabineInside : MonoBehaviour
 
 	private void SetLight()
 	{
-		foreach (GameObject gameObject in HeadLamps)
+		foreach (GameObject lamp in HeadLamps)
 		{
-			gameObject.SetActive(true);
+			lamp.SetActive(true);
 		}
 		// Counts as a press, so the next press turns the lamps off.
 		j = 1;
@@ -134,17 +134,17 @@ public class CabineInside : MonoBehaviour
 		j *= -1;
 		if (j > 0)
 		{
-			foreach (GameObject gameObject in HeadLamps)
+			foreach (GameObject lamp in HeadLamps)
 			{
-				gameObject.SetActive(true);
+				lamp.SetActive(true);
 			}
 			ActivateLights();
 		}
 		else
 		{
-			foreach (GameObject gameObject2 in HeadLamps)
+			foreach (GameObject lamp in HeadLamps)
 			{
-				gameObject2.SetActive(false);
+				lamp.SetActive(false);
 			}
 			DeactivateLights();
 		}
@@ -184,17 +184,17 @@ public class CabineInside : MonoBehaviour
 			t = 1f - t;
 			float temp = Mathf.Lerp(fromLight, targetOnLight, t);
 			float temp2 = Mathf.Lerp(fromLight2, targetOnLight2, t);
-			foreach (Material material2 in Cabine)
+			foreach (Material material in Cabine)
 			{
-				material2.SetFloat("_R", temp);
-				material2.SetFloat("_G", temp2);
+				material.SetFloat("_R", temp);
+				material.SetFloat("_G", temp2);
 			}
 			yield return null;
 		}
-		foreach (Material material3 in Cabine)
+		foreach (Material material in Cabine)
 		{
-			material3.SetFloat("_R", targetOnLight);
-			material3.SetFloat("_G", targetOnLight2);
+			material.SetFloat("_R", targetOnLight);
+			material.SetFloat("_G", targetOnLight2);
 		}
 	}
 
@@ -221,17 +221,17 @@ public class CabineInside : MonoBehaviour
 			t = 1f - t;
 			temp = Mathf.Lerp(fromLight, targetOnLight, t);
 			temp2 = Mathf.Lerp(fromLight2, targetOnLight2, t);
-			foreach (Material material2 in Cabine)
+			foreach (Material material in Cabine)
 			{
-				material2.SetFloat("_R", temp);
-				material2.SetFloat("_G", temp2);
+				material.SetFloat("_R", temp);
+				material.SetFloat("_G", temp2);
 			}
 			yield return null;
 		}
-		foreach (Material material3 in Cabine)
+		foreach (Material material in Cabine)
 		{
-			material3.SetFloat("_R", targetOnLight);
-			material3.SetFloat("_G", targetOnLight2);
+			material.SetFloat("_R", targetOnLight);
+			material.SetFloat("_G", targetOnLight2);
 		}
 	}
 

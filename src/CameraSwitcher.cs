@@ -9,16 +9,16 @@ public class CameraSwitcher : MonoBehaviour
 	private void OnTriggerEnter(Collider col)
 	{
 		// Reacts only to colliders that belong to a train controller.
-		TrainUserControls componentInParent = col.GetComponentInParent<TrainUserControls>();
-		if (componentInParent)
+		TrainUserControls controls = col.GetComponentInParent<TrainUserControls>();
+		if (controls)
 		{
 			// A false state forces the inside view, and the rain object is toggled with the camera
 			// permission.
 			if (!setState)
 			{
-				componentInParent.GoInside();
+				controls.GoInside();
 			}
-			componentInParent.canSwitchCamera = setState;
+			controls.canSwitchCamera = setState;
 			rain.SetActive(setState);
 		}
 	}

@@ -69,9 +69,9 @@ public class SwitchCabine : MonoBehaviour
 	public void CheckIdTrain()
 	{
 		bool res = true;
-		foreach (string text in TrWithoutLight)
+		foreach (string trainName in TrWithoutLight)
 		{
-			if (text == Train.player.NameTrain)
+			if (trainName == Train.player.NameTrain)
 			{
 				DisableLight();
 				res = false;
