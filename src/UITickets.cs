@@ -31,9 +31,9 @@ public class UITickets : MonoBehaviour {
 		}
 
 		Tickets.text =GameController.Instance.tickets + "/" + GameController.Instance.maxTickets;
-		// The fail screen opens only during play (menu state 0) and before the level has finished.
+		// The fail screen opens only during play (menu state Normal) and before the level has finished.
 		if(GameController.Instance.tickets >= GameController.Instance.maxTickets 
-		   && NGameMenu.Instance.State == 0 && !GameController.Instance.FinishStatus)
+		   && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal && !GameController.Instance.FinishStatus)
 		{
 			 UICoinCounter.Instance.OpenFailContainer();
 		}

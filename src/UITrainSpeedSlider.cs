@@ -14,7 +14,7 @@ public class UITrainSpeedSlider : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(NGameMenu.Instance.State == 0){
+		if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal){
 
 			val = Train.player.trainController.speed/Train.player.trainController.maxSpeed; 
 			
