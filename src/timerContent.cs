@@ -56,14 +56,14 @@ public class timerContent : MonoBehaviour
 		minutes = (int)((dt2 - dt).TotalMinutes - (double)(60 * hour));
 		seconds = (int)((dt2 - dt).TotalSeconds - (double)(60 * hour * 60) - (double)(minutes * 60));
 		// Remaining seconds = 3600 − elapsed. Split into h:m:s, for example 3599 gives 00:59:59.
-		int num = secondsLeft - (int)(dt2 - dt).TotalSeconds;
-		if (num > 0)
+		int remaining = secondsLeft - (int)(dt2 - dt).TotalSeconds;
+		if (remaining > 0)
 		{
-			int num2 = num / 3600;
-			int num3 = num % 3600 / 60;
-			int num4 = num - num2 * 3600 - num3 * 60;
+			int remainingHours = remaining / 3600;
+			int remainingMinutes = remaining % 3600 / 60;
+			int remainingSeconds = remaining - remainingHours * 3600 - remainingMinutes * 60;
 			textTimer.enabled = true;
-			textTimer.text = num2.ToString("00") + ":" + num3.ToString("00") + ":" + num4.ToString("00");
+			textTimer.text = remainingHours.ToString("00") + ":" + remainingMinutes.ToString("00") + ":" + remainingSeconds.ToString("00");
 		}
 		else
 		{
