@@ -92,11 +92,11 @@ public static class FakeLeaderboardUnitCreater
 			// draw is between about 10 and about 5000, since Lerp clamps t to 1.
 			float value = Mathf.InverseLerp(1f, 60f, myProfile.level);
 			value += 0.01f;
-			float num = Mathf.Lerp(10000f, 10f, value);
-			float num2 = Mathf.Lerp(10000f, 10f, value / 2f);
-			// num is the higher-rank (smaller) bound and num2 the larger, so the draw falls
+			float bestRank = Mathf.Lerp(10000f, 10f, value);
+			float worstRank = Mathf.Lerp(10000f, 10f, value / 2f);
+			// bestRank is the higher-rank (smaller) bound and worstRank the larger, so the draw falls
 			// between them. For example, level 30 gives roughly 5100..7500.
-			myProfile.rank = UnityEngine.Random.Range((int)num, (int)num2);
+			myProfile.rank = UnityEngine.Random.Range((int)bestRank, (int)worstRank);
 		}
 		else if (UnityEngine.Random.Range(0, 10) < 3)
 		{
