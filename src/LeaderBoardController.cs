@@ -115,24 +115,24 @@ public class LeaderBoardController : MonoBehaviour
 		}
 		// The player's own row is always appended after the top list, even when the player is also
 		// in the top 10.
-		foreach (UserProfile item2 in top.topPlayerSurround)
+		foreach (UserProfile item in top.topPlayerSurround)
 		{
-			CreateUnit(item2, parent, item2._id == myProfileId);
+			CreateUnit(item, parent, item._id == myProfileId);
 		}
 	}
 
 	private void CreateUnit(UserProfile profile, Transform parent, bool myProfile)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(playerProfilePrefab, parent);
+		GameObject row = UnityEngine.Object.Instantiate(playerProfilePrefab, parent);
 		// Forces a unit scale, since parenting under a scaled UI transform can change it.
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		row.transform.localScale = new Vector3(1f, 1f, 1f);
 		// Tracked here so ClearLeaderBoard can destroy every row it created.
-		objList.Add(gameObject);
-		TopProfileUnit component = gameObject.GetComponent<TopProfileUnit>();
-		component.SetProfile(profile);
+		objList.Add(row);
+		TopProfileUnit unit = row.GetComponent<TopProfileUnit>();
+		unit.SetProfile(profile);
 		if (myProfile)
 		{
-			component.HighlightHowYour(profile);
+			unit.HighlightHowYour(profile);
 		}
 	}
 
