@@ -129,7 +129,7 @@ public static class FakeLeaderboardUnitCreater
 		// Trips scale with level, passengers with trips, and tickets are 1.00..2.99 times trips.
 		userProfile.trips = userProfile.level * UnityEngine.Random.Range(30, 50);
 		userProfile.passengers = userProfile.trips * UnityEngine.Random.Range(50, 100);
-		userProfile.tickets = (int)((float)userProfile.trips * ((float)UnityEngine.Random.Range(100, 300) / 100f));
+		userProfile.tickets = (int)(userProfile.trips * (UnityEngine.Random.Range(100, 300) / 100f));
 		userProfile.pass_mod = UnityEngine.Random.Range(70, 95);
 		return userProfile;
 	}

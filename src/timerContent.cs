@@ -43,8 +43,8 @@ public class timerContent : MonoBehaviour
 			dt = new DateTime(PlayerPrefs.GetInt("yrR"), PlayerPrefs.GetInt("mhR"), PlayerPrefs.GetInt("dyR"), PlayerPrefs.GetInt("hrR"), PlayerPrefs.GetInt("meR"), PlayerPrefs.GetInt("sdR"));
 			dt2 = DateTime.Now;
 			hour = (int)(dt2 - dt).TotalHours;
-			minutes = (int)((dt2 - dt).TotalMinutes - (double)(60 * hour));
-			seconds = (int)((dt2 - dt).TotalSeconds - (double)(60 * minutes));
+			minutes = (int)((dt2 - dt).TotalMinutes - (60 * hour));
+			seconds = (int)((dt2 - dt).TotalSeconds - (60 * minutes));
 			InvokeRepeating("checkTime", 0f, 1f);
 		}
 	}
@@ -53,8 +53,8 @@ public class timerContent : MonoBehaviour
 	{
 		dt2 = DateTime.Now;
 		hour = (int)(dt2 - dt).TotalHours;
-		minutes = (int)((dt2 - dt).TotalMinutes - (double)(60 * hour));
-		seconds = (int)((dt2 - dt).TotalSeconds - (double)(60 * hour * 60) - (double)(minutes * 60));
+		minutes = (int)((dt2 - dt).TotalMinutes - (60 * hour));
+		seconds = (int)((dt2 - dt).TotalSeconds - (60 * hour * 60) - (minutes * 60));
 		// Remaining seconds = 3600 − elapsed. Split into h:m:s, for example 3599 gives 00:59:59.
 		int remaining = secondsLeft - (int)(dt2 - dt).TotalSeconds;
 		if (remaining > 0)
@@ -100,8 +100,8 @@ public class timerContent : MonoBehaviour
 		dt = new DateTime(PlayerPrefs.GetInt("yrR"), PlayerPrefs.GetInt("mhR"), PlayerPrefs.GetInt("dyR"), PlayerPrefs.GetInt("hrR"), PlayerPrefs.GetInt("meR"), PlayerPrefs.GetInt("sdR"));
 		dt2 = DateTime.Now;
 		hour = (int)(dt2 - dt).TotalHours;
-		minutes = (int)((dt2 - dt).TotalMinutes - (double)(60 * hour));
-		seconds = (int)((dt2 - dt).TotalSeconds - (double)(60 * minutes));
+		minutes = (int)((dt2 - dt).TotalMinutes - (60 * hour));
+		seconds = (int)((dt2 - dt).TotalSeconds - (60 * minutes));
 		InvokeRepeating("checkTime", 0f, 1f);
 	}
 }
