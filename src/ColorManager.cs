@@ -103,9 +103,8 @@ public class ColorManager : MonoBehaviour {
 	public void SetEffect(Color32 CurColor)
     {
 		ColorParticle.SetActive(true);
-		Color32 color = CurColor;
 		ParticleSystem.MainModule psMain = ColorDust.main;
-		psMain.startColor = new ParticleSystem.MinMaxGradient(color);
+		psMain.startColor = new ParticleSystem.MinMaxGradient(CurColor);
 		ColorDust.Play();
 		SoundPlayer.Instance.Play("colorSelect", 1.5f);
     }

@@ -17,9 +17,7 @@ public class ItemTrainIconDLC : ItemTrainIcon
     public override ItemTrainIcon Spawn(TrainSO train, Transform parent, UnityAction onClick)
     {
         // The base Spawn fills the clone's icon and name and gives it the Button that Click presses.
-        var item = base.Spawn(train, parent, onClick);
-
-        return item;
+        return base.Spawn(train, parent, onClick);
     }
 
     public new void Click()
