@@ -45,8 +45,8 @@ public class LocalizatorMenu : MonoBehaviour
 		NewRank.text = string.Empty + Localizator.GetString ("levelUp") + levelUp;
 
 		// Rank name comes from the stored zvanie value, not from curLevel.
-		int lvlTo = StatisticPlayer.Instance.zvanie;
-		Zvanie.text = string.Empty + StatisticPlayer.Instance.GetNameRank (lvlTo);
+		int rank = StatisticPlayer.Instance.zvanie;
+		Zvanie.text = string.Empty + StatisticPlayer.Instance.GetNameRank (rank);
 
 		Choose.text = string.Empty + Localizator.GetString("puton");
 		Choose2.text = string.Empty + Localizator.GetString("puton");
