@@ -19,9 +19,9 @@ public class SettingsWindow : MonoBehaviour
     public void Set(int i)
     {
 
-        foreach (UnityEngine.UI.Text q in Labels)
+        foreach (UnityEngine.UI.Text label in Labels)
         {
-            q.color = Non;
+            label.color = Non;
         }
 
         Labels[i].color = Active;
