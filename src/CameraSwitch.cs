@@ -29,7 +29,7 @@ public class CameraSwitch : MonoBehaviour
 			{
 				activate = true;
 			}
-			Train.player.trainUserController.guiCam = base.gameObject;
+			Train.player.trainUserController.guiCam = gameObject;
 			Train.player.trainUserController.guiCam.SetActive(true);
 			button = GetComponent<Button>();
 			button.onClick.AddListener(ChangeCam);

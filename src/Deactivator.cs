@@ -13,6 +13,6 @@ public class Deactivator : MonoBehaviour
 
 	private void Disable()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

@@ -70,7 +70,7 @@ public class LeaderBoardController : MonoBehaviour
 			HelperAlarm.Instance.CrossAlarm();
 			return;
 		}
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		TopPlayers topPlayers = FakeLeaderboardUnitCreater.CreateTop();
 		standartTop = topPlayers;
 		LoadTop(topPlayers, VipTopContent);
@@ -152,7 +152,7 @@ public class LeaderBoardController : MonoBehaviour
 
 	public void CloseLeaderboard()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		ClearLeaderBoard();
 	}
 }
